@@ -1,0 +1,201 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using FentaTix.Web;
+using FentaTix.Web.Common.SEO;
+
+namespace FentaTix.Modules.Blog.BlogControlView
+{
+    public partial class Search : BaseUserControl
+    {
+        BlogDataContext dbBlog = new BlogDataContext(SystemSetting.FentaTixConnectionString);
+        string tagOrder = string.Empty;
+        string tagOrderBy = string.Empty;
+        bool isSearchDisplayed = false;
+        string searchResultPage = string.Empty;
+        private int userModuleID = 0;
+        public int UserModuleID
+        {
+            set
+            {
+                userModuleID = value;
+            }
+            get
+            {
+                return userModuleID;
+            }
+        }
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            try
+            {
+                BlogClass obj = new BlogClass();
+                imbRSS.ImageUrl = obj.GetImageUrl(Session["Template"].ToString(), "rss-icon.png", true);
+                InitialiseRSS();
+                InitializeControls();
+            }
+            catch (Exception ex)
+            {
+                ProcessException(ex);
+            }
+        }
+        private void InitialiseRSS()
+        {
+            BlogClass obj = new BlogClass();
+            if (obj.GetTabStatus(GetPortalID, UserModuleID,"RSS"))
+            {
+                try
+                {
+                    var lstSearchSetting = dbBlog.sp_BlogGetSettingKeyValueBySettingID(obj.PortalID, obj.BlogSettingID, UserModuleID);
+                    foreach (var objSearchSetting in lstSearchSetting)
+                    {
+                        switch (objSearchSetting.SettingKey.Trim())
+                        {
+                            case "ShowRSS":
+                                if (objSearchSetting.SettingValue == "No")
+                                {
+                                    imbRSS.Visible = false;
+                                }
+                                break;
+                        }
+                    }
+                }
+                catch (Exception ex)
+                {
+                    ProcessException(ex);
+                }
+            }
+            else
+            {
+                imbRSS.Visible = false;
+            }
+        }
+        private void InitializeControls()
+        {
+            InitializeSearch();
+        }
+        private void InitializeSearch()
+        {
+            bool blnStatus = false;
+            BlogClass obj = new BlogClass();
+            blnStatus = obj.GetTabStatus(GetPortalID, UserModuleID, "Search");
+            if (blnStatus)
+            {
+                InitializeSearchControl(obj.PortalID, obj.BlogSettingID);
+                isSearchDisplayed = true;
+            }
+            else
+            {
+                pnlSearch.Visible = false;
+            }
+        }
+        private void InitializeSearchControl(int portalId, int blogSettingId)
+        {
+            try
+            {
+                var lstSearchInitialize = dbBlog.sp_BlogGetSettingKeyValueBySettingID(portalId, blogSettingId, UserModuleID);
+
+                foreach (var objSearchInitialize in lstSearchInitialize)
+                {
+                    switch (objSearchInitialize.SettingKey.Trim())
+                    {
+                        case "DisplaySearch":
+                            if (objSearchInitialize.SettingValue == "No")
+                            {
+                                pnlSearch.Visible = false;
+                            }
+                           break;
+                        case "SearchButtonText":
+                            btnSearch.ToolTip = objSearchInitialize.SettingValue;
+                            break;
+                        case "SearchFieldText":
+                            wmeSearchText.WatermarkText = objSearchInitialize.SettingValue;
+                            break;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                ProcessException(ex);
+            }
+        }
+
+        protected void btnSearch_Click(object sender, EventArgs e)
+        {
+            if (Page.IsValid)
+            {
+                RedirectUrl();
+            }
+        }
+        public void RedirectUrl()
+        {
+            BlogClass obj = new BlogClass();
+            SEOHelper seohelp = new SEOHelper();
+            string strURL = string.Empty;
+            strURL = seohelp.RemoveUnwantedHTMLTAG(txtSearch.Text.Trim());
+            Session.Add("Search", strURL);
+            if (Session["BasePage"] != null)
+            {
+                string basePage = Session["BasePage"].ToString();
+                if (basePage.Contains("?"))
+                {
+                    Response.Redirect(basePage + "&search=" + strURL, false);
+                }
+                else
+                {
+                    Response.Redirect(basePage + "?search=" + strURL, false);
+                }
+            }
+            else
+            {
+                string paramurl = obj.BaseUrl(Request.RawUrl);
+                if (paramurl.Contains("?"))
+                {
+                    paramurl = paramurl + "&search=" + strURL;
+                }
+                else
+                {
+                    paramurl = paramurl + "?search=" + strURL;
+                }
+                Response.Redirect(paramurl, false);
+            }
+        }
+
+        protected void imbRSS_Click(object sender, ImageClickEventArgs e)
+        {
+            if (Session["BasePage"] != null)
+            {
+                string path = Session["BasePage"].ToString();
+                string getPath = path;
+                if (path.Contains("?"))
+                {
+                    getPath = getPath + "&RSS=Blog";
+                }
+                else
+                {
+                    getPath = getPath + "?RSS=Blog";
+                }
+
+                Response.Redirect(getPath, false);
+            }
+            else
+            {
+                BlogClass obj = new BlogClass();
+                string paramurl = obj.BaseUrl(Request.RawUrl);
+                if (paramurl.Contains("?"))
+                {
+                    paramurl = paramurl + "&RSS=Blog";
+                }
+                else
+                {
+                    paramurl = paramurl + "?RSS=Blog";
+                }
+                Response.Redirect(paramurl, false);
+            }
+        }
+    }
+}
