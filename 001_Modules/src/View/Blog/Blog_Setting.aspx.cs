@@ -7,9 +7,6 @@ using System.Web.UI.HtmlControls;
 using FentaTix.Web;
 using FentaTix.Common;
 using AjaxControlToolkit;
-using FentaTix.Security;
-using FentaTix.Security.Entities;
-using FentaTix.Security.Helpers;
 
 namespace FentaTix.Modules.Blog
 {

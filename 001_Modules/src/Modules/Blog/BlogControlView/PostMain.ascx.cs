@@ -1,5 +1,3 @@
-using FentaTix.BLL;
-using FentaTix.BlogInfo;
 using FentaTix.Web.Common.SEO;
 using FentaTix.Web;
 using System;

@@ -1,4 +1,5 @@
 using System;
+using System.Web.UI;
 using System.Web.UI.WebControls;
 using FentaTix.Web;
 using AjaxControlToolkit.HTMLEditor;

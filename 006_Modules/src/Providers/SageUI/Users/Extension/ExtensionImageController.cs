@@ -3,7 +3,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
 using FentaTix;
-using FentaTix.Search;
 using FentaTix.FentaTixClass;
 using FentaTix.Web;
 using FentaTix.Web.Utilities;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using FentaTix.Web;
 
 namespace FentaTix.Modules.Blog
 {
@@ -130,31 +131,6 @@ namespace FentaTix.Modules.Blog
         }
     }
 #region "SageValueType"
-        public class FentaTixStringKeyValue
-        {
-            private string _Key = string.Empty;
-            private string _Value = string.Empty;
-            public FentaTixStringKeyValue()
-            {
-
-            }
-            public FentaTixStringKeyValue(string key,string value)
-            {
-                this.Key = key;
-                this.Value = value;
-            }
-            public string Key
-            {
-                get { return _Key; }
-                set { _Key = value; }
-            }
-            public string Value
-            {
-                get { return _Value; }
-                set { _Value = value; }
-            }
-
-        }
         public class FentaTixIntKeyValue
         {
             private int _Key = 0;

@@ -1,0 +1,32 @@
+using System;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using FentaTix.Framework;
+
+namespace FentaTix.Web
+{
+    /// <summary>
+    /// The program's start: shows the module control named by ?ctl= (a site path such as
+    /// Modules/Blog/ViewBlog.ascx) for the user module ?usermoduleid= (1 when not given).
+    /// </summary>
+    public class Default : Page
+    {
+        protected PlaceHolder phdModule;
+
+        protected void Page_Init(object sender, EventArgs e)
+        {
+            string controlPath = Request.QueryString["ctl"];
+            if (string.IsNullOrEmpty(controlPath))
+            {
+                return;
+            }
+            Control control = LoadControl("~/" + controlPath.TrimStart('~', '/'));
+            SageUserControl moduleControl = control as SageUserControl;
+            if (moduleControl != null)
+            {
+                moduleControl.SageUserModuleID = Request.QueryString["usermoduleid"] ?? "1";
+            }
+            phdModule.Controls.Add(control);
+        }
+    }
+}
