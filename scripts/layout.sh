@@ -21,6 +21,8 @@ find 000_FentaTix/src 0[0-9][0-9]_*/src stubs -type f \
     mkdir -p "$site/$(dirname "$path")"
     cp "$file" "$site/$path"
 done
+mkdir -p "$root/.run/mail"
+sed -i "s#@RUN@#$root/.run#" "$site/web.config"
 if [ -d node_modules ]; then
     js="$site/Modules/Blog/js"
     mkdir -p "$js"
