@@ -907,7 +907,7 @@ namespace FentaTix.Extensions
                 while (result.Read())
                 {
                     ExtensionImage objImage = new ExtensionImage();
-                    objImage.ExtensionID = int.Parse(result["ExtensionImageID"].ToString());
+                    objImage.ExtensionImageID = int.Parse(result["ExtensionImageID"].ToString());
                     objImage.ImageName = result["ImageName"].ToString();
                     objImage.ImagePath = result["ImagePath"].ToString();
                     objImage.IsThumbNail = bool.Parse(result["IsThumbNail"].ToString());
