@@ -12,7 +12,7 @@ bash scripts/site.sh start
 mkdir -p .run
 status=0
 mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-    tests/FentaTix.Tests/bin/Debug/net48/FentaTix.Tests.dll -noshadow "$@" 2>&1 | tee .run/tests.log || status=$?
+    "$root/tests/FentaTix.Tests/bin/Debug/net48/FentaTix.Tests.dll" -noshadow -parallel none "$@" 2>&1 | tee .run/tests.log || status=$?
 summary=$(grep -oE "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" .run/tests.log | tail -1)
 if [ -z "$summary" ]; then
     echo "the test runner gave no summary" >&2
