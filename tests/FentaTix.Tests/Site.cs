@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
+using System.Text;
 using System.Text.RegularExpressions;
 
 namespace FentaTix.Tests
@@ -19,12 +20,17 @@ namespace FentaTix.Tests
 
         public string Html { get; private set; }
 
-        public Site()
+        /// <summary>A visitor; with a browser's user agent the pages render their client scripts (e.g. validators).</summary>
+        public Site(string userAgent = null)
         {
             HttpClientHandler handler = new HttpClientHandler();
             handler.CookieContainer = new CookieContainer();
             client = new HttpClient(handler);
             client.Timeout = TimeSpan.FromMinutes(3);
+            if (userAgent != null)
+            {
+                client.DefaultRequestHeaders.UserAgent.ParseAdd(userAgent);
+            }
         }
 
         /// <summary>Gets a page below the site's root, e.g. "Default.aspx?ctl=...".</summary>
@@ -57,6 +63,19 @@ namespace FentaTix.Tests
             lastUrl = target.ToString();
             Html = Read(client.PostAsync(target, new FormUrlEncodedContent(form)).Result);
             return Html;
+        }
+
+        /// <summary>Signs in through Login.aspx; the cookie is kept for the next requests.</summary>
+        public void SignIn(string user, string password)
+        {
+            Get("Login.aspx");
+            Post(new Dictionary<string, string> { { "txtUserName", user }, { "txtPassword", password }, { "btnSignIn", "Sign in" } });
+        }
+
+        /// <summary>Posts JSON to a web service method below the site's root, as the pages' scripts do; returns the answer.</summary>
+        public string PostJson(string path, string json)
+        {
+            return Read(client.PostAsync(Address + path, new StringContent(json, Encoding.UTF8, "application/json")).Result);
         }
 
         private static string Read(HttpResponseMessage response)

@@ -1,3 +1,5 @@
+using System.Configuration;
+using System.Net.Configuration;
 using System.Net.Mail;
 
 namespace FentaTix.FentaTixClass.MessageManagement
@@ -28,6 +30,13 @@ namespace FentaTix.FentaTixClass.MessageManagement
             }
             using (SmtpClient client = new SmtpClient())
             {
+                // Mono's SmtpClient does not take the delivery method from the configuration.
+                SmtpSection smtp = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
+                if (smtp != null && smtp.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory)
+                {
+                    client.DeliveryMethod = smtp.DeliveryMethod;
+                    client.PickupDirectoryLocation = smtp.SpecifiedPickupDirectory.PickupDirectoryLocation;
+                }
                 client.Send(message);
             }
         }

@@ -52,6 +52,7 @@ namespace FentaTix.Modules.Blog
             try
             {
                 UserModuleID = int.Parse(SageUserModuleID);
+                dateFormat = new BlogClass().GetDateFormat(UserModuleID);
                 RelatedPost1.UserModuleID = UserModuleID;
                 AddComment1.SageUserModuleID = UserModuleID.ToString();
 
@@ -584,7 +585,6 @@ namespace FentaTix.Modules.Blog
             {
                 BlogClass bclass = new BlogClass();
 
-                string dateFormat = bclass.GetDateFormat(UserModuleID);
 
                 if (gdvDetail.Rows.Count > 0)
                 {

@@ -726,12 +726,12 @@ namespace FentaTix.Modules.Blog.BlogControlView
             if (Session["CategoryID"] != null)
             {
                 gdvPostList.DataSource = postContext.sp_BlogPostGetByCategory(
-                    int.Parse(Session["CategoryID"].ToString()), GetPortalID, UserModuleID);
+                    int.Parse(Session["CategoryID"].ToString()), GetPortalID, UserModuleID).ToList();
                 gdvPostList.DataBind();
             }
             else if (Session["TagsID"] != null)
             {
-                gdvPostList.DataSource = postContext.sp_BlogPostGetByTags(int.Parse(Session["TagsID"].ToString()), UserModuleID, GetPortalID);
+                gdvPostList.DataSource = postContext.sp_BlogPostGetByTags(int.Parse(Session["TagsID"].ToString()), UserModuleID, GetPortalID).ToList();
                 gdvPostList.DataBind();
             }
             else if (Session["ArchiveDate"] != null)
@@ -744,14 +744,14 @@ namespace FentaTix.Modules.Blog.BlogControlView
                 if (date.Length == 1)
                 {
                     year = int.Parse(date[0].ToString());
-                    gdvPostList.DataSource = postContext.sp_BlogPostGetByDate(UserModuleID, GetPortalID, true, false, 0, year);
+                    gdvPostList.DataSource = postContext.sp_BlogPostGetByDate(UserModuleID, GetPortalID, true, false, 0, year).ToList();
                     gdvPostList.DataBind();
                 }
                 if (date.Length == 2)
                 {
                     year = int.Parse(date[0].ToString());
                     month = int.Parse(date[1].ToString());
-                    gdvPostList.DataSource = postContext.sp_BlogPostGetByDate(UserModuleID, GetPortalID, false, true, month, year);
+                    gdvPostList.DataSource = postContext.sp_BlogPostGetByDate(UserModuleID, GetPortalID, false, true, month, year).ToList();
                     gdvPostList.DataBind();
 
                 }
@@ -760,12 +760,12 @@ namespace FentaTix.Modules.Blog.BlogControlView
             {
                 if (Session["Blogger"] != null)
                 {
-                    gdvPostList.DataSource = postContext.sp_BlogPostGetByBloggers(Session["Blogger"].ToString(), GetPortalID, UserModuleID);
+                    gdvPostList.DataSource = postContext.sp_BlogPostGetByBloggers(Session["Blogger"].ToString(), GetPortalID, UserModuleID).ToList();
                     gdvPostList.DataBind();
                 }
                 else
                 {
-                    gdvPostList.DataSource = postContext.sp_BlogPostGetAll(GetPortalID, UserModuleID, true);
+                    gdvPostList.DataSource = postContext.sp_BlogPostGetAll(GetPortalID, UserModuleID, true).ToList();
                     gdvPostList.DataBind();
                 }
             }

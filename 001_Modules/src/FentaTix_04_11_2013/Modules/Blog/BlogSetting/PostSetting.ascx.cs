@@ -333,7 +333,7 @@ namespace FentaTix.Modules.Blog.BlogSetting
                     InsertSetting(hdfDisplayCategoryOnListing.Value, rdoDisplayCategoryOnListing.SelectedValue, id);
                     InsertSetting(hdfDisplayDateOnListing.Value, rdoDisplayDateOnListing.SelectedValue, id);
                     InsertSetting(hdfDisplayTagsOnListing.Value, rdoDisplayTagsOnListing.SelectedValue, id);
-                    UpdateSetting(hdfBookMarkScript.Value, edtBookMarkScript.Content, id);
+                    InsertSetting(hdfBookMarkScript.Value, edtBookMarkScript.Content, id);
                     InsertSetting(hdfDefaultCategory.Value, txtDefaultCategory.Text, id);
                     InsertSetting(hdfDocumentType.Value, txtDocumentType.Text, id);
                     InsertSetting(hdfEditorType.Value, ddlEditorType.SelectedValue, id);

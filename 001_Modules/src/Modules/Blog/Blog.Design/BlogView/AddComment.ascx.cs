@@ -31,9 +31,12 @@ namespace FentaTix.Modules.Blog.BlogControlView
             try
             {
                 this.UserModuleID = int.Parse(base.SageUserModuleID);
-                Session["CaptchaImageText"] = GenerateRandomCode();
-                cvCaptchaValue.ValueToCompare = Session["CaptchaImageText"].ToString();
-                CaptchaImage.ImageUrl = "~/CaptchaImageHandler.aspx";
+                if (!IsPostBack)
+                {
+                    Session["CaptchaImageText"] = GenerateRandomCode();
+                    cvCaptchaValue.ValueToCompare = Session["CaptchaImageText"].ToString();
+                    CaptchaImage.ImageUrl = "~/CaptchaImageHandler.aspx";
+                }
                 GetBlogEmail();
                 int postCount = GetPostCount();
                 if (postCount > 0)
@@ -317,7 +320,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
                 CaptchaPanel.Update();
                 Session["CaptchaImageText"] = GenerateRandomCode();
                 cvCaptchaValue.ValueToCompare = Session["CaptchaImageText"].ToString();
-                CaptchaImage.ImageUrl = "CaptchaImageHandler.aspx";
+                CaptchaImage.ImageUrl = "~/CaptchaImageHandler.aspx";
                 CaptchaPanel.Update();
 
             }

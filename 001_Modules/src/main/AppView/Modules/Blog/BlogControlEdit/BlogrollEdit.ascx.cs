@@ -146,6 +146,7 @@ namespace FentaTix.Modules.Blog.BlogControlEdit
                 else
                 {
                     UpdateBlogRoll(isActive);
+                    BindBlogRollGrid();
                 }
             }
             catch (Exception ex)

@@ -1,0 +1,7 @@
+namespace FentaTix.Modules.Blog.BlogSetting
+{
+    public partial class BloggerSetting
+    {
+        protected global::System.Web.UI.WebControls.Panel pnlBlog;
+    }
+}
