@@ -12,7 +12,7 @@ namespace FentaTix.Tests
 
             foreach (Emoticon emoticon in Emoticon.All)
             {
-                Assert.Contains("<td>" + System.Web.HttpUtility.HtmlEncode(emoticon.Shortcut) + "</td>", html);
+                Assert.Contains("<td>" + System.Net.WebUtility.HtmlEncode(emoticon.Shortcut) + "</td>", html);
                 Assert.Contains("<td>" + emoticon.Title + "</td>", html);
                 Assert.Contains("src=\"" + emoticon.VirtualPath.Substring(2) + "\" alt=\"" + emoticon.Title + "\"", html);
             }
