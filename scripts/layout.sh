@@ -22,7 +22,7 @@ find 000_FentaTix/src 0[0-9][0-9]_*/src stubs -type f \
     cp "$file" "$site/$path"
 done
 mkdir -p "$root/.run/mail"
-sed -i "s#@RUN@#$root/.run#" "$site/web.config"
+sed -i "s#@RUN@#$root/.run#; s#127.0.0.1,1433#127.0.0.1,${FT_SQL_PORT:-1433}#" "$site/web.config"
 if [ -d node_modules ]; then
     js="$site/Modules/Blog/js"
     mkdir -p "$js"

@@ -10,6 +10,7 @@ trap 'bash scripts/site.sh stop; bash scripts/db.sh stop' EXIT
 FT_FRESH=1 bash scripts/db.sh start
 bash scripts/site.sh start
 mkdir -p .run
+sed -i "s#127.0.0.1,1433#127.0.0.1,${FT_SQL_PORT:-1433}#" tests/FentaTix.Tests/bin/Debug/net48/FentaTix.Tests.dll.config
 status=0
 mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
     "$root/tests/FentaTix.Tests/bin/Debug/net48/FentaTix.Tests.dll" -noshadow -parallel none "$@" 2>&1 | tee .run/tests.log || status=$?

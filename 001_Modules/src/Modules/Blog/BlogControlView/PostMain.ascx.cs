@@ -1191,7 +1191,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
         }
         protected void lnkLastPg_Click(object sender, EventArgs e)
         {
-            this.gdvPostList.PageIndex = int.Parse(lnkLastPg.Text.ToString());
+            this.gdvPostList.PageIndex = int.Parse(lnkLastPg.Text.ToString()) - 1;
             this.BindPostGridList();
             InitializeControls();
             ViewState["PageNum"] = null;
