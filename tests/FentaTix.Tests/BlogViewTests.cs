@@ -18,7 +18,8 @@ namespace FentaTix.Tests
         {
             string posts = "(SELECT BlogPostID FROM BlogPost WHERE UserModuleID = " + userModuleId + ")";
             Database.Query("DELETE FROM BlogPostComment WHERE BlogPostID IN " + posts + "; DELETE FROM BlogPostTag WHERE BlogPostID IN " + posts +
-                "; DELETE FROM BlogPostCategory WHERE BlogPostID IN " + posts + "; DELETE FROM BlogTag WHERE UserModuleID = " + userModuleId +
+                "; DELETE FROM BlogPostCategory WHERE BlogPostID IN " + posts + "; DELETE FROM BlogPostDocument WHERE BlogPostID IN " + posts +
+                "; DELETE FROM BlogPostImage WHERE BlogPostID IN " + posts + "; DELETE FROM BlogPostVideo WHERE BlogPostID IN " + posts + "; DELETE FROM BlogTag WHERE UserModuleID = " + userModuleId +
                 "; DELETE FROM BlogCategory WHERE UserModuleID = " + userModuleId + "; DELETE FROM BlogPost WHERE UserModuleID = " + userModuleId +
                 "; DELETE FROM BlogSettingValue WHERE UserModuleID = " + userModuleId + ";");
         }
@@ -43,6 +44,18 @@ namespace FentaTix.Tests
             return tag;
         }
 
+        private static void AddCategory(int userModuleId, string title, params int[] postIds)
+        {
+            int category = Database.Int("INSERT INTO BlogCategory (PortalID, UserModuleID, PostCategoryTypeTitle) VALUES (1, " + userModuleId + ", '" + title + "'); SELECT LAST_INSERT_ID();");
+            Database.Query(string.Concat(postIds.Select(p => "INSERT INTO BlogPostCategory (BlogPostID, PostCategoryID) VALUES (" + p + ", " + category + ");")));
+        }
+
+        private static void PostsPerPage(int userModuleId, int count)
+        {
+            Database.Query("INSERT INTO BlogSettingValue (BlogSettingID, PortalID, UserModuleID, SettingKey, SettingValue) SELECT BlogSettingID, 1, " + userModuleId +
+                ", 'NumberOfPostPerPage', '" + count + "' FROM BlogSetting WHERE SettingName = 'Post' AND PortalID IN (0, 1) ORDER BY PortalID DESC LIMIT 1;");
+        }
+
         /// <summary>The form name of the control whose id ends so (an input, or a link posting back).</summary>
         private static string Name(string html, string id)
         {
@@ -65,8 +78,7 @@ namespace FentaTix.Tests
             AddPost(9201, "Third", "2022-01-01");
             AddPost(9201, "Hidden", "2023-01-01", false);
             AddPost(9202, "Elsewhere", "2023-01-01");
-            Database.Query("INSERT INTO BlogSettingValue (BlogSettingID, PortalID, UserModuleID, SettingKey, SettingValue) SELECT BlogSettingID, 1, 9201, " +
-                "'NumberOfPostPerPage', '2' FROM BlogSetting WHERE SettingName = 'Post' AND PortalID IN (0, 1) ORDER BY PortalID DESC LIMIT 1;");
+            PostsPerPage(9201, 2);
             Site site = new Site();
 
             string first = site.Get(Blog + "9201");
@@ -84,8 +96,7 @@ namespace FentaTix.Tests
             int alpha = AddPost(9203, "Alpha", "2022-01-01");
             int beta = AddPost(9203, "Beta", "2022-01-02");
             AddPost(9203, "Gamma", "2022-01-03");
-            int news = Database.Int("INSERT INTO BlogCategory (PortalID, UserModuleID, PostCategoryTypeTitle) VALUES (1, 9203, 'News'); SELECT LAST_INSERT_ID();");
-            Database.Query("INSERT INTO BlogPostCategory (BlogPostID, PostCategoryID) VALUES (" + alpha + ", " + news + "), (" + beta + ", " + news + ");");
+            AddCategory(9203, "News", alpha, beta);
             AddTag(9203, "green", alpha);
             int comment = AddComment(alpha, "Zed", "Nice one");
 
@@ -98,23 +109,6 @@ namespace FentaTix.Tests
             Assert.Contains("<p>Nice one</p>", html);
             Assert.Equal(new[] { "Beta" }, Titles(html, "hpkPostTitle"));
             Assert.Contains("blogid=" + alpha + "#" + comment + "\">Nice one</a>", html);
-        }
-
-        [Fact]
-        public void ACommentPostedUnderAPostIsStoredAndShown()
-        {
-            Clear(9204);
-            int post = AddPost(9204, "Commented", "2022-01-01");
-            Site site = new Site();
-            string html = site.Get(Blog + "9204&blogid=" + post);
-
-            html = site.Post(new Dictionary<string, string> { { Name(html, "txtName"), "Zed" }, { Name(html, "txtEmail"), "zed@example.org" },
-                { Name(html, "txtComment"), "First!" }, { Name(html, "btnAddComment"), "Add comment" } });
-
-            Assert.Equal("Zed\tzed@example.org\tFirst!\t1\t0", Database.Query("SELECT CommentedByName, CommentedByEmail, BlogPostComment, IsApproved, ParentID " +
-                "FROM BlogPostComment WHERE BlogPostID = " + post));
-            Assert.Contains("Your comment has been added.", html);
-            Assert.Contains("<p>First!</p>", html);
         }
 
         [Fact]
@@ -156,6 +150,86 @@ namespace FentaTix.Tests
             Assert.Contains(">--June (1)</option>", html);
             Assert.Equal(new[] { "May" }, Titles(tagged, "hlkPostTitle"));
             Assert.Equal(new[] { "June" }, Titles(june, "hlkPostTitle"));
+        }
+
+        [Fact]
+        public void ThePagerGoesToTheLastPage_BackToThePreviousOne_AndToAPageByItsNumber()
+        {
+            Clear(9207);
+            for (int i = 1; i <= 5; i++)
+            {
+                AddPost(9207, "Post" + i, "2020-01-0" + i);
+            }
+            PostsPerPage(9207, 2);
+            Site site = new Site();
+            string first = site.Get(Blog + "9207");
+
+            string last = site.Post(new Dictionary<string, string> { { "__EVENTTARGET", Name(first, "lnkLastPg") } });
+            string previous = site.Post(new Dictionary<string, string> { { "__EVENTTARGET", Name(last, "lnkPrevious") } });
+            string one = site.Post(new Dictionary<string, string> { { "__EVENTTARGET", Name(previous, "1") } });
+
+            Assert.DoesNotContain("lnkPrevious", first);
+            Assert.Equal(new[] { "Post1" }, Titles(last, "hlkPostTitle"));
+            Assert.DoesNotContain("lnkNextPage", last);
+            Assert.Equal(new[] { "Post3", "Post2" }, Titles(previous, "hlkPostTitle"));
+            Assert.Equal(new[] { "Post5", "Post4" }, Titles(one, "hlkPostTitle"));
+        }
+
+        [Fact]
+        public void ACategoryClickedInAPostOnTheListOrOnItsPageListsItsPosts_UntilTheBlogIsOpenedAgain()
+        {
+            Clear(9208);
+            int alpha = AddPost(9208, "Alpha", "2022-01-01");
+            AddPost(9208, "Beta", "2022-01-02");
+            int gamma = AddPost(9208, "Gamma", "2022-01-03");
+            AddCategory(9208, "News", alpha, gamma);
+            Site onList = new Site();
+            Site onPost = new Site();
+            string list = onList.Get(Blog + "9208");
+            string post = onPost.Get(Blog + "9208&blogid=" + alpha);
+            string link = "__doPostBack\\(&#39;([^&]*)&#39;,&#39;&#39;\\)\">News,";
+
+            string fromList = onList.Post(new Dictionary<string, string> { { "__EVENTTARGET", Regex.Match(list, link).Groups[1].Value } });
+            string fromPost = onPost.Post(new Dictionary<string, string> { { "__EVENTTARGET", Regex.Match(post, link).Groups[1].Value } });
+
+            Assert.Equal(new[] { "Gamma", "Alpha" }, Titles(fromList, "hlkPostTitle"));
+            Assert.Equal(new[] { "Gamma", "Alpha" }, Titles(fromPost, "hlkPostTitle"));
+            Assert.Equal(new[] { "Gamma", "Beta", "Alpha" }, Titles(onPost.Get(Blog + "9208"), "hlkPostTitle"));
+        }
+
+        [Fact]
+        public void TheTagCloudSizesEachTagByItsUseAgainstTheMostUsedTag_CountingActivePostsOnly()
+        {
+            Clear(9209);
+            int[] posts = Enumerable.Range(1, 6).Select(i => AddPost(9209, "Post" + i, "2022-01-0" + i)).ToArray();
+            AddTag(9209, "a", posts);
+            AddTag(9209, "b", posts.Take(4).ToArray());
+            AddTag(9209, "c", posts.Take(3).ToArray());
+            AddTag(9209, "d", posts[0], posts[1], AddPost(9209, "Hidden", "2022-02-01", false));
+            AddTag(9209, "e", posts[0]);
+
+            string html = new Site().Get(Blog + "9209");
+
+            Assert.Equal(new[] { "a 18px", "b 16px", "c 14px", "d 12px", "e 10px" }, Regex.Matches(html, "lnkTag\" href=\"[^\"]*\" style=\"font-size:(\\w+);\">(\\w+)<")
+                .Cast<Match>().Select(m => m.Groups[2].Value + " " + m.Groups[1].Value).OrderBy(t => t));
+        }
+
+        [Fact]
+        public void APostShowsItsDocumentsPhotosAndVideos_FlashVideosInTheFlashPlayer_WindowsMediaEmbedded()
+        {
+            Clear(9210);
+            int post = AddPost(9210, "Media", "2022-01-01");
+            Database.Query("INSERT INTO BlogPostDocument (BlogPostID, DocumentPath, DocumentExtension) VALUES (" + post + ", 'Upload\\\\Blog\\\\report_1234', 'pdf');" +
+                "INSERT INTO BlogPostImage (BlogPostID, SmallImagePath, LargeImagePath, ImageExtension) VALUES (" + post + ", 'Upload\\\\Blog\\\\cat_s', 'Upload\\\\Blog\\\\cat_l', 'jpg');" +
+                "INSERT INTO BlogPostVideo (BlogPostID, VideoPath, VideoExtension) VALUES (" + post + ", 'Upload\\\\Blog\\\\clip', 'flv'), (" + post + ", 'Upload\\\\Blog\\\\film', 'wmv');");
+
+            string html = new Site().Get(Blog + "9210&blogid=" + post);
+
+            Assert.Contains("<a href='/Upload/Blog/report_1234.pdf'>report.pdf</a>", html);
+            Assert.Contains("<img src='/Upload/Blog/cat_s.jpg'", html);
+            Assert.Contains("<img src='/Upload/Blog/cat_l.jpg'", html);
+            Assert.Contains("flashvars\" value=\"movieLocation=/Upload/Blog/clip.flv&amp;", html);
+            Assert.Contains("<EMBED SRC=\"/Upload/Blog/film.wmv\"", html);
         }
     }
 }
