@@ -2,7 +2,7 @@
 // This file: the start. It listens on 127.0.0.1 and runs one Session per TCP connection.
 //   SqlServer [--port N] [--mariadb "MySqlConnector connection string"]
 //   or the environment: FT_SQL_PORT (default 1433), FT_MARIADB (default: 127.0.0.1:3307, database
-//   fentatix, user fentatix), FT_SQL_TRACE=1 to log each request.
+//   fentatix, user fentatix).
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -25,7 +25,6 @@ namespace FentaTix.Stubs.SqlServer
             if (string.IsNullOrEmpty(port)) port = "1433";
             if (string.IsNullOrEmpty(maria))
                 maria = "Server=127.0.0.1;Port=3307;User ID=fentatix;Password=fentatix;Database=fentatix";
-            Session.Trace = Environment.GetEnvironmentVariable("FT_SQL_TRACE") == "1";
 
             TcpListener listener = new TcpListener(IPAddress.Loopback, int.Parse(port));
             listener.Start();

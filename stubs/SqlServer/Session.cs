@@ -16,8 +16,6 @@ namespace FentaTix.Stubs.SqlServer
 {
     class Session
     {
-        public static bool Trace;
-
         // A parameter as the client sent it.
         class Param
         {
@@ -27,12 +25,11 @@ namespace FentaTix.Stubs.SqlServer
             public object Value;
         }
 
-        // One argument of a procedure call: bound to the procedure's parameter Name, or at Position.
+        // One argument of a procedure call: bound to the procedure's parameter Name.
         class Arg
         {
             public string Name;
-            public int Position;
-            public string Ref;      // the client parameter that gives the value (sp_executesql), if any
+            public string Ref;      // the client parameter that gives the value
             public object Value;
         }
 
@@ -48,12 +45,9 @@ namespace FentaTix.Stubs.SqlServer
         const int CmdSelect = 0xC1, CmdUpdate = 0xC5;
 
         static readonly object logLock = new object();
-        static readonly Regex UseRx = new Regex(@"^\s*use\s+\[?([\w$]+)\]?[\s;]*$", RegexOptions.IgnoreCase);
-        static readonly Regex ExecRx = new Regex(
-            @"^\s*EXEC(?:UTE)?\s+(?:(@\w+)\s*=\s*)?((?:\[[^\]]*\]|[\w#$]+)(?:\s*\.\s*(?:\[[^\]]*\]|[\w#$]+))*)(.*?)[\s;]*$",
-            RegexOptions.IgnoreCase | RegexOptions.Singleline);
-        static readonly Regex ArgRx = new Regex(@"^\s*(?:@(\w+)\s*=\s*)?(.*?)(?:\s+(OUTPUT|OUT))?\s*$",
-            RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        static readonly Regex ExecRx = new Regex(@"^\s*EXEC\s+(@\w+)\s*=\s*(\S+)(.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        static readonly Regex ArgRx = new Regex(@"^\s*@(\w+)\s*=\s*(@\w+)(?:\s+OUTPUT)?\s*$", RegexOptions.IgnoreCase);
+        static readonly string[] Isolation = { null, "READ UNCOMMITTED", "READ COMMITTED", "REPEATABLE READ", "SERIALIZABLE", "REPEATABLE READ" };
         static readonly Regex NamePartRx = new Regex(@"\[([^\]]*)\]|([^.\s\[\]]+)");
 
         readonly TcpClient client;
@@ -87,12 +81,11 @@ namespace FentaTix.Stubs.SqlServer
                     if (message == null) return;
                     TdsReader r = new TdsReader(message);
                     TdsWriter w = new TdsWriter();
-                    if ((status & 0x18) != 0 && type != 6) ResetConnection(w, (status & 0x10) != 0);
+                    if ((status & 0x08) != 0) ResetConnection(w);
                     switch (type)
                     {
                         case 0x12: PreLogin(w); break;
                         case 0x10: Login(r, w); break;
-                        case 0x01: Batch(r, w); break;
                         case 0x03: Rpc(r, w); break;
                         case 0x0E: TransactionRequest(r, w); break;
                         case 0x06: Done(w, TokDone, DoneAttention, 0, 0); break;
@@ -206,7 +199,6 @@ namespace FentaTix.Stubs.SqlServer
             b.AllowUserVariables = true;
             b.Pooling = false;
             b.ConvertZeroDateTime = true;
-            b.GuidFormat = MySqlGuidFormat.None;
             b.SslMode = MySqlSslMode.None;
             try
             {
@@ -236,9 +228,9 @@ namespace FentaTix.Stubs.SqlServer
             nextPacketSize = size;
         }
 
-        void ResetConnection(TdsWriter w, bool keepTransaction)
+        void ResetConnection(TdsWriter w)
         {
-            if (inTransaction && !keepTransaction)
+            if (inTransaction)
             {
                 try { Sql("ROLLBACK"); } catch (Exception e) { Log("rollback at reset: " + e.Message); }
                 inTransaction = false;
@@ -247,43 +239,6 @@ namespace FentaTix.Stubs.SqlServer
         }
 
         // ---- requests ----
-
-        void Batch(TdsReader r, TdsWriter w)
-        {
-            long mark = w.Length;
-            try
-            {
-                r.SkipAllHeaders();
-                string text = r.Rest();
-                if (Trace) Log("batch: " + text);
-                Match use = UseRx.Match(text);
-                ExecStatement exec = ParseExec(text);
-                if (use.Success)
-                {
-                    db.ChangeDatabase(use.Groups[1].Value);
-                    EnvChange(w, 1, db.Database, db.Database);
-                    Done(w, TokDone, 0, 0, 0);
-                }
-                else if (exec != null)
-                {
-                    CallProcedure(exec.Proc, exec.Args, w);
-                    w.Byte(0x79); w.Int(0);
-                    Done(w, TokDoneProc, DoneMore, 0, 0);
-                    Done(w, TokDone, 0, 0, 0);
-                }
-                else
-                {
-                    long affected = RunText(text, new List<Param>(), w, TokDone);
-                    Done(w, TokDone, affected >= 0 ? DoneCount : 0, CmdUpdate, Math.Max(0, affected));
-                }
-            }
-            catch (Exception e)
-            {
-                w.Truncate(mark);
-                Fail(w, e);
-                Done(w, TokDone, DoneError, 0, 0);
-            }
-        }
 
         void Rpc(TdsReader r, TdsWriter w)
         {
@@ -298,8 +253,8 @@ namespace FentaTix.Stubs.SqlServer
                     int n = r.UShort();
                     if (n == 0xFFFF)
                     {
-                        int id = r.UShort();
-                        name = id == 10 ? "sp_executesql" : "sp_procid" + id;
+                        r.UShort();   // a system procedure by id: from SqlClient only ever sp_executesql
+                        name = null;
                     }
                     else name = r.Chars(n);
                     r.UShort(); // option flags
@@ -315,7 +270,6 @@ namespace FentaTix.Stubs.SqlServer
                     }
                     more = !r.End;
                     if (more) r.Byte();
-                    if (Trace) Log("rpc: " + name + Describe(ps));
                     CallRpc(name, ps, w);
                     Done(w, TokDoneProc, more ? DoneMore : 0, 0, 0);
                 }
@@ -329,62 +283,45 @@ namespace FentaTix.Stubs.SqlServer
             }
         }
 
-        // One RPC: a procedure by name, or sp_executesql. Writes its results, RETURNSTATUS and
-        // the RETURNVALUEs of the client's output parameters (DONEPROC is the caller's).
+        // One RPC: a procedure by name, or sp_executesql (name null). Writes its results, RETURNSTATUS
+        // and the RETURNVALUEs of the client's output parameters (DONEPROC is the caller's).
         void CallRpc(string name, List<Param> ps, TdsWriter w)
         {
-            string proc = BareName(name);
-            Dictionary<Param, object> outs = new Dictionary<Param, object>();
-            if (proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
+            List<Param> user = ps;
+            ExecStatement exec;
+            if (name == null)
             {
-                if (ps.Count == 0) throw new ArgumentException("sp_executesql needs a statement");
-                string statement = TdsType.AsText(ps[0].Value);
-                int first = ps.Count > 1 && (ps[1].Name == "" || ps[1].Name.Equals("@params", StringComparison.OrdinalIgnoreCase)) ? 2 : 1;
-                List<Param> user = ps.GetRange(first, ps.Count - first);
-                ExecStatement exec = ParseExec(statement);
-                if (exec == null)
+                // sp_executesql: the statement, the parameter declarations, then the parameters.
+                exec = ParseExec(TdsType.AsText(ps[0].Value));
+                user = ps.GetRange(2, ps.Count - 2);
+                foreach (Arg a in exec.Args)
                 {
-                    long affected = RunText(statement, user, w, TokDoneInProc);
-                    if (affected >= 0) Done(w, TokDoneInProc, DoneMore | DoneCount, CmdUpdate, affected);
-                }
-                else
-                {
-                    foreach (Arg a in exec.Args)
-                        if (a.Ref != null)
-                        {
-                            Param p = Find(user, a.Ref);
-                            if (p == null) throw new ArgumentException("Must declare the scalar variable \"" + a.Ref + "\".");
-                            a.Value = p.Value;
-                        }
-                    Dictionary<Arg, object> results = CallProcedure(exec.Proc, exec.Args, w);
-                    foreach (KeyValuePair<Arg, object> kv in results)
-                    {
-                        Param p = kv.Key.Ref == null ? null : Find(user, kv.Key.Ref);
-                        if (p != null && p.Output) outs[p] = kv.Value;
-                    }
-                    Param rv = exec.ReturnVar == null ? null : Find(user, exec.ReturnVar);
-                    if (rv != null) outs[rv] = 0;
+                    Param p = Find(user, a.Ref);
+                    if (p == null) throw new ArgumentException("Must declare the scalar variable \"" + a.Ref + "\".");
+                    a.Value = p.Value;
                 }
             }
             else
             {
-                List<Arg> args = new List<Arg>();
+                exec = new ExecStatement();
+                exec.Proc = name;
                 foreach (Param p in ps)
                 {
                     Arg a = new Arg();
-                    a.Name = p.Name == "" ? null : p.Name;
-                    a.Position = args.Count;
+                    a.Name = p.Name;
                     a.Ref = p.Name;
                     a.Value = p.Value;
-                    args.Add(a);
-                }
-                Dictionary<Arg, object> results = CallProcedure(proc, args, w);
-                foreach (KeyValuePair<Arg, object> kv in results)
-                {
-                    Param p = Find(ps, kv.Key.Ref);
-                    if (p != null && p.Output) outs[p] = kv.Value;
+                    exec.Args.Add(a);
                 }
             }
+            Dictionary<Param, object> outs = new Dictionary<Param, object>();
+            foreach (KeyValuePair<Arg, object> kv in CallProcedure(exec.Proc, exec.Args, w))
+            {
+                Param p = Find(user, kv.Key.Ref);
+                if (p != null && p.Output) outs[p] = kv.Value;
+            }
+            Param rv = Find(user, exec.ReturnVar);
+            if (rv != null) outs[rv] = 0;
             w.Byte(0x79); w.Int(0);   // RETURNSTATUS 0
             for (int i = 0; i < ps.Count; i++)
             {
@@ -403,8 +340,8 @@ namespace FentaTix.Stubs.SqlServer
             }
         }
 
-        // CALLs the MariaDB procedure with the arguments bound to its declared parameters by name
-        // (or position). Writes its result sets and a rows-affected count; returns the values of
+        // CALLs the MariaDB procedure with the arguments bound to its declared parameters by name.
+        // Writes its result sets and a rows-affected count; returns the values of
         // the OUT and INOUT parameters by the argument that was bound to them. Arguments whose names
         // differ only in case meet one MariaDB parameter: the first gives its value, all get it back.
         Dictionary<Arg, object> CallProcedure(string proc, List<Arg> args, TdsWriter w)
@@ -424,13 +361,9 @@ namespace FentaTix.Stubs.SqlServer
             List<Arg>[] bound = new List<Arg>[names.Count];
             foreach (Arg a in args)
             {
-                int i = a.Position;
-                if (a.Name != null)
-                {
-                    string bare = a.Name.TrimStart('@');
-                    i = names.FindIndex(n => n.Equals(bare, StringComparison.OrdinalIgnoreCase));
-                }
-                if (i < 0 || i >= bound.Length) continue;
+                string bare = a.Name.TrimStart('@');
+                int i = names.FindIndex(n => n.Equals(bare, StringComparison.OrdinalIgnoreCase));
+                if (i < 0) continue;
                 if (bound[i] == null) bound[i] = new List<Arg>();
                 bound[i].Add(a);
             }
@@ -443,7 +376,7 @@ namespace FentaTix.Stubs.SqlServer
                 List<int> outputs = new List<int>();
                 for (int i = 0; i < names.Count; i++)
                 {
-                    cmd.Parameters.AddWithValue("@_in" + i, ToMaria(bound[i] == null ? null : bound[i][0].Value));
+                    cmd.Parameters.AddWithValue("@_in" + i, (bound[i] == null ? null : bound[i][0].Value) ?? DBNull.Value);
                     if (modes[i] == "IN") { call.Add("@_in" + i); continue; }
                     sql.Append("SET @_out" + i + " = @_in" + i + "; ");
                     call.Add("@_out" + i);
@@ -476,23 +409,6 @@ namespace FentaTix.Stubs.SqlServer
             return results;
         }
 
-        // Any other statement goes to MariaDB as it is, with the client's parameters by name.
-        long RunText(string text, List<Param> ps, TdsWriter w, byte doneToken)
-        {
-            using (MySqlCommand cmd = db.CreateCommand())
-            {
-                cmd.CommandText = text;
-                foreach (Param p in ps)
-                    cmd.Parameters.AddWithValue(p.Name.StartsWith("@") ? p.Name : "@" + p.Name, ToMaria(p.Value));
-                using (MySqlDataReader rd = cmd.ExecuteReader())
-                {
-                    WriteResults(rd, w, doneToken);
-                    rd.Close();
-                    return rd.RecordsAffected;
-                }
-            }
-        }
-
         // Every result set: COLMETADATA, ROWs, then a DONE token of the given kind with the row count.
         void WriteResults(MySqlDataReader rd, TdsWriter w, byte doneToken)
         {
@@ -505,10 +421,7 @@ namespace FentaTix.Stubs.SqlServer
                 w.UShort(types.Length);
                 for (int i = 0; i < types.Length; i++)
                 {
-                    Type clr = rd.GetFieldType(i);
-                    MySqlDbColumn c = (MySqlDbColumn)schema[i];
-                    if (c.ProviderType == MySqlDbType.Bit && c.ColumnSize == 1) clr = typeof(bool);
-                    types[i] = TdsType.ForColumn(clr, c.ColumnSize, c.NumericScale);
+                    types[i] = TdsType.ForColumn(rd.GetFieldType(i), schema[i].ColumnSize, schema[i].NumericScale);
                     w.Int(0);          // user type
                     w.UShort(0x0001);  // nullable
                     types[i].WriteInfo(w);
@@ -520,17 +433,14 @@ namespace FentaTix.Stubs.SqlServer
                 {
                     w.Byte(0xD1);
                     for (int i = 0; i < types.Length; i++)
-                    {
-                        object v = rd.IsDBNull(i) ? null : rd.GetValue(i);
-                        if (v is ulong && types[i].Code == TdsType.BitN) v = (ulong)v != 0;
-                        types[i].WriteValue(w, v);
-                    }
+                        types[i].WriteValue(w, rd.IsDBNull(i) ? null : rd.GetValue(i));
                     rows++;
                 }
                 Done(w, doneToken, DoneMore | DoneCount, CmdSelect, rows);
             } while (rd.NextResult());
         }
 
+        // Begin (with SqlClient's isolation level), commit and roll back; no names or savepoints.
         void TransactionRequest(TdsReader r, TdsWriter w)
         {
             long mark = w.Length;
@@ -538,33 +448,24 @@ namespace FentaTix.Stubs.SqlServer
             {
                 r.SkipAllHeaders();
                 int kind = r.UShort();
-                if (Trace) Log("transaction request " + kind);
                 switch (kind)
                 {
-                    case 5:   // TM_BEGIN_XACT
-                        Begin(r, w);
+                    case 5:   // TM_BEGIN_XACT (SqlClient's BeginTransaction() asks for read committed)
+                        int isolation = r.Byte();
+                        if (isolation > 0 && isolation < Isolation.Length) Sql("SET TRANSACTION ISOLATION LEVEL " + Isolation[isolation]);
+                        Sql("START TRANSACTION");
+                        inTransaction = true;
+                        transactionId++;
+                        TransactionEnvChange(w, 8);
                         break;
                     case 7:   // TM_COMMIT_XACT
                     case 8:   // TM_ROLLBACK_XACT
-                        {
-                            string name = TransactionName(r);
-                            int flags = r.Byte();
-                            if (kind == 8 && name != "")
-                            {
-                                Sql("ROLLBACK TO SAVEPOINT " + Quote(name));
-                                break;
-                            }
-                            Sql(kind == 7 ? "COMMIT" : "ROLLBACK");
-                            inTransaction = false;
-                            TransactionEnvChange(w, kind == 7 ? 9 : 10);
-                            if ((flags & 0x01) != 0) Begin(r, w);
-                            break;
-                        }
-                    case 9:   // TM_SAVE_XACT
-                        Sql("SAVEPOINT " + Quote(TransactionName(r)));
+                        Sql(kind == 7 ? "COMMIT" : "ROLLBACK");
+                        inTransaction = false;
+                        TransactionEnvChange(w, kind == 7 ? 9 : 10);
                         break;
                     default:
-                        throw new NotSupportedException("Distributed transactions are not supported by the SQL Server stand-in.");
+                        throw new NotSupportedException("Transaction request " + kind + " is not supported by the SQL Server stand-in.");
                 }
                 Done(w, TokDone, 0, 0, 0);
             }
@@ -574,24 +475,6 @@ namespace FentaTix.Stubs.SqlServer
                 Fail(w, e);
                 Done(w, TokDone, DoneError, 0, 0);
             }
-        }
-
-        void Begin(TdsReader r, TdsWriter w)
-        {
-            int isolation = r.Byte();
-            TransactionName(r);
-            string[] levels = { null, "READ UNCOMMITTED", "READ COMMITTED", "REPEATABLE READ", "SERIALIZABLE", "REPEATABLE READ" };
-            if (isolation > 0 && isolation < levels.Length) Sql("SET TRANSACTION ISOLATION LEVEL " + levels[isolation]);
-            Sql("START TRANSACTION");
-            inTransaction = true;
-            transactionId++;
-            TransactionEnvChange(w, 8);
-        }
-
-        // SqlClient writes transaction and savepoint names with their length in bytes, not characters.
-        static string TransactionName(TdsReader r)
-        {
-            return r.Chars(r.Byte() / 2);
         }
 
         // ENVCHANGE begin (8: new descriptor), commit (9) or rollback (10: old descriptor).
@@ -622,7 +505,7 @@ namespace FentaTix.Stubs.SqlServer
             MySqlException me = e as MySqlException;
             int number = me != null && me.Number > 0 ? me.Number : 50000;
             bool fatal = db == null || db.State != ConnectionState.Open;
-            Log("error " + number + ": " + e.Message + (me == null && Trace ? "\n" + e : ""));
+            Log("error " + number + ": " + e.Message);
             Error(w, number, e.Message, fatal ? 20 : 16);
             if (fatal) closing = true;
         }
@@ -661,52 +544,25 @@ namespace FentaTix.Stubs.SqlServer
             w.BVarChar(oldValue);
         }
 
-        // "EXEC [@ret =] name args" as LINQ to SQL writes it: args are "@param = @p0 [OUTPUT]",
-        // or positional, with values that are client parameters or literals.
+        // "EXEC @RETURN_VALUE = name @param = @p0, @param = @p1 OUTPUT" as LINQ to SQL writes it.
         static ExecStatement ParseExec(string text)
         {
             Match m = ExecRx.Match(text);
-            if (!m.Success) return null;
+            if (!m.Success) throw new NotSupportedException("The SQL Server stand-in runs only EXEC statements.");
             ExecStatement e = new ExecStatement();
-            e.ReturnVar = m.Groups[1].Success ? m.Groups[1].Value : null;
+            e.ReturnVar = m.Groups[1].Value;
             e.Proc = m.Groups[2].Value;
-            string rest = m.Groups[3].Value;
-            if (rest.Trim() != "" && !char.IsWhiteSpace(rest[0])) return null;
-            List<string> parts = new List<string>();
-            StringBuilder sb = new StringBuilder();
-            bool quoted = false;
-            foreach (char c in rest)
+            if (m.Groups[3].Value.Trim() == "") return e;
+            foreach (string part in m.Groups[3].Value.Split(','))
             {
-                if (c == '\'') quoted = !quoted;
-                if (c == ',' && !quoted) { parts.Add(sb.ToString()); sb.Clear(); }
-                else sb.Append(c);
-            }
-            if (sb.ToString().Trim() != "") parts.Add(sb.ToString());
-            for (int i = 0; i < parts.Count; i++)
-            {
-                Match am = ArgRx.Match(parts[i]);
-                string value = am.Groups[2].Value.Trim();
-                if (value.Equals("DEFAULT", StringComparison.OrdinalIgnoreCase)) continue;
+                Match am = ArgRx.Match(part);
+                if (!am.Success) throw new NotSupportedException("The SQL Server stand-in does not understand the argument " + part);
                 Arg a = new Arg();
-                a.Name = am.Groups[1].Success ? am.Groups[1].Value : null;
-                a.Position = i;
-                if (value.StartsWith("@")) a.Ref = value;
-                else a.Value = Literal(value);
+                a.Name = am.Groups[1].Value;
+                a.Ref = am.Groups[2].Value;
                 e.Args.Add(a);
             }
             return e;
-        }
-
-        static object Literal(string s)
-        {
-            if (s.Equals("NULL", StringComparison.OrdinalIgnoreCase)) return null;
-            if (s.StartsWith("N'", StringComparison.OrdinalIgnoreCase)) s = s.Substring(1);
-            if (s.Length >= 2 && s[0] == '\'' && s[s.Length - 1] == '\'') return s.Substring(1, s.Length - 2).Replace("''", "'");
-            long l;
-            if (long.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out l)) return l;
-            decimal d;
-            if (decimal.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out d)) return d;
-            throw new NotSupportedException("The SQL Server stand-in does not understand the argument " + s);
         }
 
         // "[dbo].[usp_X]", "dbo.usp_X", "[usp_X]" -> "usp_X"
@@ -725,27 +581,6 @@ namespace FentaTix.Stubs.SqlServer
             if (name == null) return null;
             string bare = name.TrimStart('@');
             return ps.Find(p => p.Name.TrimStart('@').Equals(bare, StringComparison.OrdinalIgnoreCase));
-        }
-
-        static object ToMaria(object v)
-        {
-            if (v == null) return DBNull.Value;
-            if (v is Guid) return v.ToString();
-            if (v is DateTimeOffset) return ((DateTimeOffset)v).DateTime;
-            return v;
-        }
-
-        static string Describe(List<Param> ps)
-        {
-            StringBuilder sb = new StringBuilder("(");
-            foreach (Param p in ps)
-            {
-                if (sb.Length > 1) sb.Append(", ");
-                string v = p.Value == null ? "NULL" : TdsType.AsText(p.Value);
-                if (v.Length > 100) v = v.Substring(0, 100) + "...";
-                sb.Append(p.Name).Append(p.Output ? " out" : "").Append(" 0x").Append(p.Type.Wire.ToString("X2")).Append('=').Append(v);
-            }
-            return sb.Append(')').ToString();
         }
 
         void Log(string message)
