@@ -474,7 +474,7 @@ END$$
 
 CREATE PROCEDURE usp_ExtensionGetExtension(IN ExtensionID INT)
 BEGIN
-    SELECT * FROM ExtensionList l WHERE l.ExtensionID = ExtensionID;
+    SELECT l.*, l.CategoryName AS ExtensionCategory, l.ImagePath AS Thumbnail FROM ExtensionList l WHERE l.ExtensionID = ExtensionID;
 END$$
 
 CREATE PROCEDURE usp_ExtensionGetOwner(IN ExtensionID INT)

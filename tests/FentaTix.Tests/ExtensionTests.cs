@@ -201,7 +201,8 @@ namespace FentaTix.Tests
             ExtensionController.AddVersion(new VersionInfo { VersionName = "V2", IsActive = "True", PortalID = Portal, UserModuleID = 607 });
             int k1 = ExtensionController.GetExtensionComponentsList(607)[0].ExtensionComponentID;
             string versions = string.Join(",", ExtensionController.GetVersions(607).Select(x => x.VersionID));
-            int id = Add(NewExtension(607, "One", "admin", compatibility: versions, includes: k1.ToString(),
+            ExtensionController.AddExtensionCategory("Cat One", 607, Portal, "admin");
+            int id = Add(NewExtension(607, "One", "admin", ExtensionController.GetExtensionCategories(607)[0].ExtensionCategoryID, compatibility: versions, includes: k1.ToString(),
                 tags: new[] { "t1" }, images: new[] { Image("one2.png", false), Image("one1.png", true) }));
             ExtensionController.AddExtensionReview(Review(607, id, "john", "Nice", false));
 
@@ -209,7 +210,8 @@ namespace FentaTix.Tests
             Assert.Equal("Dev of One", details.DeveloperName);
             Assert.Equal("About One", details.Description);
             Assert.Equal("Images/one1.png", details.Thumbnail);
-            Assert.Equal("admin", ExtensionController.GetExtension(id).AddedBy);
+            Extension one = ExtensionController.GetExtension(id);
+            Assert.Equal("admin Cat One Images/one1.png", one.AddedBy + " " + one.ExtensionCategory + " " + one.Thumbnail);
             Assert.Equal("admin", ExtensionController.GetExtensionOwner(id).AddedBy);
             Assert.Equal("admin@fentatix.local", ExtensionController.GetUserEmailAddress(id).UserEmailAddress);
             Assert.Equal("john", ExtensionController.GetExistingUser(id).Single().AddedBy);
