@@ -28,5 +28,17 @@ namespace FentaTix.Web
             }
             phdModule.Controls.Add(control);
         }
+
+        /// <summary>
+        /// A module that wrote its own answer and ended the response (the blog's RSS feed) may, under
+        /// Mono, come back here when its catch swallows the end: then the page is not written after it.
+        /// </summary>
+        protected override void Render(HtmlTextWriter writer)
+        {
+            if (Response.ContentType == "text/html")
+            {
+                base.Render(writer);
+            }
+        }
     }
 }

@@ -45,7 +45,12 @@ namespace FentaTix.Tests
             Database.Query("INSERT INTO BlogSettingValue (BlogSettingID, PortalID, UserModuleID, SettingKey, SettingValue) VALUES (" +
                 DefaultSettingID("RSS") + ", 1, 9101, 'NumberOfFeed', '2');");
 
-            string rss = new Site().Get("Default.aspx?ctl=Modules/Blog/BlogControlView/PostMain.ascx&usermoduleid=9101&RSS=Blog");
+            string rss = null;
+            for (int i = 0; i < 10; i++)
+            {
+                rss = new Site().Get("Default.aspx?ctl=Modules/Blog/BlogControlView/PostMain.ascx&usermoduleid=9101&RSS=Blog");
+                Assert.Equal("rss", System.Xml.Linq.XDocument.Parse(rss).Root.Name.LocalName);
+            }
 
             Assert.Equal(new[] { "Newest", "Middle" }, Regex.Matches(rss, "<item><title>(\\w+)").Cast<Match>().Select(m => m.Groups[1].Value));
             Assert.Contains("<description>About Newest", rss);
