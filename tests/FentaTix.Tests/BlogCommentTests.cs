@@ -16,7 +16,7 @@ namespace FentaTix.Tests
     public class BlogCommentTests
     {
         private const string Blog = "Default.aspx?ctl=Modules/Blog/ViewBlog.ascx&usermoduleid=";
-        private const string Browser = "Mozilla/5.0 (X11; Linux x86_64; rv:120.0) Gecko/20100101 Firefox/120.0";
+        internal const string Browser = "Mozilla/5.0 (X11; Linux x86_64; rv:120.0) Gecko/20100101 Firefox/120.0";
 
         /// <summary>Clears the module, sets its settings ("Key=Value", General and Comment) and adds a post; returns the post's page.</summary>
         private static string Post(int userModuleId, params string[] settings)
@@ -117,6 +117,12 @@ namespace FentaTix.Tests
             Assert.Contains("$_" + root + "&#39;", html);
             Assert.DoesNotContain("$_" + reply + "&#39;", html);
             Assert.Equal("2", Count(html));
+            Assert.Contains("hlkAddComment\" href=\"javascript:void(0)\" style=\"display:none\"></a>", html);
+
+            site.Post(new Dictionary<string, string> { { "__EVENTTARGET", Regex.Match(html, "__doPostBack\\(&#39;([^&]*\\$lnkComment)&#39;").Groups[1].Value } });
+            Send(site, "txtName=Cy", "txtEmail=cy@example.org", "txtComment=Fresh");
+
+            Assert.Equal("Root\t0\nAnswer\t" + root + "\nFresh\t0", Comments(page, "BlogPostComment, ParentID"));
         }
 
         [Fact]
@@ -132,6 +138,10 @@ namespace FentaTix.Tests
             Assert.Contains("src=\"CaptchaImageHandler.aspx\"", html);
             Assert.Matches("cvCaptchaValue.controltovalidate = \"[^\"]*_CaptchaValue\";", html);
             Assert.Contains("cvCaptchaValue.validationGroup = \"BlogComment\";", html);
+            foreach (string box in new[] { "txtName", "txtEmail", "txtComment", "CaptchaValue" })
+            {
+                Assert.Matches("_rfv\\w+.controltovalidate = \"[^\"]*_" + box + "\";\\s*\\S+.errormessage = \"\\*\";\\s*\\S+.validationGroup = \"BlogComment\";", html);
+            }
             Assert.Matches("btnAddComment&quot;,[^\"]*,true,[^\"]*&quot;BlogComment&quot;\\)", html);
             Assert.Contains("cvCaptchaValue\" style=\"visibility:hidden;color:Red;\">Wrong code", right);
             Assert.Equal("Ann\tKnown\t1", Comments(page));
@@ -161,7 +171,7 @@ namespace FentaTix.Tests
             Send(site, "txtName=Ann", "txtEmail=ann@example.org", "txtComment=See http://a.example.org");
             Send(site, "txtName=Ann", "txtEmail=ann@example.org", "txtComment=See http://a.example.org and http://b.example.org");
             Send(site, "txtName=Ann", "txtEmail=ann@example.org", "txtComment=Win the Lottery");
-            string html = Send(site, "txtName=Ann", "txtEmail=ann@example.org", "txtComment=That darn cat");
+            string html = Send(site, "txtName=Ann", "txtEmail=ann@example.org", "txtComment=That DARN cat");
 
             Assert.Equal("See http://a.example.org\t1\nSee http://a.example.org and http://b.example.org\t0\nWin the Lottery\t0\nThat * cat\t1",
                 Comments(page, "BlogPostComment, IsApproved"));

@@ -18,9 +18,9 @@ namespace FentaTix.Tests
                 "; DELETE FROM BlogSettingValue WHERE UserModuleID = " + um + ";");
         }
 
-        private static Site Open(string control, int um)
+        private static Site Open(string control, int um, string userAgent = null)
         {
-            Site site = new Site();
+            Site site = new Site(userAgent);
             site.SignIn("admin", "admin123");
             site.Get("Default.aspx?ctl=" + control + "&usermoduleid=" + um);
             return site;
@@ -117,6 +117,19 @@ namespace FentaTix.Tests
 
             Assert.Contains("a tag with this title already exists", html);
             Assert.Equal("be-tag-one", Database.Query("SELECT BlogTagTitle FROM BlogTag WHERE BlogTagID = " + id));
+        }
+
+        [Fact]
+        public void TheEditedTagsTitleIsRequiredInTheBrowserBeforeUpdate()
+        {
+            Clear(1305);
+            AddTag(1305, "be-tag-required");
+            Site site = Open(Tags, 1305, BlogCommentTests.Browser);
+
+            string html = Click(site, "be-tag-required", "lnkEdit");
+
+            Assert.Matches("rfvTagTitle.controltovalidate = \"[^\"]*_txtTagTitle\";\\s*\\S+.errormessage = \"\\*\";\\s*\\S+.validationGroup = \"TagEdit\";", html);
+            Assert.Matches("lnkUpdate&quot;,[^\"]*,true,[^\"]*&quot;TagEdit&quot;\\)", html);
         }
 
         [Fact]

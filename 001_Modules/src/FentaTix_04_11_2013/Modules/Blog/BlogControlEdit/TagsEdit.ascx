@@ -11,6 +11,7 @@
                         <ItemTemplate><%# Eval("BlogTagTitle") %></ItemTemplate>
                         <EditItemTemplate>
                             <asp:TextBox ID="txtTagTitle" runat="server" Text='<%# Eval("BlogTagTitle") %>' />
+                            <asp:RequiredFieldValidator ID="rfvTagTitle" runat="server" ControlToValidate="txtTagTitle" ErrorMessage="*" ValidationGroup="TagEdit" />
                             <asp:HiddenField ID="hdfBlogTagID" runat="server" Value='<%# Eval("BlogTagID") %>' />
                         </EditItemTemplate>
                     </asp:TemplateField>
@@ -26,7 +27,7 @@
                             <asp:LinkButton ID="lnkDelete" runat="server" CommandName="Delete" CommandArgument='<%# Eval("BlogTagID") %>' Text="Delete" OnClientClick="return confirm('Delete this tag?');" />
                         </ItemTemplate>
                         <EditItemTemplate>
-                            <asp:LinkButton ID="lnkUpdate" runat="server" CommandName="Update" Text="Update" />
+                            <asp:LinkButton ID="lnkUpdate" runat="server" CommandName="Update" Text="Update" ValidationGroup="TagEdit" />
                             <asp:LinkButton ID="lnkCancel" runat="server" CommandName="Cancel" Text="Cancel" />
                         </EditItemTemplate>
                     </asp:TemplateField>

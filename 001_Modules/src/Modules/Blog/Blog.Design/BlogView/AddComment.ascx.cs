@@ -530,7 +530,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
                     {
                         if (comment.ToLower().Contains(substrings[i].ToLower()))
                         {
-                            comment = comment.Replace(substrings[i].ToString(), "*");
+                            comment = System.Text.RegularExpressions.Regex.Replace(comment, System.Text.RegularExpressions.Regex.Escape(substrings[i]), "*", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                         }
                     }
