@@ -75,6 +75,10 @@ namespace FentaTix.Tests
             ExtensionController.AddExtensionComponent(new ExtensionComponents { Name = "Widget", Description = "A widget", ImagePath = "w.png",
                 IsActive = true, PortalID = Portal, UserModuleID = 601 });
 
+            for (int i = 0; i < 500; i++)
+            {
+                ExtensionController.GetExtensionCategories(601);
+            }
             List<ExtensionCategory> categories = ExtensionController.GetExtensionCategories(601);
             Assert.Equal(new[] { "Games", "Tools" }, categories.Select(c => c.CategoryName));
             VersionInfo version = ExtensionController.GetVersions(601).Single();
@@ -102,7 +106,7 @@ namespace FentaTix.Tests
             Assert.Equal(2, Database.Int("SELECT COUNT(*) FROM ExtensionImages WHERE ExtensionID = " + id));
 
             Extension broken = NewExtension(602, "Broken", tags: new string[] { null });
-            ExtensionController.AddExtension(broken);
+            Assert.ThrowsAny<Exception>(() => ExtensionController.AddExtension(broken));
             Assert.Equal(0, Database.Int("SELECT COUNT(*) FROM Extensions WHERE UserModuleID = 602 AND Name = 'Broken'"));
             Assert.Equal(1, Database.Int("SELECT COUNT(*) FROM ExtensionDevelopers WHERE UserModuleID = 602"));
         }
@@ -126,6 +130,11 @@ namespace FentaTix.Tests
             Assert.Equal(new[] { "a", "b" }, ExtensionController.GetExtensionTags(e.ExtensionID).Select(t => t.ExtensionTagTitle));
             Assert.Equal(new[] { "o1.png:False", "o2.png:True" },
                 ExtensionController.GetExtensionImages(e.ExtensionID).Select(i => i.ImageName + ":" + i.IsThumbNail));
+
+            e.Name = "Newer";
+            e.LISTExtensionTags = new List<ExtensionTags> { new ExtensionTags { ExtensionTagTitle = null, IsActive = 1 } };
+            Assert.ThrowsAny<Exception>(() => ExtensionController.UpdateExtension(e));
+            Assert.Equal("New", ExtensionController.ExtensionGetDetails(e.ExtensionID, 603).Name);
         }
 
         [Fact]
@@ -207,6 +216,7 @@ namespace FentaTix.Tests
             ExtensionController.AddExtensionReview(Review(607, id, "john", "Nice", false));
 
             Extension details = ExtensionController.ExtensionGetDetails(id, 607);
+            Assert.Null(ExtensionController.ExtensionGetDetails(id, 608));
             Assert.Equal("Dev of One", details.DeveloperName);
             Assert.Equal("About One", details.Description);
             Assert.Equal("Images/one1.png", details.Thumbnail);

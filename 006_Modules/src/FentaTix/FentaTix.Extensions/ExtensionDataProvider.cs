@@ -23,13 +23,15 @@ namespace FentaTix.Extensions
             _params.Add(new KeyValuePair<string, object>("@UserModuleID", UserModuleID));
             try
             {
-                SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params);
-                while (result.Read())
+                using (SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params))
                 {
-                    ExtensionCategory objExtensionCategory = new ExtensionCategory();
-                    objExtensionCategory.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
-                    objExtensionCategory.CategoryName = result["CategoryName"].ToString();
-                    lstExtensionCategory.Add(objExtensionCategory);
+                    while (result.Read())
+                    {
+                        ExtensionCategory objExtensionCategory = new ExtensionCategory();
+                        objExtensionCategory.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
+                        objExtensionCategory.CategoryName = result["CategoryName"].ToString();
+                        lstExtensionCategory.Add(objExtensionCategory);
+                    }
                 }
             }
             catch (Exception ex)
@@ -136,14 +138,16 @@ namespace FentaTix.Extensions
             string SP = "usp_ExtensionVersionGet";
             try
             {
-                SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params);
-                while (result.Read())
+                using (SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params))
                 {
-                    VersionInfo objVersionInfo = new VersionInfo();
-                    objVersionInfo.VersionID = int.Parse(result["VersionId"].ToString());
-                    objVersionInfo.VersionName = result["Name"].ToString();
-                    objVersionInfo.ImagePath = result["ImagePath"].ToString();
-                    lstTVersionInfo.Add(objVersionInfo);
+                    while (result.Read())
+                    {
+                        VersionInfo objVersionInfo = new VersionInfo();
+                        objVersionInfo.VersionID = int.Parse(result["VersionId"].ToString());
+                        objVersionInfo.VersionName = result["Name"].ToString();
+                        objVersionInfo.ImagePath = result["ImagePath"].ToString();
+                        lstTVersionInfo.Add(objVersionInfo);
+                    }
                 }
             }
             catch (Exception ex)
@@ -209,15 +213,17 @@ namespace FentaTix.Extensions
             _params.Add(new KeyValuePair<string, object>("@UserModuleID", UserModuleID));
             try
             {
-                SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params);
-                while (result.Read())
+                using (SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params))
                 {
-                    ExtensionComponents objExtensionComponent = new ExtensionComponents();
-                    objExtensionComponent.ExtensionComponentID = int.Parse(result["ExtensionTypeID"].ToString());
-                    objExtensionComponent.Name = result["Name"].ToString();
-                    objExtensionComponent.Description = result["Description"].ToString();
-                    objExtensionComponent.ImagePath = result["ImagePath"].ToString();
-                    lstExtensionComponent.Add(objExtensionComponent);
+                    while (result.Read())
+                    {
+                        ExtensionComponents objExtensionComponent = new ExtensionComponents();
+                        objExtensionComponent.ExtensionComponentID = int.Parse(result["ExtensionTypeID"].ToString());
+                        objExtensionComponent.Name = result["Name"].ToString();
+                        objExtensionComponent.Description = result["Description"].ToString();
+                        objExtensionComponent.ImagePath = result["ImagePath"].ToString();
+                        lstExtensionComponent.Add(objExtensionComponent);
+                    }
                 }
             }
             catch (Exception ex)
@@ -386,6 +392,7 @@ namespace FentaTix.Extensions
             catch (Exception)
             {
                 transaction.Rollback();
+                throw;
             }
 
 
@@ -474,6 +481,7 @@ namespace FentaTix.Extensions
             catch (Exception)
             {
                 transaction.Rollback();
+                throw;
             }
         }
         /// <summary>
@@ -490,39 +498,41 @@ namespace FentaTix.Extensions
             _params.Add(new KeyValuePair<string, object>("@ExtensionCategoryID", CategoryID));
             try
             {
-                SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params);
-                int index = 0;
-                while (result.Read())
+                using (SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params))
                 {
-                    Extensions objExtensions = new Extensions();
-                    objExtensions.ExtensionID = int.Parse(result["ExtensionID"].ToString());
-                    objExtensions.Name = result["Name"].ToString();
-                    objExtensions.AddedBy = result["AddedBy"].ToString();
-                    objExtensions.Description = HTMLHelper.StripTagsRegex(result["Description"].ToString());
-                    objExtensions.Version = result["Version"].ToString();
-                    objExtensions.Type = result["Type"].ToString();
-                    objExtensions.HomePageUrl = result["HomePageUrl"].ToString();
-                    objExtensions.DownloadUrl = result["DownloadUrl"].ToString();
-                    objExtensions.DemoUrl = result["DemoUrl"].ToString();
-                    objExtensions.DocumentationUrl = result["DocumentationUrl"].ToString();
-                    objExtensions.LicensePageUrl = result["LicensePageUrl"].ToString();
-                    objExtensions.SupportForumUrl = result["SupportForumUrl"].ToString();
-                    objExtensions.ExtensionPath = result["ExtensionPath"].ToString();
-                    objExtensions.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
-                    objExtensions.ExtensionCompatibility = result["ExtensionCompatibility"].ToString();
-                    objExtensions.ExtensionIncludes = result["ExtensionIncludes"].ToString();
-                    objExtensions.Thumbnail = result["ImagePath"].ToString();
-                    objExtensions.ImageName = result["ImageName"].ToString();
-                    objExtensions.ExtensionCategory = result["CategoryName"].ToString();
-                    objExtensions.FAQ = result["FAQ"].ToString();
-                    objExtensions.ChangeLog = result["ChangeLog"].ToString();
-                    objExtensions.Installation = result["Installation"].ToString();
-                    objExtensions.Rating = int.Parse(result["Rating"].ToString());
-                    objExtensions.ReviewCount = int.Parse(result["ReviewCount"].ToString());
-                    objExtensions.DownloadCount = int.Parse(result["DownloadCount"].ToString());
-                    objExtensions.Index = index;
-                    lstExtensions.Add(objExtensions);
-                    index++;
+                    int index = 0;
+                    while (result.Read())
+                    {
+                        Extensions objExtensions = new Extensions();
+                        objExtensions.ExtensionID = int.Parse(result["ExtensionID"].ToString());
+                        objExtensions.Name = result["Name"].ToString();
+                        objExtensions.AddedBy = result["AddedBy"].ToString();
+                        objExtensions.Description = HTMLHelper.StripTagsRegex(result["Description"].ToString());
+                        objExtensions.Version = result["Version"].ToString();
+                        objExtensions.Type = result["Type"].ToString();
+                        objExtensions.HomePageUrl = result["HomePageUrl"].ToString();
+                        objExtensions.DownloadUrl = result["DownloadUrl"].ToString();
+                        objExtensions.DemoUrl = result["DemoUrl"].ToString();
+                        objExtensions.DocumentationUrl = result["DocumentationUrl"].ToString();
+                        objExtensions.LicensePageUrl = result["LicensePageUrl"].ToString();
+                        objExtensions.SupportForumUrl = result["SupportForumUrl"].ToString();
+                        objExtensions.ExtensionPath = result["ExtensionPath"].ToString();
+                        objExtensions.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
+                        objExtensions.ExtensionCompatibility = result["ExtensionCompatibility"].ToString();
+                        objExtensions.ExtensionIncludes = result["ExtensionIncludes"].ToString();
+                        objExtensions.Thumbnail = result["ImagePath"].ToString();
+                        objExtensions.ImageName = result["ImageName"].ToString();
+                        objExtensions.ExtensionCategory = result["CategoryName"].ToString();
+                        objExtensions.FAQ = result["FAQ"].ToString();
+                        objExtensions.ChangeLog = result["ChangeLog"].ToString();
+                        objExtensions.Installation = result["Installation"].ToString();
+                        objExtensions.Rating = int.Parse(result["Rating"].ToString());
+                        objExtensions.ReviewCount = int.Parse(result["ReviewCount"].ToString());
+                        objExtensions.DownloadCount = int.Parse(result["DownloadCount"].ToString());
+                        objExtensions.Index = index;
+                        lstExtensions.Add(objExtensions);
+                        index++;
+                    }
                 }
             }
             catch (Exception ex)
@@ -547,40 +557,42 @@ namespace FentaTix.Extensions
             _params.Add(new KeyValuePair<string, object>("@UserModuleID", UserModuleID));
             try
             {
-                SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params);
-                int index = 0;
-                while (result.Read())
+                using (SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params))
                 {
-                    Extensions objExtensions = new Extensions();
-                    objExtensions.ExtensionID = int.Parse(result["ExtensionID"].ToString());
-                    objExtensions.Name = result["Name"].ToString();
-                    objExtensions.Description = HTMLHelper.StripTagsRegex(result["Description"].ToString());
-                    objExtensions.Version = result["Version"].ToString();
-                    objExtensions.Type = result["Type"].ToString();
-                    objExtensions.HomePageUrl = result["HomePageUrl"].ToString();
-                    objExtensions.DownloadUrl = result["DownloadUrl"].ToString();
-                    objExtensions.DemoUrl = result["DemoUrl"].ToString();
-                    objExtensions.DocumentationUrl = result["DocumentationUrl"].ToString();
-                    objExtensions.LicensePageUrl = result["LicensePageUrl"].ToString();
-                    objExtensions.SupportForumUrl = result["SupportForumUrl"].ToString();
-                    objExtensions.ExtensionPath = result["ExtensionPath"].ToString();
-                    objExtensions.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
-                    objExtensions.ExtensionCompatibility = result["ExtensionCompatibility"].ToString();
-                    objExtensions.ExtensionIncludes = result["ExtensionIncludes"].ToString();
-                    objExtensions.Thumbnail = result["ImagePath"].ToString();
-                    objExtensions.ExtensionCategory = result["CategoryName"].ToString();
-                    objExtensions.FAQ = result["FAQ"].ToString();
-                    objExtensions.ChangeLog = result["ChangeLog"].ToString();
-                    objExtensions.Installation = result["Installation"].ToString();
-                    objExtensions.Rating = int.Parse(result["Rating"].ToString());
-                    objExtensions.ReviewCount = int.Parse(result["ReviewCount"].ToString());
-                    objExtensions.AddedOn = DateTime.Parse(result["AddedOn"].ToString());
-                    objExtensions.DownloadCount = int.Parse(result["DownloadCount"].ToString());
-                    objExtensions.IsApproved = bool.Parse(result["IsApproved"].ToString());
-                    objExtensions.AllowComment = bool.Parse(result["AllowComment"].ToString());
-                    objExtensions.Index = index;
-                    lstExtensions.Add(objExtensions);
-                    index++;
+                    int index = 0;
+                    while (result.Read())
+                    {
+                        Extensions objExtensions = new Extensions();
+                        objExtensions.ExtensionID = int.Parse(result["ExtensionID"].ToString());
+                        objExtensions.Name = result["Name"].ToString();
+                        objExtensions.Description = HTMLHelper.StripTagsRegex(result["Description"].ToString());
+                        objExtensions.Version = result["Version"].ToString();
+                        objExtensions.Type = result["Type"].ToString();
+                        objExtensions.HomePageUrl = result["HomePageUrl"].ToString();
+                        objExtensions.DownloadUrl = result["DownloadUrl"].ToString();
+                        objExtensions.DemoUrl = result["DemoUrl"].ToString();
+                        objExtensions.DocumentationUrl = result["DocumentationUrl"].ToString();
+                        objExtensions.LicensePageUrl = result["LicensePageUrl"].ToString();
+                        objExtensions.SupportForumUrl = result["SupportForumUrl"].ToString();
+                        objExtensions.ExtensionPath = result["ExtensionPath"].ToString();
+                        objExtensions.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
+                        objExtensions.ExtensionCompatibility = result["ExtensionCompatibility"].ToString();
+                        objExtensions.ExtensionIncludes = result["ExtensionIncludes"].ToString();
+                        objExtensions.Thumbnail = result["ImagePath"].ToString();
+                        objExtensions.ExtensionCategory = result["CategoryName"].ToString();
+                        objExtensions.FAQ = result["FAQ"].ToString();
+                        objExtensions.ChangeLog = result["ChangeLog"].ToString();
+                        objExtensions.Installation = result["Installation"].ToString();
+                        objExtensions.Rating = int.Parse(result["Rating"].ToString());
+                        objExtensions.ReviewCount = int.Parse(result["ReviewCount"].ToString());
+                        objExtensions.AddedOn = DateTime.Parse(result["AddedOn"].ToString());
+                        objExtensions.DownloadCount = int.Parse(result["DownloadCount"].ToString());
+                        objExtensions.IsApproved = bool.Parse(result["IsApproved"].ToString());
+                        objExtensions.AllowComment = bool.Parse(result["AllowComment"].ToString());
+                        objExtensions.Index = index;
+                        lstExtensions.Add(objExtensions);
+                        index++;
+                    }
                 }
             }
             catch (Exception ex)
@@ -605,40 +617,42 @@ namespace FentaTix.Extensions
             _params.Add(new KeyValuePair<string, object>("@UserModuleID", UserModuleID));
             try
             {
-                SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params);
-                int index = 0;
-                while (result.Read())
+                using (SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params))
                 {
-                    Extensions objExtensions = new Extensions();
-                    objExtensions.ExtensionID = int.Parse(result["ExtensionID"].ToString());
-                    objExtensions.Name = result["Name"].ToString();
-                    objExtensions.Description = HTMLHelper.StripTagsRegex(result["Description"].ToString());
-                    objExtensions.Version = result["Version"].ToString();
-                    objExtensions.Type = result["Type"].ToString();
-                    objExtensions.HomePageUrl = result["HomePageUrl"].ToString();
-                    objExtensions.DownloadUrl = result["DownloadUrl"].ToString();
-                    objExtensions.DemoUrl = result["DemoUrl"].ToString();
-                    objExtensions.DocumentationUrl = result["DocumentationUrl"].ToString();
-                    objExtensions.LicensePageUrl = result["LicensePageUrl"].ToString();
-                    objExtensions.SupportForumUrl = result["SupportForumUrl"].ToString();
-                    objExtensions.ExtensionPath = result["ExtensionPath"].ToString();
-                    objExtensions.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
-                    objExtensions.ExtensionCompatibility = result["ExtensionCompatibility"].ToString();
-                    objExtensions.ExtensionIncludes = result["ExtensionIncludes"].ToString();
-                    objExtensions.Thumbnail = result["ImagePath"].ToString();
-                    objExtensions.ExtensionCategory = result["CategoryName"].ToString();
-                    objExtensions.FAQ = result["FAQ"].ToString();
-                    objExtensions.ChangeLog = result["ChangeLog"].ToString();
-                    objExtensions.Installation = result["Installation"].ToString();
-                    objExtensions.Rating = int.Parse(result["Rating"].ToString());
-                    objExtensions.ReviewCount = int.Parse(result["ReviewCount"].ToString());
-                    objExtensions.AddedOn = DateTime.Parse(result["AddedOn"].ToString());
-                    objExtensions.DownloadCount = int.Parse(result["DownloadCount"].ToString());
-                    objExtensions.IsApproved = bool.Parse(result["IsApproved"].ToString());
-                    objExtensions.AllowComment = bool.Parse(result["AllowComment"].ToString());
-                    objExtensions.Index = index;
-                    lstExtensions.Add(objExtensions);
-                    index++;
+                    int index = 0;
+                    while (result.Read())
+                    {
+                        Extensions objExtensions = new Extensions();
+                        objExtensions.ExtensionID = int.Parse(result["ExtensionID"].ToString());
+                        objExtensions.Name = result["Name"].ToString();
+                        objExtensions.Description = HTMLHelper.StripTagsRegex(result["Description"].ToString());
+                        objExtensions.Version = result["Version"].ToString();
+                        objExtensions.Type = result["Type"].ToString();
+                        objExtensions.HomePageUrl = result["HomePageUrl"].ToString();
+                        objExtensions.DownloadUrl = result["DownloadUrl"].ToString();
+                        objExtensions.DemoUrl = result["DemoUrl"].ToString();
+                        objExtensions.DocumentationUrl = result["DocumentationUrl"].ToString();
+                        objExtensions.LicensePageUrl = result["LicensePageUrl"].ToString();
+                        objExtensions.SupportForumUrl = result["SupportForumUrl"].ToString();
+                        objExtensions.ExtensionPath = result["ExtensionPath"].ToString();
+                        objExtensions.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
+                        objExtensions.ExtensionCompatibility = result["ExtensionCompatibility"].ToString();
+                        objExtensions.ExtensionIncludes = result["ExtensionIncludes"].ToString();
+                        objExtensions.Thumbnail = result["ImagePath"].ToString();
+                        objExtensions.ExtensionCategory = result["CategoryName"].ToString();
+                        objExtensions.FAQ = result["FAQ"].ToString();
+                        objExtensions.ChangeLog = result["ChangeLog"].ToString();
+                        objExtensions.Installation = result["Installation"].ToString();
+                        objExtensions.Rating = int.Parse(result["Rating"].ToString());
+                        objExtensions.ReviewCount = int.Parse(result["ReviewCount"].ToString());
+                        objExtensions.AddedOn = DateTime.Parse(result["AddedOn"].ToString());
+                        objExtensions.DownloadCount = int.Parse(result["DownloadCount"].ToString());
+                        objExtensions.IsApproved = bool.Parse(result["IsApproved"].ToString());
+                        objExtensions.AllowComment = bool.Parse(result["AllowComment"].ToString());
+                        objExtensions.Index = index;
+                        lstExtensions.Add(objExtensions);
+                        index++;
+                    }
                 }
             }
             catch (Exception ex)
@@ -663,39 +677,41 @@ namespace FentaTix.Extensions
             _params.Add(new KeyValuePair<string, object>("@userName", userName));
             try
             {
-                SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params);
-                int index = 0;
-                while (result.Read())
+                using (SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params))
                 {
-                    Extensions objExtensions = new Extensions();
-                    objExtensions.ExtensionID = int.Parse(result["ExtensionID"].ToString());
-                    objExtensions.Name = result["Name"].ToString();
-                    objExtensions.Description = HTMLHelper.StripTagsRegex(result["Description"].ToString());
-                    objExtensions.Version = result["Version"].ToString();
-                    objExtensions.Type = result["Type"].ToString();
-                    objExtensions.HomePageUrl = result["HomePageUrl"].ToString();
-                    objExtensions.DownloadUrl = result["DownloadUrl"].ToString();
-                    objExtensions.DemoUrl = result["DemoUrl"].ToString();
-                    objExtensions.DocumentationUrl = result["DocumentationUrl"].ToString();
-                    objExtensions.LicensePageUrl = result["LicensePageUrl"].ToString();
-                    objExtensions.SupportForumUrl = result["SupportForumUrl"].ToString();
-                    objExtensions.ExtensionPath = result["ExtensionPath"].ToString();
-                    objExtensions.ExtensionCategory = result["CategoryName"].ToString();
-                    objExtensions.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
-                    objExtensions.ExtensionCompatibility = result["ExtensionCompatibility"].ToString();
-                    objExtensions.ExtensionIncludes = result["ExtensionIncludes"].ToString();
-                    objExtensions.Thumbnail = result["ImagePath"].ToString();
-                    objExtensions.ImageName = result["ImageName"].ToString();
-                    objExtensions.FAQ = result["FAQ"].ToString();
-                    objExtensions.ChangeLog = result["ChangeLog"].ToString();
-                    objExtensions.Installation = result["Installation"].ToString();
-                    objExtensions.Rating = int.Parse(result["Rating"].ToString());
-                    objExtensions.ReviewCount = int.Parse(result["ReviewCount"].ToString());
-                    objExtensions.PendingReview = int.Parse(result["PendingReview"].ToString());
-                    objExtensions.DownloadCount = int.Parse(result["DownloadCount"].ToString());
-                    objExtensions.Index = index;
-                    lstExtensions.Add(objExtensions);
-                    index++;
+                    int index = 0;
+                    while (result.Read())
+                    {
+                        Extensions objExtensions = new Extensions();
+                        objExtensions.ExtensionID = int.Parse(result["ExtensionID"].ToString());
+                        objExtensions.Name = result["Name"].ToString();
+                        objExtensions.Description = HTMLHelper.StripTagsRegex(result["Description"].ToString());
+                        objExtensions.Version = result["Version"].ToString();
+                        objExtensions.Type = result["Type"].ToString();
+                        objExtensions.HomePageUrl = result["HomePageUrl"].ToString();
+                        objExtensions.DownloadUrl = result["DownloadUrl"].ToString();
+                        objExtensions.DemoUrl = result["DemoUrl"].ToString();
+                        objExtensions.DocumentationUrl = result["DocumentationUrl"].ToString();
+                        objExtensions.LicensePageUrl = result["LicensePageUrl"].ToString();
+                        objExtensions.SupportForumUrl = result["SupportForumUrl"].ToString();
+                        objExtensions.ExtensionPath = result["ExtensionPath"].ToString();
+                        objExtensions.ExtensionCategory = result["CategoryName"].ToString();
+                        objExtensions.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
+                        objExtensions.ExtensionCompatibility = result["ExtensionCompatibility"].ToString();
+                        objExtensions.ExtensionIncludes = result["ExtensionIncludes"].ToString();
+                        objExtensions.Thumbnail = result["ImagePath"].ToString();
+                        objExtensions.ImageName = result["ImageName"].ToString();
+                        objExtensions.FAQ = result["FAQ"].ToString();
+                        objExtensions.ChangeLog = result["ChangeLog"].ToString();
+                        objExtensions.Installation = result["Installation"].ToString();
+                        objExtensions.Rating = int.Parse(result["Rating"].ToString());
+                        objExtensions.ReviewCount = int.Parse(result["ReviewCount"].ToString());
+                        objExtensions.PendingReview = int.Parse(result["PendingReview"].ToString());
+                        objExtensions.DownloadCount = int.Parse(result["DownloadCount"].ToString());
+                        objExtensions.Index = index;
+                        lstExtensions.Add(objExtensions);
+                        index++;
+                    }
                 }
             }
             catch (Exception ex)
@@ -716,52 +732,54 @@ namespace FentaTix.Extensions
 
             try
             {
-                SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params);
-                int index = 0;
-                while (result.Read())
+                using (SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params))
                 {
-                    Extensions objExtensions = new Extensions();
-                    objExtensions.ExtensionID = int.Parse(result["ExtensionID"].ToString());
-                    objExtensions.Name = result["Name"].ToString();
-                    objExtensions.DeveloperName = result["DeveloperName"].ToString();
-                    objExtensions.Description = HTMLHelper.StripTagsRegex(result["Description"].ToString());
-                    objExtensions.Version = result["Version"].ToString();
-                    objExtensions.Type = result["Type"].ToString();
-                    objExtensions.HomePageUrl = result["HomePageUrl"].ToString();
-                    objExtensions.DownloadUrl = result["DownloadUrl"].ToString();
-                    objExtensions.DemoUrl = result["DemoUrl"].ToString();
-                    objExtensions.DocumentationUrl = result["DocumentationUrl"].ToString();
-                    objExtensions.LicensePageUrl = result["LicensePageUrl"].ToString();
-                    objExtensions.SupportForumUrl = result["SupportForumUrl"].ToString();
-                    objExtensions.ExtensionPath = result["ExtensionPath"].ToString();
-                    objExtensions.ExtensionCategory = result["CategoryName"].ToString();
-                    objExtensions.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
-                    objExtensions.ExtensionCompatibility = result["ExtensionCompatibility"].ToString();
-                    objExtensions.ExtensionIncludes = result["ExtensionIncludes"].ToString();
-                    objExtensions.FAQ = result["FAQ"].ToString();
-                    objExtensions.ChangeLog = result["ChangeLog"].ToString();
-                    objExtensions.Installation = result["Installation"].ToString();
-                    objExtensions.Rating = int.Parse(result["Rating"].ToString());
-                    objExtensions.Thumbnail = result["ImagePath"].ToString();
-                    objExtensions.ImageName = result["ImageName"].ToString();
-                    objExtensions.ReviewCount = int.Parse(result["ReviewCount"].ToString());
-                    objExtensions.IsApproved = bool.Parse(result["IsApproved"].ToString());
-                    objExtensions.ExtensionApproved = int.Parse(result["ExtensionApproved"].ToString());
-                    objExtensions.ExtensionPending = int.Parse(result["ExtensionPending"].ToString());
-                    objExtensions.TotalExtension = int.Parse(result["TotalExtension"].ToString());
-                    if (objExtensions.IsApproved == true)
+                    int index = 0;
+                    while (result.Read())
                     {
-                        objExtensions.Approved = "Approved";
+                        Extensions objExtensions = new Extensions();
+                        objExtensions.ExtensionID = int.Parse(result["ExtensionID"].ToString());
+                        objExtensions.Name = result["Name"].ToString();
+                        objExtensions.DeveloperName = result["DeveloperName"].ToString();
+                        objExtensions.Description = HTMLHelper.StripTagsRegex(result["Description"].ToString());
+                        objExtensions.Version = result["Version"].ToString();
+                        objExtensions.Type = result["Type"].ToString();
+                        objExtensions.HomePageUrl = result["HomePageUrl"].ToString();
+                        objExtensions.DownloadUrl = result["DownloadUrl"].ToString();
+                        objExtensions.DemoUrl = result["DemoUrl"].ToString();
+                        objExtensions.DocumentationUrl = result["DocumentationUrl"].ToString();
+                        objExtensions.LicensePageUrl = result["LicensePageUrl"].ToString();
+                        objExtensions.SupportForumUrl = result["SupportForumUrl"].ToString();
+                        objExtensions.ExtensionPath = result["ExtensionPath"].ToString();
+                        objExtensions.ExtensionCategory = result["CategoryName"].ToString();
+                        objExtensions.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
+                        objExtensions.ExtensionCompatibility = result["ExtensionCompatibility"].ToString();
+                        objExtensions.ExtensionIncludes = result["ExtensionIncludes"].ToString();
+                        objExtensions.FAQ = result["FAQ"].ToString();
+                        objExtensions.ChangeLog = result["ChangeLog"].ToString();
+                        objExtensions.Installation = result["Installation"].ToString();
+                        objExtensions.Rating = int.Parse(result["Rating"].ToString());
+                        objExtensions.Thumbnail = result["ImagePath"].ToString();
+                        objExtensions.ImageName = result["ImageName"].ToString();
+                        objExtensions.ReviewCount = int.Parse(result["ReviewCount"].ToString());
+                        objExtensions.IsApproved = bool.Parse(result["IsApproved"].ToString());
+                        objExtensions.ExtensionApproved = int.Parse(result["ExtensionApproved"].ToString());
+                        objExtensions.ExtensionPending = int.Parse(result["ExtensionPending"].ToString());
+                        objExtensions.TotalExtension = int.Parse(result["TotalExtension"].ToString());
+                        if (objExtensions.IsApproved == true)
+                        {
+                            objExtensions.Approved = "Approved";
+                        }
+                        else
+                        {
+                            objExtensions.Approved = "Pending...";
+                        }
+                        objExtensions.PendingReview = int.Parse(result["PendingReview"].ToString());
+                        objExtensions.DownloadCount = int.Parse(result["DownloadCount"].ToString());
+                        objExtensions.Index = index;
+                        lstExtensions.Add(objExtensions);
+                        index++;
                     }
-                    else
-                    {
-                        objExtensions.Approved = "Pending...";
-                    }
-                    objExtensions.PendingReview = int.Parse(result["PendingReview"].ToString());
-                    objExtensions.DownloadCount = int.Parse(result["DownloadCount"].ToString());
-                    objExtensions.Index = index;
-                    lstExtensions.Add(objExtensions);
-                    index++;
                 }
             }
             catch (Exception ex)
@@ -784,44 +802,46 @@ namespace FentaTix.Extensions
             _params.Add(new KeyValuePair<string, object>("@UserModuleID", UserModuleID));
             try
             {
-                SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params);
-                int index = 0;
-                while (result.Read())
+                using (SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params))
                 {
-                    Extensions objExtensions = new Extensions();
-                    objExtensions.ExtensionID = int.Parse(result["ExtensionID"].ToString());
-                    objExtensions.Name = result["Name"].ToString();
-                    objExtensions.AddedBy = result["AddedBy"].ToString();
-                    objExtensions.Description = HTMLHelper.StripTagsRegex(result["Description"].ToString());
-                    objExtensions.Version = result["Version"].ToString();
-                    objExtensions.Type = result["Type"].ToString();
-                    objExtensions.ExtensionName = result["ExtensionName"].ToString();
-                    objExtensions.HomePageUrl = result["HomePageUrl"].ToString();
-                    objExtensions.DownloadUrl = result["DownloadUrl"].ToString();
-                    objExtensions.DemoUrl = result["DemoUrl"].ToString();
-                    objExtensions.DocumentationUrl = result["DocumentationUrl"].ToString();
-                    objExtensions.LicensePageUrl = result["LicensePageUrl"].ToString();
-                    objExtensions.SupportForumUrl = result["SupportForumUrl"].ToString();
-                    objExtensions.ExtensionPath = result["ExtensionPath"].ToString();
-                    objExtensions.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
-                    objExtensions.ExtensionCompatibility = result["ExtensionCompatibility"].ToString();
-                    objExtensions.ExtensionIncludes = result["ExtensionIncludes"].ToString();
-                    objExtensions.Thumbnail = result["ImagePath"].ToString();
-                    objExtensions.ImageName = result["ImageName"].ToString();
-                    objExtensions.ExtensionCategory = result["CategoryName"].ToString();
-                    objExtensions.FAQ = HTMLHelper.StripTagsRegex(result["FAQ"].ToString());
-                    objExtensions.ChangeLog = HTMLHelper.StripTagsRegex(result["ChangeLog"].ToString());
-                    objExtensions.Installation = HTMLHelper.StripTagsRegex(result["Installation"].ToString());
-                    objExtensions.Rating = int.Parse(result["Rating"].ToString());
-                    objExtensions.ReviewCount = int.Parse(result["ReviewCount"].ToString());
-                    objExtensions.AddedOn = DateTime.Parse(result["AddedOn"].ToString());
-                    objExtensions.DownloadCount = int.Parse(result["DownloadCount"].ToString());
-                    objExtensions.IsApproved = bool.Parse(result["IsApproved"].ToString());
-                    objExtensions.IsReviewOpen = bool.Parse(result["IsReviewOpen"].ToString());
-                    objExtensions.Index = index;
-                    lstExtensions.Add(objExtensions);
-                    index++;
+                    int index = 0;
+                    while (result.Read())
+                    {
+                        Extensions objExtensions = new Extensions();
+                        objExtensions.ExtensionID = int.Parse(result["ExtensionID"].ToString());
+                        objExtensions.Name = result["Name"].ToString();
+                        objExtensions.AddedBy = result["AddedBy"].ToString();
+                        objExtensions.Description = HTMLHelper.StripTagsRegex(result["Description"].ToString());
+                        objExtensions.Version = result["Version"].ToString();
+                        objExtensions.Type = result["Type"].ToString();
+                        objExtensions.ExtensionName = result["ExtensionName"].ToString();
+                        objExtensions.HomePageUrl = result["HomePageUrl"].ToString();
+                        objExtensions.DownloadUrl = result["DownloadUrl"].ToString();
+                        objExtensions.DemoUrl = result["DemoUrl"].ToString();
+                        objExtensions.DocumentationUrl = result["DocumentationUrl"].ToString();
+                        objExtensions.LicensePageUrl = result["LicensePageUrl"].ToString();
+                        objExtensions.SupportForumUrl = result["SupportForumUrl"].ToString();
+                        objExtensions.ExtensionPath = result["ExtensionPath"].ToString();
+                        objExtensions.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
+                        objExtensions.ExtensionCompatibility = result["ExtensionCompatibility"].ToString();
+                        objExtensions.ExtensionIncludes = result["ExtensionIncludes"].ToString();
+                        objExtensions.Thumbnail = result["ImagePath"].ToString();
+                        objExtensions.ImageName = result["ImageName"].ToString();
+                        objExtensions.ExtensionCategory = result["CategoryName"].ToString();
+                        objExtensions.FAQ = HTMLHelper.StripTagsRegex(result["FAQ"].ToString());
+                        objExtensions.ChangeLog = HTMLHelper.StripTagsRegex(result["ChangeLog"].ToString());
+                        objExtensions.Installation = HTMLHelper.StripTagsRegex(result["Installation"].ToString());
+                        objExtensions.Rating = int.Parse(result["Rating"].ToString());
+                        objExtensions.ReviewCount = int.Parse(result["ReviewCount"].ToString());
+                        objExtensions.AddedOn = DateTime.Parse(result["AddedOn"].ToString());
+                        objExtensions.DownloadCount = int.Parse(result["DownloadCount"].ToString());
+                        objExtensions.IsApproved = bool.Parse(result["IsApproved"].ToString());
+                        objExtensions.IsReviewOpen = bool.Parse(result["IsReviewOpen"].ToString());
+                        objExtensions.Index = index;
+                        lstExtensions.Add(objExtensions);
+                        index++;
 
+                    }
                 }
             }
             catch (Exception ex)
@@ -845,42 +865,44 @@ namespace FentaTix.Extensions
             _params.Add(new KeyValuePair<string, object>("@CategoryID", CategoryID));
             try
             {
-                SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params);
-                int index = 0;
-                while (result.Read())
+                using (SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params))
                 {
-                    Extensions objExtensions = new Extensions();
-                    objExtensions.ExtensionID = int.Parse(result["ExtensionID"].ToString());
-                    objExtensions.Name = result["Name"].ToString();
-                    objExtensions.AddedBy = result["AddedBy"].ToString();
-                    objExtensions.Description = HTMLHelper.StripTagsRegex(result["Description"].ToString());
-                    objExtensions.Version = result["Version"].ToString();
-                    objExtensions.Type = result["Type"].ToString();
-                    objExtensions.HomePageUrl = result["HomePageUrl"].ToString();
-                    objExtensions.DownloadUrl = result["DownloadUrl"].ToString();
-                    objExtensions.DemoUrl = result["DemoUrl"].ToString();
-                    objExtensions.DocumentationUrl = result["DocumentationUrl"].ToString();
-                    objExtensions.LicensePageUrl = result["LicensePageUrl"].ToString();
-                    objExtensions.SupportForumUrl = result["SupportForumUrl"].ToString();
-                    objExtensions.ExtensionPath = result["ExtensionPath"].ToString();
-                    objExtensions.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
-                    objExtensions.ExtensionCompatibility = result["ExtensionCompatibility"].ToString();
-                    objExtensions.ExtensionIncludes = result["ExtensionIncludes"].ToString();
-                    objExtensions.Thumbnail = result["ImagePath"].ToString();
-                    objExtensions.ImageName = result["ImageName"].ToString();
-                    objExtensions.ExtensionCategory = result["CategoryName"].ToString();
-                    objExtensions.FAQ = result["FAQ"].ToString();
-                    objExtensions.ChangeLog = result["ChangeLog"].ToString();
-                    objExtensions.Installation = result["Installation"].ToString();
-                    objExtensions.Rating = int.Parse(result["Rating"].ToString());
-                    objExtensions.ReviewCount = int.Parse(result["ReviewCount"].ToString());
-                    objExtensions.AddedOn = DateTime.Parse(result["AddedOn"].ToString());
-                    objExtensions.DownloadCount = int.Parse(result["DownloadCount"].ToString());
-                    objExtensions.IsApproved = bool.Parse(result["IsApproved"].ToString());
-                    objExtensions.IsReviewOpen = bool.Parse(result["IsReviewOpen"].ToString());
-                    objExtensions.Index = index;
-                    lstExtensions.Add(objExtensions);
-                    index++;
+                    int index = 0;
+                    while (result.Read())
+                    {
+                        Extensions objExtensions = new Extensions();
+                        objExtensions.ExtensionID = int.Parse(result["ExtensionID"].ToString());
+                        objExtensions.Name = result["Name"].ToString();
+                        objExtensions.AddedBy = result["AddedBy"].ToString();
+                        objExtensions.Description = HTMLHelper.StripTagsRegex(result["Description"].ToString());
+                        objExtensions.Version = result["Version"].ToString();
+                        objExtensions.Type = result["Type"].ToString();
+                        objExtensions.HomePageUrl = result["HomePageUrl"].ToString();
+                        objExtensions.DownloadUrl = result["DownloadUrl"].ToString();
+                        objExtensions.DemoUrl = result["DemoUrl"].ToString();
+                        objExtensions.DocumentationUrl = result["DocumentationUrl"].ToString();
+                        objExtensions.LicensePageUrl = result["LicensePageUrl"].ToString();
+                        objExtensions.SupportForumUrl = result["SupportForumUrl"].ToString();
+                        objExtensions.ExtensionPath = result["ExtensionPath"].ToString();
+                        objExtensions.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
+                        objExtensions.ExtensionCompatibility = result["ExtensionCompatibility"].ToString();
+                        objExtensions.ExtensionIncludes = result["ExtensionIncludes"].ToString();
+                        objExtensions.Thumbnail = result["ImagePath"].ToString();
+                        objExtensions.ImageName = result["ImageName"].ToString();
+                        objExtensions.ExtensionCategory = result["CategoryName"].ToString();
+                        objExtensions.FAQ = result["FAQ"].ToString();
+                        objExtensions.ChangeLog = result["ChangeLog"].ToString();
+                        objExtensions.Installation = result["Installation"].ToString();
+                        objExtensions.Rating = int.Parse(result["Rating"].ToString());
+                        objExtensions.ReviewCount = int.Parse(result["ReviewCount"].ToString());
+                        objExtensions.AddedOn = DateTime.Parse(result["AddedOn"].ToString());
+                        objExtensions.DownloadCount = int.Parse(result["DownloadCount"].ToString());
+                        objExtensions.IsApproved = bool.Parse(result["IsApproved"].ToString());
+                        objExtensions.IsReviewOpen = bool.Parse(result["IsReviewOpen"].ToString());
+                        objExtensions.Index = index;
+                        lstExtensions.Add(objExtensions);
+                        index++;
+                    }
                 }
             }
             catch (Exception ex)
@@ -903,15 +925,17 @@ namespace FentaTix.Extensions
             _params.Add(new KeyValuePair<string, object>("@ExtensionID", ExtensionID));
             try
             {
-                SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params);
-                while (result.Read())
+                using (SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params))
                 {
-                    ExtensionImage objImage = new ExtensionImage();
-                    objImage.ExtensionImageID = int.Parse(result["ExtensionImageID"].ToString());
-                    objImage.ImageName = result["ImageName"].ToString();
-                    objImage.ImagePath = result["ImagePath"].ToString();
-                    objImage.IsThumbNail = bool.Parse(result["IsThumbNail"].ToString());
-                    lstImage.Add(objImage);
+                    while (result.Read())
+                    {
+                        ExtensionImage objImage = new ExtensionImage();
+                        objImage.ExtensionImageID = int.Parse(result["ExtensionImageID"].ToString());
+                        objImage.ImageName = result["ImageName"].ToString();
+                        objImage.ImagePath = result["ImagePath"].ToString();
+                        objImage.IsThumbNail = bool.Parse(result["IsThumbNail"].ToString());
+                        lstImage.Add(objImage);
+                    }
                 }
             }
             catch (Exception ex)
@@ -934,12 +958,14 @@ namespace FentaTix.Extensions
             _params.Add(new KeyValuePair<string, object>("@ExtensionID", ExtensionID));
             try
             {
-                SqlDataReader result = sagesql.ExecuteAsDataReader(SP, _params);
-                while (result.Read())
+                using (SqlDataReader result = sagesql.ExecuteAsDataReader(SP, _params))
                 {
-                    Extensions objExtensions = new Extensions();
-                    objExtensions.AddedBy = result["AddedBy"].ToString();
-                    lstExtensions.Add(objExtensions);
+                    while (result.Read())
+                    {
+                        Extensions objExtensions = new Extensions();
+                        objExtensions.AddedBy = result["AddedBy"].ToString();
+                        lstExtensions.Add(objExtensions);
+                    }
                 }
             }
             catch (Exception ex)
@@ -962,14 +988,16 @@ namespace FentaTix.Extensions
             _params.Add(new KeyValuePair<string, object>("@ExtensionID", ExtensionID));
             try
             {
-                SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params);
-                while (result.Read())
+                using (SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params))
                 {
-                    ExtensionTags objTag = new ExtensionTags();
-                    objTag.ExtensionID = int.Parse(result["ExtensionID"].ToString());
-                    objTag.ExtensionTagID = int.Parse(result["ExtensionTagID"].ToString());
-                    objTag.ExtensionTagTitle = result["ExtensionTagTitle"].ToString();
-                    lstTag.Add(objTag);
+                    while (result.Read())
+                    {
+                        ExtensionTags objTag = new ExtensionTags();
+                        objTag.ExtensionID = int.Parse(result["ExtensionID"].ToString());
+                        objTag.ExtensionTagID = int.Parse(result["ExtensionTagID"].ToString());
+                        objTag.ExtensionTagTitle = result["ExtensionTagTitle"].ToString();
+                        lstTag.Add(objTag);
+                    }
                 }
             }
             catch (Exception ex)
@@ -1024,20 +1052,22 @@ namespace FentaTix.Extensions
             _params.Add(new KeyValuePair<string, object>("@NoOfCommnets", NoOfCommnets));
             try
             {
-                SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params);
-                while (result.Read())
+                using (SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params))
                 {
-                    ExtensionReview objER = new ExtensionReview();
-                    objER.ExtensionID = int.Parse(result["ExtensionID"].ToString());
-                    objER.Comment = result["Comment"].ToString();
-                    objER.CommentedByName = result["CommentedByName"].ToString();
-                    objER.CommentedByEmail = result["CommentedByEmail"].ToString();
-                    objER.CommentedByWebsite = result["CommentedByWebsite"].ToString();
-                    objER.CommentedByClientIP = result["CommentByClientIP"].ToString();
-                    objER.Rating = int.Parse(result["Rating"].ToString());
-                    objER.AllowComment = bool.Parse(result["AllowComment"].ToString());
-                    objER.AddedBy = result["AddedBy"].ToString();
-                    lstExtensionReview.Add(objER);
+                    while (result.Read())
+                    {
+                        ExtensionReview objER = new ExtensionReview();
+                        objER.ExtensionID = int.Parse(result["ExtensionID"].ToString());
+                        objER.Comment = result["Comment"].ToString();
+                        objER.CommentedByName = result["CommentedByName"].ToString();
+                        objER.CommentedByEmail = result["CommentedByEmail"].ToString();
+                        objER.CommentedByWebsite = result["CommentedByWebsite"].ToString();
+                        objER.CommentedByClientIP = result["CommentByClientIP"].ToString();
+                        objER.Rating = int.Parse(result["Rating"].ToString());
+                        objER.AllowComment = bool.Parse(result["AllowComment"].ToString());
+                        objER.AddedBy = result["AddedBy"].ToString();
+                        lstExtensionReview.Add(objER);
+                    }
                 }
             }
             catch (Exception ex)
@@ -1060,18 +1090,20 @@ namespace FentaTix.Extensions
             _params.Add(new KeyValuePair<string, object>("@ExtensionID", ExtensionID));
             try
             {
-                SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params);
-                while (result.Read())
+                using (SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params))
                 {
-                    ExtensionReview objER = new ExtensionReview();
-                    objER.ExtensionID = int.Parse(result["ExtensionID"].ToString());
-                    objER.Comment = result["Comment"].ToString();
-                    objER.CommentedByName = result["CommentedByName"].ToString();
-                    objER.CommentedByEmail = result["CommentedByEmail"].ToString();
-                    objER.CommentedByWebsite = result["CommentedByWebsite"].ToString();
-                    objER.ExtensionReviewID = int.Parse(result["ExtensionReviewID"].ToString());
-                    objER.IsApproved = bool.Parse(result["IsApproved"].ToString());
-                    lstExtensionReview.Add(objER);
+                    while (result.Read())
+                    {
+                        ExtensionReview objER = new ExtensionReview();
+                        objER.ExtensionID = int.Parse(result["ExtensionID"].ToString());
+                        objER.Comment = result["Comment"].ToString();
+                        objER.CommentedByName = result["CommentedByName"].ToString();
+                        objER.CommentedByEmail = result["CommentedByEmail"].ToString();
+                        objER.CommentedByWebsite = result["CommentedByWebsite"].ToString();
+                        objER.ExtensionReviewID = int.Parse(result["ExtensionReviewID"].ToString());
+                        objER.IsApproved = bool.Parse(result["IsApproved"].ToString());
+                        lstExtensionReview.Add(objER);
+                    }
                 }
             }
             catch (Exception ex)
@@ -1094,14 +1126,16 @@ namespace FentaTix.Extensions
             _params.Add(new KeyValuePair<string, object>("@ExtensionID", ExtensionID));
             try
             {
-                SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params);
-                while (result.Read())
+                using (SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params))
                 {
-                    ExtensionComponents objExtensionComponents = new ExtensionComponents();
-                    objExtensionComponents.ExtensionComponentID = int.Parse(result["ExtensionTypeID"].ToString());
-                    objExtensionComponents.Name = result["Name"].ToString();
-                    objExtensionComponents.ImagePath = result["ImagePath"].ToString();
-                    lstExtensionComponents.Add(objExtensionComponents);
+                    while (result.Read())
+                    {
+                        ExtensionComponents objExtensionComponents = new ExtensionComponents();
+                        objExtensionComponents.ExtensionComponentID = int.Parse(result["ExtensionTypeID"].ToString());
+                        objExtensionComponents.Name = result["Name"].ToString();
+                        objExtensionComponents.ImagePath = result["ImagePath"].ToString();
+                        lstExtensionComponents.Add(objExtensionComponents);
+                    }
                 }
             }
             catch (Exception ex)
@@ -1125,14 +1159,16 @@ namespace FentaTix.Extensions
             _params.Add(new KeyValuePair<string, object>("@ExtensionID", ExtensionID));
             try
             {
-                SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params);
-                while (result.Read())
+                using (SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params))
                 {
-                    VersionInfo objVersionInfo = new VersionInfo();
-                    objVersionInfo.VersionName = result["Name"].ToString();
-                    objVersionInfo.ImagePath = result["ImagePath"].ToString();
-                    objVersionInfo.VersionID = int.Parse(result["VersionId"].ToString());
-                    lstVersionInfo.Add(objVersionInfo);
+                    while (result.Read())
+                    {
+                        VersionInfo objVersionInfo = new VersionInfo();
+                        objVersionInfo.VersionName = result["Name"].ToString();
+                        objVersionInfo.ImagePath = result["ImagePath"].ToString();
+                        objVersionInfo.VersionID = int.Parse(result["VersionId"].ToString());
+                        lstVersionInfo.Add(objVersionInfo);
+                    }
                 }
             }
             catch (Exception ex)
@@ -1262,18 +1298,20 @@ namespace FentaTix.Extensions
             _params.Add(new KeyValuePair<string, object>("@PortalID", PortalID));
             try
             {
-                SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params);
-                while (result.Read())
+                using (SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params))
                 {
-                    ExtensionReview objExtensionReview = new ExtensionReview();
-                    objExtensionReview.Comment = result["Comment"].ToString();
-                    objExtensionReview.ExtensionID = int.Parse(result["ExtensionID"].ToString());
-                    objExtensionReview.Name = result["Name"].ToString();
-                    objExtensionReview.CommentedByName = result["CommentedByName"].ToString();
-                    objExtensionReview.CommentedByEmail = result["CommentedByEmail"].ToString();
-                    objExtensionReview.ExtensionReviewID = int.Parse(result["ExtensionReviewID"].ToString());
-                    objExtensionReview.IsApproved = bool.Parse(result["IsApproved"].ToString());
-                    lstExtensionReview.Add(objExtensionReview);
+                    while (result.Read())
+                    {
+                        ExtensionReview objExtensionReview = new ExtensionReview();
+                        objExtensionReview.Comment = result["Comment"].ToString();
+                        objExtensionReview.ExtensionID = int.Parse(result["ExtensionID"].ToString());
+                        objExtensionReview.Name = result["Name"].ToString();
+                        objExtensionReview.CommentedByName = result["CommentedByName"].ToString();
+                        objExtensionReview.CommentedByEmail = result["CommentedByEmail"].ToString();
+                        objExtensionReview.ExtensionReviewID = int.Parse(result["ExtensionReviewID"].ToString());
+                        objExtensionReview.IsApproved = bool.Parse(result["IsApproved"].ToString());
+                        lstExtensionReview.Add(objExtensionReview);
+                    }
                 }
             }
             catch (Exception ex)
@@ -1296,12 +1334,14 @@ namespace FentaTix.Extensions
             _params.Add(new KeyValuePair<string, object>("@ExtensionID", ExtensionID));
             try
             {
-                SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params);
-                while (result.Read())
+                using (SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params))
                 {
-                    ExtensionImage objExtensionImage = new ExtensionImage();
-                    objExtensionImage.ImageName = result["ImageName"].ToString();
-                    lstExtensionImage.Add(objExtensionImage);
+                    while (result.Read())
+                    {
+                        ExtensionImage objExtensionImage = new ExtensionImage();
+                        objExtensionImage.ImageName = result["ImageName"].ToString();
+                        lstExtensionImage.Add(objExtensionImage);
+                    }
                 }
             }
             catch (Exception ex)
@@ -1321,47 +1361,49 @@ namespace FentaTix.Extensions
             _params.Add(new KeyValuePair<string, object>("@UserModuleID", UserModuleID));
             try
             {
-                SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params);
-                while (result.Read())
+                using (SqlDataReader result = sqLH.ExecuteAsDataReader(SP, _params))
                 {
-                    Extensions objExtensions = new Extensions();
-                    objExtensions.ExtensionID = int.Parse(result["ExtensionID"].ToString());
-                    objExtensions.Name = result["Name"].ToString();
-                    objExtensions.Description = HTMLHelper.StripTagsRegex(result["Description"].ToString());
-                    objExtensions.Version = result["Version"].ToString();
-                    objExtensions.Type = result["Type"].ToString();
-                    objExtensions.ExtensionName = result["ExtensionName"].ToString();
-                    objExtensions.HomePageUrl = result["HomePageUrl"].ToString();
-                    objExtensions.DownloadUrl = result["DownloadUrl"].ToString();
-                    objExtensions.DemoUrl = result["DemoUrl"].ToString();
-                    objExtensions.DocumentationUrl = result["DocumentationUrl"].ToString();
-                    objExtensions.LicensePageUrl = result["LicensePageUrl"].ToString();
-                    objExtensions.SupportForumUrl = result["SupportForumUrl"].ToString();
-                    objExtensions.ExtensionPath = result["ExtensionPath"].ToString();
-                    objExtensions.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
-                    objExtensions.ExtensionCompatibility = result["ExtensionCompatibility"].ToString();
-                    objExtensions.ExtensionIncludes = result["ExtensionIncludes"].ToString();
-                    objExtensions.FAQ = result["FAQ"].ToString();
-                    objExtensions.ChangeLog = result["ChangeLog"].ToString();
-                    objExtensions.ExtensionCategory = result["CategoryName"].ToString();
-                    objExtensions.Installation = result["Installation"].ToString();
-                    objExtensions.DownloadCount = int.Parse(result["DownloadCount"].ToString());
-                    objExtensions.License = result["License"].ToString();
-                    objExtensions.Rating = int.Parse(result["Rating"].ToString());
-                    objExtensions.Thumbnail = result["ImagePath"].ToString();
-                    objExtensions.ImageName = result["ImageName"].ToString();
-                    objExtensions.DeveloperName = result["DeveloperName"].ToString();
-                    objExtensions.PrimaryContact = result["PrimaryContact"].ToString();
-                    objExtensions.SecondaryContact = result["SecondaryContact"].ToString();
-                    objExtensions.AllowComment = bool.Parse(result["AllowComment"].ToString());
-                    lstExtensions.Add(objExtensions);
+                    while (result.Read())
+                    {
+                        Extensions objExtensions = new Extensions();
+                        objExtensions.ExtensionID = int.Parse(result["ExtensionID"].ToString());
+                        objExtensions.Name = result["Name"].ToString();
+                        objExtensions.Description = HTMLHelper.StripTagsRegex(result["Description"].ToString());
+                        objExtensions.Version = result["Version"].ToString();
+                        objExtensions.Type = result["Type"].ToString();
+                        objExtensions.ExtensionName = result["ExtensionName"].ToString();
+                        objExtensions.HomePageUrl = result["HomePageUrl"].ToString();
+                        objExtensions.DownloadUrl = result["DownloadUrl"].ToString();
+                        objExtensions.DemoUrl = result["DemoUrl"].ToString();
+                        objExtensions.DocumentationUrl = result["DocumentationUrl"].ToString();
+                        objExtensions.LicensePageUrl = result["LicensePageUrl"].ToString();
+                        objExtensions.SupportForumUrl = result["SupportForumUrl"].ToString();
+                        objExtensions.ExtensionPath = result["ExtensionPath"].ToString();
+                        objExtensions.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
+                        objExtensions.ExtensionCompatibility = result["ExtensionCompatibility"].ToString();
+                        objExtensions.ExtensionIncludes = result["ExtensionIncludes"].ToString();
+                        objExtensions.FAQ = result["FAQ"].ToString();
+                        objExtensions.ChangeLog = result["ChangeLog"].ToString();
+                        objExtensions.ExtensionCategory = result["CategoryName"].ToString();
+                        objExtensions.Installation = result["Installation"].ToString();
+                        objExtensions.DownloadCount = int.Parse(result["DownloadCount"].ToString());
+                        objExtensions.License = result["License"].ToString();
+                        objExtensions.Rating = int.Parse(result["Rating"].ToString());
+                        objExtensions.Thumbnail = result["ImagePath"].ToString();
+                        objExtensions.ImageName = result["ImageName"].ToString();
+                        objExtensions.DeveloperName = result["DeveloperName"].ToString();
+                        objExtensions.PrimaryContact = result["PrimaryContact"].ToString();
+                        objExtensions.SecondaryContact = result["SecondaryContact"].ToString();
+                        objExtensions.AllowComment = bool.Parse(result["AllowComment"].ToString());
+                        lstExtensions.Add(objExtensions);
+                    }
                 }
             }
             catch (Exception ex)
             {
                 throw ex;
             }
-            return lstExtensions[0];
+            return lstExtensions.Count > 0 ? lstExtensions[0] : null;
         }
         /// <summary>
         /// Updates the extension Settings.
@@ -1491,41 +1533,43 @@ namespace FentaTix.Extensions
             SQLHandler sagesql = new SQLHandler();
             try
             {
-                SqlDataReader result = sagesql.ExecuteAsDataReader(SP, _params);
-                int index = 0;
-                while (result.Read())
+                using (SqlDataReader result = sagesql.ExecuteAsDataReader(SP, _params))
                 {
-                    Extensions objExtensions = new Extensions();
-                    objExtensions.ExtensionID = int.Parse(result["ExtensionID"].ToString());
-                    objExtensions.Name = result["Name"].ToString();
-                    objExtensions.Description = HTMLHelper.StripTagsRegex(result["Description"].ToString());
-                    objExtensions.Version = result["Version"].ToString();
-                    objExtensions.Type = result["Type"].ToString();
-                    objExtensions.HomePageUrl = result["HomePageUrl"].ToString();
-                    objExtensions.DownloadUrl = result["DownloadUrl"].ToString();
-                    objExtensions.DemoUrl = result["DemoUrl"].ToString();
-                    objExtensions.DocumentationUrl = result["DocumentationUrl"].ToString();
-                    objExtensions.LicensePageUrl = result["LicensePageUrl"].ToString();
-                    objExtensions.SupportForumUrl = result["SupportForumUrl"].ToString();
-                    objExtensions.ExtensionPath = result["ExtensionPath"].ToString();
-                    objExtensions.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
-                    objExtensions.ExtensionCompatibility = result["ExtensionCompatibility"].ToString();
-                    objExtensions.ExtensionIncludes = result["ExtensionIncludes"].ToString();
-                    objExtensions.Thumbnail = result["ImagePath"].ToString();
-                    objExtensions.ImageName = result["ImageName"].ToString();
-                    objExtensions.ExtensionCategory = result["CategoryName"].ToString();
-                    objExtensions.FAQ = result["FAQ"].ToString();
-                    objExtensions.ChangeLog = result["ChangeLog"].ToString();
-                    objExtensions.Installation = result["Installation"].ToString();
-                    objExtensions.Rating = int.Parse(result["Rating"].ToString());
-                    objExtensions.ReviewCount = int.Parse(result["ReviewCount"].ToString());
-                    objExtensions.AddedOn = DateTime.Parse(result["AddedOn"].ToString());
-                    objExtensions.DownloadCount = int.Parse(result["DownloadCount"].ToString());
-                    objExtensions.IsApproved = bool.Parse(result["IsApproved"].ToString());
-                    objExtensions.AllowComment = bool.Parse(result["AllowComment"].ToString());
-                    objExtensions.Index = index;
-                    lstExtensions.Add(objExtensions);
-                    index++;
+                    int index = 0;
+                    while (result.Read())
+                    {
+                        Extensions objExtensions = new Extensions();
+                        objExtensions.ExtensionID = int.Parse(result["ExtensionID"].ToString());
+                        objExtensions.Name = result["Name"].ToString();
+                        objExtensions.Description = HTMLHelper.StripTagsRegex(result["Description"].ToString());
+                        objExtensions.Version = result["Version"].ToString();
+                        objExtensions.Type = result["Type"].ToString();
+                        objExtensions.HomePageUrl = result["HomePageUrl"].ToString();
+                        objExtensions.DownloadUrl = result["DownloadUrl"].ToString();
+                        objExtensions.DemoUrl = result["DemoUrl"].ToString();
+                        objExtensions.DocumentationUrl = result["DocumentationUrl"].ToString();
+                        objExtensions.LicensePageUrl = result["LicensePageUrl"].ToString();
+                        objExtensions.SupportForumUrl = result["SupportForumUrl"].ToString();
+                        objExtensions.ExtensionPath = result["ExtensionPath"].ToString();
+                        objExtensions.ExtensionCategoryID = int.Parse(result["ExtensionCategoryID"].ToString());
+                        objExtensions.ExtensionCompatibility = result["ExtensionCompatibility"].ToString();
+                        objExtensions.ExtensionIncludes = result["ExtensionIncludes"].ToString();
+                        objExtensions.Thumbnail = result["ImagePath"].ToString();
+                        objExtensions.ImageName = result["ImageName"].ToString();
+                        objExtensions.ExtensionCategory = result["CategoryName"].ToString();
+                        objExtensions.FAQ = result["FAQ"].ToString();
+                        objExtensions.ChangeLog = result["ChangeLog"].ToString();
+                        objExtensions.Installation = result["Installation"].ToString();
+                        objExtensions.Rating = int.Parse(result["Rating"].ToString());
+                        objExtensions.ReviewCount = int.Parse(result["ReviewCount"].ToString());
+                        objExtensions.AddedOn = DateTime.Parse(result["AddedOn"].ToString());
+                        objExtensions.DownloadCount = int.Parse(result["DownloadCount"].ToString());
+                        objExtensions.IsApproved = bool.Parse(result["IsApproved"].ToString());
+                        objExtensions.AllowComment = bool.Parse(result["AllowComment"].ToString());
+                        objExtensions.Index = index;
+                        lstExtensions.Add(objExtensions);
+                        index++;
+                    }
                 }
             }
             catch (Exception ex)
