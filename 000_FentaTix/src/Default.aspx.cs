@@ -1,4 +1,5 @@
 using System;
+using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using FentaTix.Framework;
@@ -7,7 +8,8 @@ namespace FentaTix.Web
 {
     /// <summary>
     /// The program's start: shows the module control named by ?ctl= (a site path such as
-    /// Modules/Blog/ViewBlog.ascx) for the user module ?usermoduleid= (1 when not given).
+    /// Modules/Blog/ViewBlog.ascx) for the user module ?usermoduleid= (1 when not given). A settings or
+    /// edit control (BaseAdministrationUserControl) is shown to the admin role only; others are sent to sign in.
     /// </summary>
     public class Default : Page
     {
@@ -21,6 +23,11 @@ namespace FentaTix.Web
                 return;
             }
             Control control = LoadControl("~/" + controlPath.TrimStart('~', '/'));
+            if (control is BaseAdministrationUserControl && !Roles.IsUserInRole(User.Identity.Name, SystemSetting.SYSTEM_ROLES[3]))
+            {
+                Response.Redirect(FormsAuthentication.LoginUrl + "?ReturnUrl=" + Server.UrlEncode(Request.RawUrl));
+                return;
+            }
             SageUserControl moduleControl = control as SageUserControl;
             if (moduleControl != null)
             {

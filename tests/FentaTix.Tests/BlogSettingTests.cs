@@ -87,7 +87,7 @@ namespace FentaTix.Tests
         }
 
         [Fact]
-        public void TheMasterSwitchesAreSavedAndShownAgain_ButNotToOtherUsers()
+        public void TheMasterSwitchesAreSavedAndShownAgain_OtherUsersAreSentToSignIn()
         {
             Site admin = Admin();
             Site john = new Site();
@@ -100,9 +100,13 @@ namespace FentaTix.Tests
                 Assert.Equal(on ? "1" : "0", Form(html)[Name(html, "rdoBlogger")]);
                 Assert.Equal(on ? 1 : 0, Database.Int("SELECT IsActive FROM BlogSetting WHERE PortalID = 1 AND SettingName = 'Blogger'"));
             }
-            string other = john.Get(Settings + "1200");
-            Assert.DoesNotContain("rdoBlogger", other);
-            Assert.DoesNotContain("imbSaveBlogRoll", other);
+            foreach (Site other in new[] { john, new Site() })
+            {
+                string html = other.Get(Settings + "1200");
+                Assert.DoesNotContain("rdoBlogger", html);
+                Assert.DoesNotContain("imbSaveBlogRoll", html);
+                Assert.Contains("action=\"Login.aspx?ReturnUrl=%2fDefault.aspx%3fctl%3dView%2fBlog%2fBlog_Setting.ascx", html);
+            }
         }
 
         [Fact]

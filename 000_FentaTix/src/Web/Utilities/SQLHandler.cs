@@ -106,7 +106,15 @@ namespace FentaTix.Web.Utilities
         public SqlDataReader ExecuteAsDataReader(string storedProcedureName, List<KeyValuePair<string, object>> parameters)
         {
             SqlCommand command = CreateCommand(storedProcedureName, parameters);
-            return command.ExecuteReader(command.Transaction == null ? CommandBehavior.CloseConnection : CommandBehavior.Default);
+            try
+            {
+                return command.ExecuteReader(command.Transaction == null ? CommandBehavior.CloseConnection : CommandBehavior.Default);
+            }
+            catch
+            {
+                Close(command);
+                throw;
+            }
         }
 
         public List<T> ExecuteAsList<T>(string storedProcedureName, List<KeyValuePair<string, object>> parameters)
