@@ -53,10 +53,15 @@ namespace FentaTix.Tests
             return Regex.Match(html, "name=\"([^\"]*\\$" + id + ")\"").Groups[1].Value;
         }
 
-        /// <summary>Fills the comment form ("id=value") and sends it with Add comment.</summary>
+        /// <summary>Fills the comment form ("id=value"), and the captcha with the code a browser is given where not filled, and sends it with Add comment.</summary>
         private static string Send(Site site, params string[] fields)
         {
             Dictionary<string, string> form = new Dictionary<string, string> { { Name(site.Html, "btnAddComment"), "Add comment" } };
+            Match code = Regex.Match(site.Html, "cvCaptchaValue.valuetocompare = \"([A-Z0-9]{6})\";");
+            if (code.Success)
+            {
+                form[Name(site.Html, "CaptchaValue")] = code.Groups[1].Value;
+            }
             foreach (string field in fields)
             {
                 form[Name(site.Html, field.Substring(0, field.IndexOf('=')))] = field.Substring(field.IndexOf('=') + 1);
@@ -73,7 +78,7 @@ namespace FentaTix.Tests
         public void AnAnonymousVisitorsCommentIsStoredWithNameEmailAndSite_ShownUnderThePost_AndCounted()
         {
             string page = Post(1401);
-            Site site = new Site();
+            Site site = new Site(Browser);
             string before = site.Get(page);
 
             string html = Send(site, "txtName=Ann", "txtEmail=ann@example.org", "txtURL=http://ann.example.org", "txtComment=Well said");
@@ -89,7 +94,7 @@ namespace FentaTix.Tests
         public void ASignedInUsersCommentTakesNameAndEmailFromTheUser()
         {
             string page = Post(1402);
-            Site site = new Site();
+            Site site = new Site(Browser);
             site.SignIn("john", "john123");
             string html = site.Get(page);
 
@@ -106,7 +111,7 @@ namespace FentaTix.Tests
             string page = Post(1403, "MaxNumberOfCommentDeepLevel=1");
             int root = Database.Int("INSERT INTO BlogPostComment (BlogPostID, CommentedByName, CommentedByEmail, BlogPostComment, IsApproved, IsNotify, PortalID) VALUES (" +
                 PostId(page) + ", 'Ann', 'ann@example.org', 'Root', 1, 0, 1); SELECT LAST_INSERT_ID();");
-            Site site = new Site();
+            Site site = new Site(Browser);
             string html = site.Get(page);
             site.Post(new Dictionary<string, string> { { "__EVENTTARGET", Regex.Match(html, "__doPostBack\\(&#39;([^&]*\\$_" + root + ")&#39;").Groups[1].Value } });
 
@@ -126,13 +131,35 @@ namespace FentaTix.Tests
         }
 
         [Fact]
-        public void TheCaptchaValidatorComparesInTheBrowserWithTheDrawnCode_TheRightCodeIsAccepted()
+        public void MarkupInANameOrAPlainTextCommentOrReplyIsShownAsText()
+        {
+            string page = Post(1410);
+            Site site = new Site(Browser);
+            site.Get(page);
+            Send(site, "txtName=<b>Ann</b>", "txtEmail=ann@example.org", "txtComment=<i>Hi</i>");
+            int root = Database.Int("SELECT BlogPostCommentID FROM BlogPostComment WHERE BlogPostID = " + PostId(page));
+            site.Post(new Dictionary<string, string> { { "__EVENTTARGET", Regex.Match(site.Html, "__doPostBack\\(&#39;([^&]*\\$_" + root + ")&#39;").Groups[1].Value } });
+
+            string html = Send(site, "txtName=<b>Bob</b>", "txtEmail=bob@example.org", "txtComment=<i>Yo</i>");
+
+            Assert.Equal("<b>Ann</b>\t&lt;i&gt;Hi&lt;/i&gt;\n<b>Bob</b>\t&lt;i&gt;Yo&lt;/i&gt;", Comments(page, "CommentedByName, BlogPostComment"));
+            Assert.Contains("&lt;b&gt;Ann&lt;/b&gt; on ", html);
+            Assert.Contains("<p>&lt;i&gt;Hi&lt;/i&gt;</p>", html);
+            Assert.Contains("<h3>&lt;b&gt;Bob&lt;/b&gt; on ", html);
+            Assert.Contains("<p>&lt;i&gt;Yo&lt;/i&gt;</p>", html);
+            Assert.DoesNotContain("<b>Ann</b>", html);
+            Assert.DoesNotContain("<b>Bob</b>", html);
+        }
+
+        [Fact]
+        public void TheCaptchaValidatorComparesInTheBrowserWithTheDrawnCode_OnlyTheRightCodeIsAccepted()
         {
             string page = Post(1404, "DisplayCaptcha=Yes");
             Site site = new Site(Browser);
             string html = site.Get(page);
             string code = Regex.Match(html, "cvCaptchaValue.valuetocompare = \"([A-Z0-9]{6})\";").Groups[1].Value;
 
+            string wrong = Send(site, "txtName=Ann", "txtEmail=ann@example.org", "txtComment=Guessed", "CaptchaValue=" + (code == "AAAAAA" ? "BBBBBB" : "AAAAAA"));
             string right = Send(site, "txtName=Ann", "txtEmail=ann@example.org", "txtComment=Known", "CaptchaValue=" + code);
 
             Assert.Contains("src=\"CaptchaImageHandler.aspx\"", html);
@@ -143,6 +170,7 @@ namespace FentaTix.Tests
                 Assert.Matches("_rfv\\w+.controltovalidate = \"[^\"]*_" + box + "\";\\s*\\S+.errormessage = \"\\*\";\\s*\\S+.validationGroup = \"BlogComment\";", html);
             }
             Assert.Matches("btnAddComment&quot;,[^\"]*,true,[^\"]*&quot;BlogComment&quot;\\)", html);
+            Assert.Contains("cvCaptchaValue\" style=\"color:Red;\">Wrong code", wrong);
             Assert.Contains("cvCaptchaValue\" style=\"visibility:hidden;color:Red;\">Wrong code", right);
             Assert.Equal("Ann\tKnown\t1", Comments(page));
         }
@@ -151,7 +179,7 @@ namespace FentaTix.Tests
         public void AModeratedCommentIsSavedUnapprovedAndNotShown_TheMessageSaysSo()
         {
             string page = Post(1405, "IsCommentModerated=Yes");
-            Site site = new Site();
+            Site site = new Site(Browser);
             site.Get(page);
 
             string html = Send(site, "txtName=Ann", "txtEmail=ann@example.org", "txtComment=Held back");
@@ -165,7 +193,7 @@ namespace FentaTix.Tests
         public void ACommentIsHeldForTooManyLinksOrAListedWord_ListedRemovalsAreStarred()
         {
             string page = Post(1406, "ModerateCommentIfNumberOfLinks=2", "ModerateIfCommentContains=casino,lottery", "RemoveIfCommentContains=darn");
-            Site site = new Site();
+            Site site = new Site(Browser);
             site.Get(page);
 
             Send(site, "txtName=Ann", "txtEmail=ann@example.org", "txtComment=See http://a.example.org");
@@ -182,7 +210,7 @@ namespace FentaTix.Tests
         public void ABlackListedWordRefusesTheCommentAndListsItsSender_WhoseNextCommentIsRefusedToo()
         {
             string page = Post(1407, "BlackListIfCommentContains=viagra");
-            Site site = new Site();
+            Site site = new Site(Browser);
             site.Get(page);
 
             string first = Send(site, "txtName=Spammer", "txtEmail=spam@example.org", "txtComment=Cheap Viagra");
@@ -200,7 +228,7 @@ namespace FentaTix.Tests
             string page = Post(1408, "EmailNotificationOnNewComment=Yes", "BlogEmail=blogger@example.org");
             Database.Query("INSERT INTO BlogPostComment (BlogPostID, CommentedByName, CommentedByEmail, BlogPostComment, IsApproved, IsNotify, PortalID) VALUES (" +
                 PostId(page) + ", 'Sub', 'sub@example.org', 'Tell me', 1, 1, 1);");
-            Site site = new Site();
+            Site site = new Site(Browser);
             site.Get(page);
             DateTime start = DateTime.Now.AddSeconds(-2);
 
@@ -219,7 +247,7 @@ namespace FentaTix.Tests
         public void WithFormatEmotionOnTheEmoticonEditorTakesTheComment()
         {
             string page = Post(1409, "CommentEditor=Editor", "FormatEmotion=Yes");
-            Site site = new Site();
+            Site site = new Site(Browser);
             string html = site.Get(page);
 
             Send(site, "txtName=Ann", "txtEmail=ann@example.org", "edtComment=Fun :)");

@@ -56,6 +56,7 @@ namespace FentaTix.Tests
             Assert.Contains("<description>About Newest", rss);
             Assert.Contains("&amp;blogid=" + newest + "</link>", rss);
             Assert.Contains("&amp;blogid=" + middle + "</link>", rss);
+            Assert.Contains("<pubDate>" + new System.DateTime(2022, 1, 1).ToUniversalTime().ToString("r") + "</pubDate>", rss);
         }
 
         [Fact]

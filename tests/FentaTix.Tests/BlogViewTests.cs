@@ -123,9 +123,11 @@ namespace FentaTix.Tests
             string html = site.Get(Blog + "9205");
 
             html = site.Post(new Dictionary<string, string> { { Name(html, "txtSearch"), "apple" }, { Name(html, "btnSearch"), "Search" } });
+            string zero = site.Post(new Dictionary<string, string> { { "__EVENTTARGET", Name(html, "txtPageNum") }, { Name(html, "txtPageNum"), "0" } });
 
             Assert.Contains("</span>apple</span>", html);
             Assert.Equal(new[] { "Apples" }, Titles(html, "hlkTitle"));
+            Assert.Equal(new[] { "Apples" }, Titles(zero, "hlkTitle"));
             Assert.Contains("blogid=" + pears + "#", html);
             Assert.Contains(">Like apple pie</span>", html);
             Assert.DoesNotContain("Plums", html);
@@ -167,12 +169,14 @@ namespace FentaTix.Tests
             string last = site.Post(new Dictionary<string, string> { { "__EVENTTARGET", Name(first, "lnkLastPg") } });
             string previous = site.Post(new Dictionary<string, string> { { "__EVENTTARGET", Name(last, "lnkPrevious") } });
             string one = site.Post(new Dictionary<string, string> { { "__EVENTTARGET", Name(previous, "1") } });
+            string zero = site.Post(new Dictionary<string, string> { { "__EVENTTARGET", Name(one, "txtPageNum") }, { Name(one, "txtPageNum"), "0" } });
 
             Assert.DoesNotContain("lnkPrevious", first);
             Assert.Equal(new[] { "Post1" }, Titles(last, "hlkPostTitle"));
             Assert.DoesNotContain("lnkNextPage", last);
             Assert.Equal(new[] { "Post3", "Post2" }, Titles(previous, "hlkPostTitle"));
             Assert.Equal(new[] { "Post5", "Post4" }, Titles(one, "hlkPostTitle"));
+            Assert.Equal(new[] { "Post5", "Post4" }, Titles(zero, "hlkPostTitle"));
         }
 
         [Fact]

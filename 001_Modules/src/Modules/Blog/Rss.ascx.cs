@@ -71,7 +71,7 @@ namespace FentaTix.Modules.Blog
                 {
                     cdRSS.WriteElementString("link",URL + "?blogid="+result.BlogPostID);
                 }
-                cdRSS.WriteElementString("pubDate", result .AddedOn.ToString());
+                cdRSS.WriteElementString("pubDate", result .AddedOn.Value.ToUniversalTime().ToString("r"));
                 cdRSS.WriteEndElement();
                
             }

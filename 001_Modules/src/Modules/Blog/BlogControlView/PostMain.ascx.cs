@@ -72,8 +72,9 @@ namespace FentaTix.Modules.Blog.BlogControlView
                 }
                 InitializeControls();
             }
-            catch
+            catch (Exception ex)
             {
+                ProcessException(ex);
             }
         }
         #region Privatemethods
@@ -100,8 +101,9 @@ namespace FentaTix.Modules.Blog.BlogControlView
                     Rss rss = new Rss();
                     rss.GetRSS(UserModuleID, this.Request.Url.AbsoluteUri, numberOfFeed);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    ProcessException(ex);
                 }
             }
         }
@@ -534,13 +536,13 @@ namespace FentaTix.Modules.Blog.BlogControlView
             {
                 if (modStartPage == 0)
                 {
-                    endpage = (startPageNum + 1) * pageCountPerline;
-                    startpage = endpage - pageCountPerline;
+                    endpage = startPageNum * pageCountPerline;
+                    startpage = endpage - pageCountPerline + 1;
                 }
                 else if (modStartPage != 0)
                 {
                     endpage = (startPageNum + 1) * pageCountPerline;
-                    startpage = endpage - pageCountPerline;
+                    startpage = endpage - pageCountPerline + 1;
                 }
             }
             if (gdvPostList.PageCount < endpage)
@@ -1222,7 +1224,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
         {
             int pagenum = 1;
             int gotoPage = int.TryParse(txtPageNum.Text, out pagenum) ? pagenum : 1;
-            if (gotoPage <= gdvPostList.PageCount)
+            if (gotoPage <= gdvPostList.PageCount && gotoPage > 0)
             {
                 this.gdvPostList.PageIndex = gotoPage - 1;
                 this.BindPostGridList();

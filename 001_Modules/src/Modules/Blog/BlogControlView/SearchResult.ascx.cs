@@ -308,14 +308,14 @@ namespace FentaTix.Modules.Blog.BlogControlView
             {
                 if (r == 0)
                 {
-                    endIndex = (q + 1) * pageCountPerline;
-                    startIndex = endIndex - pageCountPerline;
+                    endIndex = q * pageCountPerline;
+                    startIndex = endIndex - pageCountPerline + 1;
 
                 }
                 else if (r != 0)
                 {
                     endIndex = (q + 1) * pageCountPerline;
-                    startIndex = endIndex - pageCountPerline;
+                    startIndex = endIndex - pageCountPerline + 1;
                 }
 
             }
@@ -414,7 +414,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
         {
             int Num = 1;
             int PageNum = int.TryParse(txtPageNum.Text, out Num) ? Num : 1;
-            if (!(PageNum > gdvSearchResult.PageCount))
+            if (!(PageNum > gdvSearchResult.PageCount) && PageNum > 0)
             {
                 gdvSearchResult.PageIndex = PageNum - 1;
                 if (ViewState["SearchKey"] != null)

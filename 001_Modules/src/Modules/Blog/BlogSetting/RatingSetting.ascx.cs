@@ -276,7 +276,14 @@ namespace FentaTix.Modules.Blog.BlogSetting
         {
             if (Page.IsValid)
             {
-                SaveRatingSetting();
+                try
+                {
+                    SaveRatingSetting();
+                }
+                catch (Exception ex)
+                {
+                    ProcessException(ex);
+                }
             }
         }
         /// <summary>
@@ -356,9 +363,9 @@ namespace FentaTix.Modules.Blog.BlogSetting
             {
                 dbBlog.sp_BlogSettingValueInsert(blogSettingid, UserModuleID, settingName, settingValue, GetUsername, GetPortalID);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ProcessException(ex);
+                throw;
             }
         }
         /// <summary>
@@ -373,9 +380,9 @@ namespace FentaTix.Modules.Blog.BlogSetting
             {
                 dbBlog.sp_BlogSettingValueUpdate(blogSettingid, UserModuleID, settingName, settingValue, GetUsername, GetPortalID);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ProcessException(ex);
+                throw;
             }
         }
         #endregion

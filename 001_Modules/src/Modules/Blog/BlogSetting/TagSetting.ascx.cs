@@ -26,7 +26,14 @@ namespace FentaTix.Modules.Blog.BlogSetting
         {
             if (Page.IsValid)
             {
-                SaveTagSetting();
+                try
+                {
+                    SaveTagSetting();
+                }
+                catch (Exception ex)
+                {
+                    ProcessException(ex);
+                }
             }
         }
 
@@ -117,20 +124,13 @@ namespace FentaTix.Modules.Blog.BlogSetting
 
         private void SaveSetting(bool update, string settingName, string settingValue, int blogSettingid)
         {
-            try
+            if (update)
             {
-                if (update)
-                {
-                    dbBlog.sp_BlogSettingValueUpdate(blogSettingid, UserModuleID, settingName, settingValue, GetUsername, GetPortalID);
-                }
-                else
-                {
-                    dbBlog.sp_BlogSettingValueInsert(blogSettingid, UserModuleID, settingName, settingValue, GetUsername, GetPortalID);
-                }
+                dbBlog.sp_BlogSettingValueUpdate(blogSettingid, UserModuleID, settingName, settingValue, GetUsername, GetPortalID);
             }
-            catch (Exception ex)
+            else
             {
-                ProcessException(ex);
+                dbBlog.sp_BlogSettingValueInsert(blogSettingid, UserModuleID, settingName, settingValue, GetUsername, GetPortalID);
             }
         }
     }

@@ -38,7 +38,14 @@ namespace FentaTix.Modules.Blog.BlogSetting
         {
             if (Page.IsValid)
             {
-                SavePostSetting();
+                try
+                {
+                    SavePostSetting();
+                }
+                catch (Exception ex)
+                {
+                    ProcessException(ex);
+                }
             }
         }
         #endregion
@@ -363,9 +370,9 @@ namespace FentaTix.Modules.Blog.BlogSetting
             {
                 dbBlog.sp_BlogSettingValueInsert(blogSettingid, UserModuleID, settingName, settingValue, GetUsername, GetPortalID);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ProcessException(ex);
+                throw;
             }
         }
 
@@ -375,9 +382,9 @@ namespace FentaTix.Modules.Blog.BlogSetting
             {
                 dbBlog.sp_BlogSettingValueUpdate(blogSettingid, UserModuleID, settingName, settingValue, GetUsername, GetPortalID);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ProcessException(ex);
+                throw;
             }
         }
         #endregion

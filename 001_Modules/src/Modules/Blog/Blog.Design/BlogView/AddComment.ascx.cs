@@ -334,6 +334,10 @@ namespace FentaTix.Modules.Blog.BlogControlView
 
         protected void btnAddComment_Click(object sender, EventArgs e)
         {
+            if (!Page.IsValid)
+            {
+                return;
+            }
             mpeComment.Hide();
             bool isUserBlackListed = false;//status of user
             bool isStatusTrue = false;
@@ -350,7 +354,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
                 string comment = string.Empty;
                 if (txtComment.Visible)
                 {
-                    comment = txtComment.Text;
+                    comment = HttpUtility.HtmlEncode(txtComment.Text);
                 }
                 else
                 {
@@ -629,7 +633,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
                     lblAdded.Text = added.ToString(dateFormat);
 
                     Label lblH3User = new Label();
-                    lblH3User.Text = row.CommentedByName + " on ";
+                    lblH3User.Text = HttpUtility.HtmlEncode(row.CommentedByName) + " on ";
                     CommentsHeader.Controls.Add(lblH3User);
                     CommentsHeader.Controls.Add(lblAdded);
                     DetailComments.Controls.Add(CommentsHeader);
@@ -736,7 +740,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
                 DateTime added = new DateTime();
                 added = child.AddedOn.Value;
                 Literal lbluser = new Literal();
-                lbluser.Text = "<h3>" + child.CommentedByName + " on " + added.ToString(dateFormat) + "</h3>";
+                lbluser.Text = "<h3>" + HttpUtility.HtmlEncode(child.CommentedByName) + " on " + added.ToString(dateFormat) + "</h3>";
                 cssClassBlogPostPosting.Controls.Add(lbluser);
 
                 Literal lblMessage = new Literal();
@@ -790,7 +794,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
                     }
 
 
-                    cssClassBlogPostPosting.Attributes.Add("class", "cssClassBlogPostPostingAnswer");
+                    cssClassBlogPostPosting.Attributes["class"] += " cssClassBlogPostPostingAnswer";
                     divsub1.Attributes.Add("class", "cssClassPostingInformationAnswer");
                     divsub2.Attributes.Add("class", "cssClassPostingInformationAnswerLeft");
                     divsub3.Attributes.Add("class", "cssClassPostingInformationAnswerRight");

@@ -27,7 +27,14 @@ namespace FentaTix.Modules.Blog.BlogSetting
         {
             if (Page.IsValid)
             {
-                SaveArchiveSetting();
+                try
+                {
+                    SaveArchiveSetting();
+                }
+                catch (Exception ex)
+                {
+                    ProcessException(ex);
+                }
             }
         }
 
@@ -160,9 +167,9 @@ namespace FentaTix.Modules.Blog.BlogSetting
             {
                 dbBlog.sp_BlogSettingValueInsert(blogSettingid, UserModuleID, settingName, settingValue, GetUsername, GetPortalID);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ProcessException(ex);
+                throw;
             }
         }
 
@@ -172,9 +179,9 @@ namespace FentaTix.Modules.Blog.BlogSetting
             {
                 dbBlog.sp_BlogSettingValueUpdate(blogSettingid, UserModuleID, settingName, settingValue, GetUsername, GetPortalID);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ProcessException(ex);
+                throw;
             }
         }
         #endregion

@@ -36,7 +36,14 @@ namespace FentaTix.Modules.Blog.BlogSetting
         {
             if (Page.IsValid)
             {
-                SaveBlogRollSetting();
+                try
+                {
+                    SaveBlogRollSetting();
+                }
+                catch (Exception ex)
+                {
+                    ProcessException(ex);
+                }
             }
         }
         #endregion
@@ -181,9 +188,9 @@ namespace FentaTix.Modules.Blog.BlogSetting
             {
                 dbBlog.sp_BlogSettingValueInsert(blogSettingid, UserModuleID, settingName, settingValue, GetUsername, GetPortalID);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ProcessException(ex);
+                throw;
             }
         }
 
@@ -193,9 +200,9 @@ namespace FentaTix.Modules.Blog.BlogSetting
             {
                 dbBlog.sp_BlogSettingValueUpdate(blogSettingid, UserModuleID, settingName, settingValue, GetUsername, GetPortalID);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ProcessException(ex);
+                throw;
             }
         }
 

@@ -27,7 +27,14 @@ namespace FentaTix.Modules.Blog.BlogSetting
         {
             if (Page.IsValid)
             {
-                SaveRelatedPostSetting();
+                try
+                {
+                    SaveRelatedPostSetting();
+                }
+                catch (Exception ex)
+                {
+                    ProcessException(ex);
+                }
             }
         }
 
@@ -148,9 +155,9 @@ namespace FentaTix.Modules.Blog.BlogSetting
             {
                 dbBlog.sp_BlogSettingValueInsert(blogSettingid, UserModuleID, settingName, settingValue, GetUsername, GetPortalID);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ProcessException(ex);
+                throw;
             }
         }
 
@@ -160,9 +167,9 @@ namespace FentaTix.Modules.Blog.BlogSetting
             {
                 dbBlog.sp_BlogSettingValueUpdate(blogSettingid, UserModuleID, settingName, settingValue, GetUsername, GetPortalID);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ProcessException(ex);
+                throw;
             }
         }
 

@@ -9,7 +9,7 @@
                 <ItemTemplate>
                     <asp:HiddenField ID="hdfBlogPostCommentID" runat="server" Value='<%# Eval("BlogPostCommentID") %>' />
                     <asp:HyperLink ID="hlkComments" runat="server" Text='<%# Eval("BlogPostComment") %>' />
-                    <span class="sfCommentedBy"><%# Eval("CommentedByName") %></span>
+                    <span class="sfCommentedBy"><%# HttpUtility.HtmlEncode(Eval("CommentedByName")) %></span>
                 </ItemTemplate>
             </asp:TemplateField>
         </Columns>

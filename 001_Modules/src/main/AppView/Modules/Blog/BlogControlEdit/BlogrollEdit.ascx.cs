@@ -182,7 +182,7 @@ namespace FentaTix.Modules.Blog.BlogControlEdit
 
         private void SaveBlogRoll(bool isActive)
         {
-             dbBlog.sp_BlogRollAdd(txtBlogRollTitle.Text, UserModuleID, txtBlogRollDescription.Text, txtWebsite.Text, GetPortalID, isActive, GetUsername);
+             dbBlog.sp_BlogRollAdd(txtBlogRollTitle.Text.Trim(), UserModuleID, txtBlogRollDescription.Text, txtWebsite.Text, GetPortalID, isActive, GetUsername);
             ShowMessage(SageMessageTitle.Notification.ToString(), SageMessage.GetSageModuleLocalMessageByVertualPath("Modules/Blog/ModuleLocalText", "BlogRollAdd"), "", SageMessageType.Success);
             ViewMode();
             BindBlogRollGrid();  
