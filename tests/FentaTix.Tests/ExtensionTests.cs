@@ -105,10 +105,14 @@ namespace FentaTix.Tests
             Assert.Equal(2, Database.Int("SELECT COUNT(*) FROM ExtensionTags WHERE ExtensionID = " + id));
             Assert.Equal(2, Database.Int("SELECT COUNT(*) FROM ExtensionImages WHERE ExtensionID = " + id));
 
+            for (int i = 0; i < 300; i++)
+            {
+                ExtensionController.AddExtension(NewExtension(602, "Many" + i));
+            }
             Extension broken = NewExtension(602, "Broken", tags: new string[] { null });
             Assert.ThrowsAny<Exception>(() => ExtensionController.AddExtension(broken));
             Assert.Equal(0, Database.Int("SELECT COUNT(*) FROM Extensions WHERE UserModuleID = 602 AND Name = 'Broken'"));
-            Assert.Equal(1, Database.Int("SELECT COUNT(*) FROM ExtensionDevelopers WHERE UserModuleID = 602"));
+            Assert.Equal(301, Database.Int("SELECT COUNT(*) FROM ExtensionDevelopers WHERE UserModuleID = 602"));
         }
 
         [Fact]

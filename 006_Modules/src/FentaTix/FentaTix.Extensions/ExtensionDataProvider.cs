@@ -342,6 +342,7 @@ namespace FentaTix.Extensions
             SQLHandler sagesql = new SQLHandler();
 
             SqlTransaction transaction = (SqlTransaction)sagesql.GetTransaction();
+            SqlConnection connection = transaction.Connection;
             try
             {
 
@@ -394,6 +395,10 @@ namespace FentaTix.Extensions
                 transaction.Rollback();
                 throw;
             }
+            finally
+            {
+                connection.Close();
+            }
 
 
         }
@@ -433,6 +438,7 @@ namespace FentaTix.Extensions
             SQLHandler sagesql = new SQLHandler();
 
             SqlTransaction transaction = (SqlTransaction)sagesql.GetTransaction();
+            SqlConnection connection = transaction.Connection;
             try
             {
                 sagesql.ExecuteNonQuery("usp_ExtensionUpdate", _params);
@@ -482,6 +488,10 @@ namespace FentaTix.Extensions
             {
                 transaction.Rollback();
                 throw;
+            }
+            finally
+            {
+                connection.Close();
             }
         }
         /// <summary>
