@@ -14,7 +14,7 @@ namespace FentaTix.Tests
     /// </summary>
     public class BlogSettingTests
     {
-        private const string Settings = "Default.aspx?ctl=View/Blog/Blog_Setting.ascx&usermoduleid=";
+        private const string Settings = "Default.aspx?ctl=Modules/Blog/Blog_Setting.ascx&usermoduleid=";
 
         private static Site Admin()
         {
@@ -105,7 +105,7 @@ namespace FentaTix.Tests
                 string html = other.Get(Settings + "1200");
                 Assert.DoesNotContain("rdoBlogger", html);
                 Assert.DoesNotContain("imbSaveBlogRoll", html);
-                Assert.Contains("action=\"Login.aspx?ReturnUrl=%2fDefault.aspx%3fctl%3dView%2fBlog%2fBlog_Setting.ascx", html);
+                Assert.Contains("action=\"Login.aspx?ReturnUrl=%2fDefault.aspx%3fctl%3dModules%2fBlog%2fBlog_Setting.ascx", html);
             }
         }
 
@@ -140,10 +140,10 @@ namespace FentaTix.Tests
             new[] { Settings, "MonthArchive1$imbSaveArchiveSetting", "Archive", "ArchiveTitle", "MonthArchive1$txtArchiveTitle", "Old", "Past" },
             new[] { Settings, "TagSetting1$imbSaveTagSetting", "Tag", "TagOrder", "TagSetting1$ddlTagOrder", "DESC", "ASC" },
             new[] { Settings, "RssSetting1$imbSaveRssSetting", "RSS", "NumberOfFeed", "RssSetting1$txtNumberOfFeed", "3", "4" },
-            new[] { "Default.aspx?ctl=Modules/Blog/Blog/BlogSetting/RecentPosts.ascx&usermoduleid=", "imbSaveBlogRollOrderSetting", "BlogRoll", "BlogRollTitle", "txtBlogRollTitle", "Friends", "Pals" },
+            new[] { "Default.aspx?ctl=Modules/Blog/BlogSetting/BlogRoll.ascx&usermoduleid=", "imbSaveBlogRollOrderSetting", "BlogRoll", "BlogRollTitle", "txtBlogRollTitle", "Friends", "Pals" },
             new[] { "Default.aspx?ctl=Modules/Blog/BlogSetting/RatingSetting.ascx&usermoduleid=", "imbSaveRatingSetting", "RatingController", "VoteText", "txtVoteText", "Ballots", "Polls" },
             new[] { "Default.aspx?ctl=Modules/Blog/BlogSetting/SearchSetting.ascx&usermoduleid=", "imbSaveSearchSetting", "Search", "SearchButtonText", "txtSearchButtonText", "Find", "Seek" },
-            new[] { "Default.aspx?ctl=View/Blog/BlogSetting/RecentComment.ascx&usermoduleid=", "imbSaveCommentSetting", "RecentComment", "RecentCommentTitle", "txtCommentTitle", "Latest", "Newest" },
+            new[] { "Default.aspx?ctl=Modules/Blog/BlogSetting/RecentComment.ascx&usermoduleid=", "imbSaveCommentSetting", "RecentComment", "RecentCommentTitle", "txtCommentTitle", "Latest", "Newest" },
         };
 
         [Fact]

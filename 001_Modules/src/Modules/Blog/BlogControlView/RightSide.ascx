@@ -1,8 +1,8 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="FentaTix.Web.BaseUserControl" %>
-<%@ Register TagPrefix="blog" TagName="Search" Src="~/BlogControlView/Search.ascx" %>
+<%@ Register TagPrefix="blog" TagName="Search" Src="~/Modules/Blog/BlogControlView/Search.ascx" %>
 <%@ Register TagPrefix="blog" TagName="Archive" Src="~/Modules/Blog/BlogControlView/Archive.ascx" %>
 <%@ Register TagPrefix="blog" TagName="Tags" Src="~/Modules/Blog/BlogControl/Tags.ascx" %>
-<%@ Register TagPrefix="blog" TagName="RecentComments" Src="~/Modules/Blog/BlogRecentComments/RecentComments.ascx" %>
+<%@ Register TagPrefix="blog" TagName="RecentComments" Src="~/Modules/Blog/BlogControl/RecentComments.ascx" %>
 <script runat="server">
     protected void Page_Init(object sender, EventArgs e)
     {

@@ -2,7 +2,7 @@
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="ajax" %>
 <%@ Register Assembly="FentaTix" Namespace="FentaTixAJaxEditorControls" TagPrefix="fte" %>
 <%@ Register Src="~/Modules/Blog/BlogSetting/RecentPostSetting.ascx" TagName="RecentPostSetting" TagPrefix="blog" %>
-<%@ Register Src="~/Modules/Blog/Blog/BlogSetting/RelatedPosts.ascx" TagName="RelatedPostSetting" TagPrefix="blog" %>
+<%@ Register Src="~/Modules/Blog/BlogSetting/RelatedPostSetting.ascx" TagName="RelatedPostSetting" TagPrefix="blog" %>
 <asp:Panel ID="pnlMainPost" runat="server">
     <ajax:Accordion ID="AccordionMainPost" runat="server">
         <Panes>

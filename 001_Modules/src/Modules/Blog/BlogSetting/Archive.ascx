@@ -1,7 +1,7 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="FentaTix.Modules.Blog.BlogSetting.Archive" %>
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="ajax" %>
 <%@ Register Src="~/Modules/Blog/BlogSetting/CategorySetting.ascx" TagName="CategorySetting" TagPrefix="blog" %>
-<%@ Register Src="~/Modules/Blog/Blog/BlogSetting/MonthArchive.ascx" TagName="MonthArchive" TagPrefix="blog" %>
+<%@ Register Src="~/Modules/Blog/BlogSetting/MonthArchive.ascx" TagName="MonthArchive" TagPrefix="blog" %>
 <%@ Register Src="~/Modules/Blog/BlogSetting/TagSetting.ascx" TagName="TagSetting" TagPrefix="blog" %>
 <asp:Panel ID="pnlArchive" runat="server">
     <ajax:Accordion ID="AccordionArchive" runat="server">

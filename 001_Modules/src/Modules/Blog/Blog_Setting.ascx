@@ -1,10 +1,10 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="FentaTix.Modules.Blog.Blog_Setting" %>
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="ajax" %>
-<%@ Register Src="~/Components/Blog/Blog/BlogSetting/BlogSetting.ascx" TagName="BlogSetting" TagPrefix="blog" %>
+<%@ Register Src="~/Modules/Blog/BlogSetting/BlogSetting.ascx" TagName="BlogSetting" TagPrefix="blog" %>
 <%@ Register Src="~/Modules/Blog/BlogSetting/GeneralSetting.ascx" TagName="GeneralSetting" TagPrefix="blog" %>
 <%@ Register Src="~/Modules/Blog/BlogSetting/PostSetting.ascx" TagName="PostSetting" TagPrefix="blog" %>
 <%@ Register Src="~/Modules/Blog/BlogSetting/CommentSetting.ascx" TagName="CommentSetting" TagPrefix="blog" %>
-<%@ Register Src="~/Modules/Blog/SageBlogArchive/Archive.ascx" TagName="Archive" TagPrefix="blog" %>
+<%@ Register Src="~/Modules/Blog/BlogSetting/Archive.ascx" TagName="Archive" TagPrefix="blog" %>
 <%@ Register Src="~/Modules/Blog/BlogSetting/BloggerSetting.ascx" TagName="BloggerSetting" TagPrefix="blog" %>
 <%@ Register Src="~/Modules/Blog/BlogSetting/RssSetting.ascx" TagName="RssSetting" TagPrefix="blog" %>
 <asp:UpdatePanel ID="udpSetting" runat="server">

@@ -1,6 +1,6 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="FentaTix.Modules.Blog.ViewBlogDetail" %>
 <%@ Register TagPrefix="blog" TagName="RelatedPost" Src="~/Modules/Blog/BlogControlView/RelatedPost.ascx" %>
-<%@ Register TagPrefix="blog" TagName="AddComment" Src="~/Modules/Blog/Blog.Design/BlogView/AddComment.ascx" %>
+<%@ Register TagPrefix="blog" TagName="AddComment" Src="~/Modules/Blog/BlogControlView/AddComment.ascx" %>
 <script type="text/javascript">var ServiceURL = '<%= ServiceURL %>';</script>
 <asp:Panel ID="pnlDetailSec" runat="server" CssClass="sfBlogDetail">
     <asp:GridView ID="gdvDetail" runat="server" AutoGenerateColumns="false" ShowHeader="false" GridLines="None"
