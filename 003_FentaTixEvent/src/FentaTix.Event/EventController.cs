@@ -23,9 +23,7 @@ namespace FentaTix.Event
             try
             {
                 EventDataProvider _sp = new EventDataProvider();
-                List<EventInfo> objInfo = new List<EventInfo>();
-                objInfo = _sp.GetEventListOnGrid(PortalID,UserModuleID,CultureCode);
-                return objInfo;
+                return _sp.GetEventListOnGrid(PortalID,UserModuleID,CultureCode);
             }
             catch (Exception ex)
             {
@@ -38,9 +36,7 @@ namespace FentaTix.Event
             try
             {
                 EventDataProvider _sp = new EventDataProvider();
-                EventInfo objInfo = new EventInfo();
-                objInfo = _sp.GetEventByID(EventID);
-                return objInfo;
+                return _sp.GetEventByID(EventID);
             }
             catch (Exception ex)
             {
@@ -65,10 +61,8 @@ namespace FentaTix.Event
         {
             try
             {
-                List<EventInfo> objInfo = new List<EventInfo>();
                 EventDataProvider _sp = new EventDataProvider();
-                objInfo = _sp.GetListOnCalender(PortalID, UserModuleID, CultureCode);
-                return objInfo;
+                return _sp.GetListOnCalender(PortalID, UserModuleID, CultureCode);
             }
             catch (Exception ex)
             {
@@ -80,10 +74,8 @@ namespace FentaTix.Event
         {
             try
             {
-                List<EventInfo> objInfo = new List<EventInfo>();
                 EventDataProvider _sp = new EventDataProvider();
-                objInfo = _sp.GetEventListView(PortalID, UserModuleID, CultureCode, Offset, Limit);
-                return objInfo;
+                return _sp.GetEventListView(PortalID, UserModuleID, CultureCode, Offset, Limit);
             }
             catch (Exception ex)
             {
@@ -95,10 +87,8 @@ namespace FentaTix.Event
         {
             try
             {
-                List<EventInfo> objInfo = new List<EventInfo>();
                 EventDataProvider _sp = new EventDataProvider();
-                objInfo = _sp.GetEventLatestList(CultureCode, PortalID);
-                return objInfo;
+                return _sp.GetEventLatestList(CultureCode, PortalID);
             }
             catch (Exception ex)
             {
