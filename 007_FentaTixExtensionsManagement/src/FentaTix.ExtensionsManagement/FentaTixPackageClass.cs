@@ -39,7 +39,6 @@ namespace FentaTix.ExtensionsManagement
         {
             bool boolBit = false;
             int portalIDS = 0;
-            int portalSettingID = 0;
             try
             {
                 this.dbPackage.sp_FentaTixPackageSettingCountGetbyPortalID(portalID, ref this._settingCount, tabName);
@@ -60,7 +59,6 @@ namespace FentaTix.ExtensionsManagement
                         this.dbPackage.sp_FentaTixPackageSettingValueCountGetbyPortalID(portalID, FentaTixPackageSettingID, ref this._settingValueCount, ref this._SettingID);
                         if (_settingValueCount > 0)
                         {
-                            portalSettingID = portalID;
                             this.PortalID = portalID;
                         }
                         else
@@ -94,7 +92,7 @@ namespace FentaTix.ExtensionsManagement
                     var spResult = this.dbPackage.sp_FentaTixPackageSettingGetByKey(portalID, name);
                     foreach (var result in spResult)
                     {
-                        packageSettingID = int.Parse(result.FentaTixPackageSettingID.ToString());
+                        packageSettingID = result.FentaTixPackageSettingID;
                     }
                 }
             }
