@@ -4,7 +4,7 @@ namespace FentaTix.FAQsExtension
     using System.Collections.Generic;
     using FentaTix.Web.Utilities;
     /// <summary>
-    /// Using FentaTix QueryHandler
+    /// Using FentaTix SQLHandler
     /// </summary>
     public class FAQsExtensionSqlProvider
     {
