@@ -362,26 +362,26 @@ namespace FentaTix.Extensions
                 sagesql.ExecuteNonQuery("[usp_ExtensionDeveloperAdd]", _paramss);
 
                 //Tags List
-                foreach (ExtensionTags obj1 in obj.LISTExtensionTags)
+                foreach (ExtensionTags objTag in obj.LISTExtensionTags)
                 {
                     List<KeyValuePair<string, object>> _params2 = new List<KeyValuePair<string, object>>();
                     _params2.Add(new KeyValuePair<string, object>("@ExtensionID", ExtensionID));
-                    _params2.Add(new KeyValuePair<string, object>("@ExtensionTagTitle", obj1.ExtensionTagTitle));
-                    _params2.Add(new KeyValuePair<string, object>("@IsActive", obj1.IsActive));
+                    _params2.Add(new KeyValuePair<string, object>("@ExtensionTagTitle", objTag.ExtensionTagTitle));
+                    _params2.Add(new KeyValuePair<string, object>("@IsActive", objTag.IsActive));
                     _params2.Add(new KeyValuePair<string, object>("@AddedBy", obj.AddedBy));
                     _params2.Add(new KeyValuePair<string, object>("@UserModuleID", obj.UserModuleID));
                     _params2.Add(new KeyValuePair<string, object>("@PortalID", obj.PortalID));
                     sagesql.ExecuteNonQuery("usp_ExtensionTagsAdd", _params2);
                 }
                 //Image List
-                foreach (ExtensionImage obj1 in obj.LISTExtensionImages)
+                foreach (ExtensionImage objImage in obj.LISTExtensionImages)
                 {
                     List<KeyValuePair<string, object>> _params3 = new List<KeyValuePair<string, object>>();
-                    _params3.Add(new KeyValuePair<string, object>("@ImageName", obj1.ImageName));
-                    _params3.Add(new KeyValuePair<string, object>("@ImagePath", obj1.ImagePath));
-                    _params3.Add(new KeyValuePair<string, object>("@IsThumbNail", obj1.IsThumbNail));
+                    _params3.Add(new KeyValuePair<string, object>("@ImageName", objImage.ImageName));
+                    _params3.Add(new KeyValuePair<string, object>("@ImagePath", objImage.ImagePath));
+                    _params3.Add(new KeyValuePair<string, object>("@IsThumbNail", objImage.IsThumbNail));
                     _params3.Add(new KeyValuePair<string, object>("@ExtensionID", ExtensionID));
-                    _params3.Add(new KeyValuePair<string, object>("@IsActive", obj1.IsActive));
+                    _params3.Add(new KeyValuePair<string, object>("@IsActive", objImage.IsActive));
                     _params3.Add(new KeyValuePair<string, object>("@AddedBy", obj.AddedBy));
                     _params3.Add(new KeyValuePair<string, object>("@UserModuleID", obj.UserModuleID));
                     _params3.Add(new KeyValuePair<string, object>("@PortalID", obj.PortalID));
@@ -457,26 +457,26 @@ namespace FentaTix.Extensions
                 sagesql.ExecuteNonQuery("[usp_ExtensionDeveloperUpdate]", _paramss);
 
                 //Tags List
-                foreach (ExtensionTags obj1 in obj.LISTExtensionTags)
+                foreach (ExtensionTags objTag in obj.LISTExtensionTags)
                 {
                     List<KeyValuePair<string, object>> _params2 = new List<KeyValuePair<string, object>>();
                     _params2.Add(new KeyValuePair<string, object>("@ExtensionID", obj.ExtensionID));
-                    _params2.Add(new KeyValuePair<string, object>("@ExtensionTagTitle", obj1.ExtensionTagTitle));
-                    _params2.Add(new KeyValuePair<string, object>("@IsActive", obj1.IsActive));
+                    _params2.Add(new KeyValuePair<string, object>("@ExtensionTagTitle", objTag.ExtensionTagTitle));
+                    _params2.Add(new KeyValuePair<string, object>("@IsActive", objTag.IsActive));
                     _params2.Add(new KeyValuePair<string, object>("@AddedBy", obj.AddedBy));
                     _params2.Add(new KeyValuePair<string, object>("@UserModuleID", obj.UserModuleID));
                     _params2.Add(new KeyValuePair<string, object>("@PortalID", obj.PortalID));
                     sagesql.ExecuteNonQuery("usp_ExtensionTagsUpdate", _params2);
                 }
                 //Image List
-                foreach (ExtensionImage obj1 in obj.LISTExtensionImages)
+                foreach (ExtensionImage objImage in obj.LISTExtensionImages)
                 {
                     List<KeyValuePair<string, object>> _params3 = new List<KeyValuePair<string, object>>();
-                    _params3.Add(new KeyValuePair<string, object>("@ImageName", obj1.ImageName));
-                    _params3.Add(new KeyValuePair<string, object>("@ImagePath", obj1.ImagePath));
-                    _params3.Add(new KeyValuePair<string, object>("@IsThumbNail", obj1.IsThumbNail));
+                    _params3.Add(new KeyValuePair<string, object>("@ImageName", objImage.ImageName));
+                    _params3.Add(new KeyValuePair<string, object>("@ImagePath", objImage.ImagePath));
+                    _params3.Add(new KeyValuePair<string, object>("@IsThumbNail", objImage.IsThumbNail));
                     _params3.Add(new KeyValuePair<string, object>("@ExtensionID", obj.ExtensionID));
-                    _params3.Add(new KeyValuePair<string, object>("@IsActive", obj1.IsActive));
+                    _params3.Add(new KeyValuePair<string, object>("@IsActive", objImage.IsActive));
                     _params3.Add(new KeyValuePair<string, object>("@AddedBy", obj.AddedBy));
                     _params3.Add(new KeyValuePair<string, object>("@UserModuleID", obj.UserModuleID));
                     _params3.Add(new KeyValuePair<string, object>("@PortalID", obj.PortalID));
