@@ -1284,8 +1284,7 @@ namespace FentaTix.Extensions
             try
             {
                 SQLHandler sagesql = new SQLHandler();
-                int Count = sagesql.ExecuteNonQueryAsGivenType<int>("[dbo].[usp_ExtensionsUpdateDownloadCount]", _params, "@CurrentCount");
-                return Count;
+                return sagesql.ExecuteNonQueryAsGivenType<int>("[dbo].[usp_ExtensionsUpdateDownloadCount]", _params, "@CurrentCount");
             }
             catch (Exception)
             {
