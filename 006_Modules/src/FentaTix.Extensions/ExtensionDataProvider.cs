@@ -1258,19 +1258,19 @@ namespace FentaTix.Extensions
         /// <returns></returns>
         public static int GetAverageRating(int ExtensionID)
         {
-            int Count = 0;
+            int AverageRating = 0;
             List<KeyValuePair<string, object>> _params = new List<KeyValuePair<string, object>>();
             _params.Add(new KeyValuePair<string, object>("@ExtensionID", ExtensionID));
             try
             {
                 SQLHandler sqLH = new SQLHandler();
-                Count = sqLH.ExecuteNonQueryAsGivenType<int>("usp_ExtensionRatingGetAverage", _params, "@Count");
+                AverageRating = sqLH.ExecuteNonQueryAsGivenType<int>("usp_ExtensionRatingGetAverage", _params, "@Count");
             }
             catch (Exception)
             {
                 throw;
             }
-            return Count;
+            return AverageRating;
         }
         /// <summary>
         /// Updates the download count.
