@@ -83,13 +83,13 @@ namespace FentaTix.Modules.Blog.BlogSetting
             }
         }
 
-        protected void imbSaveRecentCommentSetting_Click(object sender, ImageClickEventArgs e)
+        protected void imbSaveCommentSetting_Click(object sender, ImageClickEventArgs e)
         {
             if (Page.IsValid)
             {
                 try
                 {
-                    SaveRecentPostSetting();
+                    SaveRecentCommentSetting();
                 }
                 catch (Exception ex)
                 {
@@ -97,7 +97,7 @@ namespace FentaTix.Modules.Blog.BlogSetting
                 }
             }
         }
-        private void SaveRecentPostSetting()
+        private void SaveRecentCommentSetting()
         {
             BlogClass obj = new BlogClass();
             int blogSettingId = 0;
