@@ -159,9 +159,9 @@ namespace FentaTix.Modules.Blog.BlogSetting
             {
                 string val = string.Empty;
                 val = ReturnValue(chkBlogRollMaxNumLink, txtBlogRollMaxNumLink);
-                int entryID = 0;
-                entryID = blog.GetBlogSettingValuesByID(GetPortalID, blogSettingID, UserModuleID);
-                if (entryID > 0)
+                int count = 0;
+                count = blog.GetBlogSettingValuesByID(GetPortalID, blogSettingID, UserModuleID);
+                if (count > 0)
                 {
                     UpdateSetting(hdfBlogRollTitle.Value, txtBlogRollTitle.Text, blogSettingID);
                     UpdateSetting(hdfShowBlogRoll.Value, rdoShowBlogRoll.SelectedValue, blogSettingID);

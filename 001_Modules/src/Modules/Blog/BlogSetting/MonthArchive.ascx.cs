@@ -136,9 +136,9 @@ namespace FentaTix.Modules.Blog.BlogSetting
             blogSettingID = blog.GetBlogSettingIDbyName(GetPortalID, "Archive");
             if (blogSettingID > 0)
             {
-                int entryID = 0;
-                entryID = blog.GetBlogSettingValuesByID(GetPortalID, blogSettingID, UserModuleID);
-                if (entryID > 0)
+                int count = 0;
+                count = blog.GetBlogSettingValuesByID(GetPortalID, blogSettingID, UserModuleID);
+                if (count > 0)
                 {
                     UpdateSetting(hdfArchiveTitle.Value, txtArchiveTitle.Text, blogSettingID);
                     UpdateSetting(hdfDisplayDateIn.Value, ddlDisplayDateIn.SelectedValue, blogSettingID);

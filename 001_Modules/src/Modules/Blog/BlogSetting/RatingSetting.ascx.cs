@@ -315,9 +315,9 @@ namespace FentaTix.Modules.Blog.BlogSetting
             if (BlogSettingID > 0)
             {
                 string ratingStarValue = ReturnValue();
-                int settingValue = 0;
-                settingValue = objBlogSetting.GetBlogSettingValuesByID(GetPortalID, BlogSettingID, UserModuleID);
-                if (settingValue > 0)
+                int count = 0;
+                count = objBlogSetting.GetBlogSettingValuesByID(GetPortalID, BlogSettingID, UserModuleID);
+                if (count > 0)
                 {
                     UpdateSetting(hdfDisplayStarRating.Value, rdoDisplayStarRating.SelectedValue, BlogSettingID);
                     UpdateSetting(hdfDisplayThumbRating.Value, rdoDisplayThumbRating.SelectedValue, BlogSettingID);

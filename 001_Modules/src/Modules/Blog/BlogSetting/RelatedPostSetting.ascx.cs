@@ -124,9 +124,9 @@ namespace FentaTix.Modules.Blog.BlogSetting
             blogSettingID=blog.GetBlogSettingIDbyName(GetPortalID, "RelatedPost");
             if (blogSettingID > 0)
             {
-                int entryID = 0;
-                entryID = blog.GetBlogSettingValuesByID(GetPortalID, blogSettingID, UserModuleID);
-                if (entryID > 0)
+                int count = 0;
+                count = blog.GetBlogSettingValuesByID(GetPortalID, blogSettingID, UserModuleID);
+                if (count > 0)
                 {
                     UpdateSetting(hdfDescLen.Value, txtDescLen.Text, blogSettingID);
                     UpdateSetting(hdfNumberOfRelatedPost.Value, txtNumberOfRelatedPost.Text, blogSettingID);

@@ -229,9 +229,9 @@ namespace FentaTix.Modules.Blog.BlogSetting
             blogSettingId = objBlog.GetBlogSettingIDbyName(GetPortalID, "Search");
             if (blogSettingId > 0)
             {
-                int result = 0;
-                result = objBlog.GetBlogSettingValuesByID(GetPortalID, blogSettingId, UserModuleID);
-                if (result > 0)
+                int count = 0;
+                count = objBlog.GetBlogSettingValuesByID(GetPortalID, blogSettingId, UserModuleID);
+                if (count > 0)
                 {
                     UpdateSetting(hdfNumChar.Value, txtNumChar.Text, blogSettingId);
                     UpdateSetting(hdfNumSearchPerPage.Value, txtNumSearchPerPage.Text, blogSettingId);
