@@ -91,10 +91,10 @@ namespace FentaTix.Modules.Blog.BlogControlEdit
         }
         private void InitializeBlogTag()
         {
-            bool ModuleViewStateStatus = false;
+            bool tagEnabled = false;
             BlogClass obj = new BlogClass();
-            ModuleViewStateStatus = obj.GetTabStatus(GetPortalID, UserModuleID, "Tag");
-            if (ModuleViewStateStatus)
+            tagEnabled = obj.GetTabStatus(GetPortalID, UserModuleID, "Tag");
+            if (tagEnabled)
             {
                 isBlogTagDisplayed = true;
             }

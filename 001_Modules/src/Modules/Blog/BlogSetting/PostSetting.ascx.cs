@@ -117,10 +117,10 @@ namespace FentaTix.Modules.Blog.BlogSetting
         #region GetTabStatus
         private void GetTabStatus()
         {
-            bool ModuleViewStateStatus = false;
+            bool postEnabled = false;
             BlogClass obj = new BlogClass();
-            ModuleViewStateStatus = obj.GetTabStatus(GetPortalID, UserModuleID, "Post");
-            if (ModuleViewStateStatus)
+            postEnabled = obj.GetTabStatus(GetPortalID, UserModuleID, "Post");
+            if (postEnabled)
             {
                 if (!IsPostBack)
                 {
