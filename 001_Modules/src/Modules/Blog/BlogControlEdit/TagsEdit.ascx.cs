@@ -92,8 +92,8 @@ namespace FentaTix.Modules.Blog.BlogControlEdit
         private void InitializeBlogTag()
         {
             bool tagEnabled = false;
-            BlogClass obj = new BlogClass();
-            tagEnabled = obj.GetTabStatus(GetPortalID, UserModuleID, "Tag");
+            BlogClass blogclass = new BlogClass();
+            tagEnabled = blogclass.GetTabStatus(GetPortalID, UserModuleID, "Tag");
             if (tagEnabled)
             {
                 isBlogTagDisplayed = true;

@@ -118,13 +118,13 @@ namespace FentaTix.Modules.Blog.BlogSetting
         private void GetTabStatus()
         {
             bool postEnabled = false;
-            BlogClass obj = new BlogClass();
-            postEnabled = obj.GetTabStatus(GetPortalID, UserModuleID, "Post");
+            BlogClass blogclass = new BlogClass();
+            postEnabled = blogclass.GetTabStatus(GetPortalID, UserModuleID, "Post");
             if (postEnabled)
             {
                 if (!IsPostBack)
                 {
-                    InitializeControl(obj.PortalID, obj.BlogSettingID);
+                    InitializeControl(blogclass.PortalID, blogclass.BlogSettingID);
                 }
             }
             else
@@ -290,14 +290,14 @@ namespace FentaTix.Modules.Blog.BlogSetting
         
         private void SavePostSetting()
         {
-            BlogClass obj = new BlogClass();
+            BlogClass blog = new BlogClass();
             int id = 0;
-            id = obj.GetBlogSettingIDbyName(GetPortalID, "Post");
+            id = blog.GetBlogSettingIDbyName(GetPortalID, "Post");
             if (id > 0)
             {
                 string postnum = ReturnValue();
                 int count = 0;
-                count = obj.GetBlogSettingValuesByID(GetPortalID, id, UserModuleID);
+                count = blog.GetBlogSettingValuesByID(GetPortalID, id, UserModuleID);
                 if (count > 0)
                 {
                     UpdateSetting(hdfAllowDocumentUpload.Value, rdoAllowDocumentUpload.SelectedValue, id);

@@ -33,13 +33,13 @@ namespace FentaTix.Modules.Blog.BlogSetting
         public void GetTabStatus(int userModuleID)
         {
             bool blnStatus = false;
-            BlogClass obj = new BlogClass();
-            blnStatus = obj.GetTabStatus(GetPortalID, userModuleID, "RecentComment");
+            BlogClass blogclass = new BlogClass();
+            blnStatus = blogclass.GetTabStatus(GetPortalID, userModuleID, "RecentComment");
             if (blnStatus)
             {
                 if (!IsPostBack)
                 {
-                    InitializeControl(obj.PortalID, obj.BlogSettingID);
+                    InitializeControl(blogclass.PortalID, blogclass.BlogSettingID);
                 }
             }
             else
@@ -99,13 +99,13 @@ namespace FentaTix.Modules.Blog.BlogSetting
         }
         private void SaveRecentCommentSetting()
         {
-            BlogClass obj = new BlogClass();
+            BlogClass blog = new BlogClass();
             int blogSettingId = 0;
-            blogSettingId = obj.GetBlogSettingIDbyName(GetPortalID, "RecentComment");
+            blogSettingId = blog.GetBlogSettingIDbyName(GetPortalID, "RecentComment");
             if (blogSettingId > 0)
             {
                 int count = 0;
-                count = obj.GetBlogSettingValuesByID(GetPortalID, blogSettingId, UserModuleID);
+                count = blog.GetBlogSettingValuesByID(GetPortalID, blogSettingId, UserModuleID);
                 if (count > 0)
                 {
                     UpdateSetting(hdfAssumeThreadAsNew.Value, txtAssumeThreadAsNew.Text, blogSettingId);
