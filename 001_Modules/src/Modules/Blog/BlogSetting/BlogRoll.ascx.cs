@@ -132,7 +132,7 @@ namespace FentaTix.Modules.Blog.BlogSetting
             }
         }
 
-        private string ReturnValue(CheckBox chk, TextBox txt)
+        private string GetLimitValue(CheckBox chk, TextBox txt)
         {
             string val = string.Empty;
             if (chk.Checked)
@@ -158,7 +158,7 @@ namespace FentaTix.Modules.Blog.BlogSetting
             if (blogSettingID > 0)
             {
                 string val = string.Empty;
-                val = ReturnValue(chkBlogRollMaxNumLink, txtBlogRollMaxNumLink);
+                val = GetLimitValue(chkBlogRollMaxNumLink, txtBlogRollMaxNumLink);
                 int count = 0;
                 count = blog.GetBlogSettingValuesByID(GetPortalID, blogSettingID, UserModuleID);
                 if (count > 0)

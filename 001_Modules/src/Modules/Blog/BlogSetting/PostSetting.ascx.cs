@@ -270,7 +270,7 @@ namespace FentaTix.Modules.Blog.BlogSetting
         }
         #endregion
         #region Save Post Setting
-        private string ReturnValue()
+        private string GetNumberOfPostValue()
         {
             string sb = string.Empty;            
             if (chkUnlimited.Checked)
@@ -295,7 +295,7 @@ namespace FentaTix.Modules.Blog.BlogSetting
             id = blog.GetBlogSettingIDbyName(GetPortalID, "Post");
             if (id > 0)
             {
-                string postnum = ReturnValue();
+                string postnum = GetNumberOfPostValue();
                 int count = 0;
                 count = blog.GetBlogSettingValuesByID(GetPortalID, id, UserModuleID);
                 if (count > 0)

@@ -290,7 +290,7 @@ namespace FentaTix.Modules.Blog.BlogSetting
         /// retrun value from control
         /// </summary>
         /// <returns></returns>
-        private string ReturnValue()
+        private string GetStarLabelValue()
         {
             string res = string.Empty;
             string[] subRes = new string[20];
@@ -314,7 +314,7 @@ namespace FentaTix.Modules.Blog.BlogSetting
             BlogSettingID = objBlogSetting.GetBlogSettingIDbyName(GetPortalID, "RatingController");
             if (BlogSettingID > 0)
             {
-                string ratingStarValue = ReturnValue();
+                string ratingStarValue = GetStarLabelValue();
                 int count = 0;
                 count = objBlogSetting.GetBlogSettingValuesByID(GetPortalID, BlogSettingID, UserModuleID);
                 if (count > 0)
