@@ -272,20 +272,20 @@ namespace FentaTix.Modules.Blog.BlogSetting
         #region Save Post Setting
         private string GetNumberOfPostValue()
         {
-            string sb = string.Empty;            
+            string value = string.Empty;            
             if (chkUnlimited.Checked)
             {
-                sb = "0";
+                value = "0";
             }
             else
             {
-                sb = txtNumofPost.Text;
+                value = txtNumofPost.Text;
             }
             if (!chkUnlimited.Checked && txtNumofPost.Text.Trim() == "")
             {
-                sb = "0";
+                value = "0";
             }
-            return sb;
+            return value;
         }
         
         private void SavePostSetting()
