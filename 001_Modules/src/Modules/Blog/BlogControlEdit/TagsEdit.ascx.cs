@@ -48,7 +48,7 @@ namespace FentaTix.Modules.Blog.BlogControlEdit
             {
                 IsActive = true;
             }
-            dbBlog.sp_BlogTagUpdate(txtbx.Text, UserModuleID,GetPortalID,GetUsername,IsActive, int.Parse(hdf.Value.ToString()), ref _status);
+            dbBlog.sp_BlogTagUpdate(txtbx.Text, UserModuleID,GetPortalID,GetUsername,IsActive, int.Parse(hdf.Value), ref _status);
             if (_status == 1)
             {
                 gdvBlogTag.EditIndex = -1;
