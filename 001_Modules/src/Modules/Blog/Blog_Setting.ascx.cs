@@ -53,8 +53,8 @@ namespace FentaTix.Modules.Blog
             CommentSetting1.SageUserModuleID = UserModuleID.ToString();
             Archive1.SageUserModuleID = UserModuleID.ToString();
             RssSetting1.SageUserModuleID = UserModuleID.ToString();
-            bool blnstatus=BlogMasterSetting1.MasterSettingStatus();
-            if (!blnstatus)
+            bool isAdmin=BlogMasterSetting1.MasterSettingStatus();
+            if (!isAdmin)
             {
                 TabMainSetting.Visible = false;
                 TabSetting.ActiveTabIndex = 1;
