@@ -8,22 +8,22 @@ namespace FentaTix.Modules.Blog
     {
         public static List<FentaTixIntKeyValue> YESNO()
         {
-            List<FentaTixIntKeyValue> list1 = new List<FentaTixIntKeyValue>();
-            list1.Add(new FentaTixIntKeyValue(1, "Yes"));
-            list1.Add(new FentaTixIntKeyValue(0, "No"));
-            return list1;
+            List<FentaTixIntKeyValue> list = new List<FentaTixIntKeyValue>();
+            list.Add(new FentaTixIntKeyValue(1, "Yes"));
+            list.Add(new FentaTixIntKeyValue(0, "No"));
+            return list;
         }
         public static List<FentaTixIntKeyValue> WeekDays()
         {
-            List<FentaTixIntKeyValue> list1 = new List<FentaTixIntKeyValue>();
-            list1.Add(new FentaTixIntKeyValue(1, "Sunday"));
-            list1.Add(new FentaTixIntKeyValue(2, "Monday"));
-            list1.Add(new FentaTixIntKeyValue(3, "Tuesday"));
-            list1.Add(new FentaTixIntKeyValue(4, "Wednesday"));
-            list1.Add(new FentaTixIntKeyValue(5, "Thursday"));
-            list1.Add(new FentaTixIntKeyValue(6, "Friday"));
-            list1.Add(new FentaTixIntKeyValue(7, "Saturday"));
-            return list1;
+            List<FentaTixIntKeyValue> list = new List<FentaTixIntKeyValue>();
+            list.Add(new FentaTixIntKeyValue(1, "Sunday"));
+            list.Add(new FentaTixIntKeyValue(2, "Monday"));
+            list.Add(new FentaTixIntKeyValue(3, "Tuesday"));
+            list.Add(new FentaTixIntKeyValue(4, "Wednesday"));
+            list.Add(new FentaTixIntKeyValue(5, "Thursday"));
+            list.Add(new FentaTixIntKeyValue(6, "Friday"));
+            list.Add(new FentaTixIntKeyValue(7, "Saturday"));
+            return list;
         }
         public static List<FentaTixStringKeyValue> Question()
         {
