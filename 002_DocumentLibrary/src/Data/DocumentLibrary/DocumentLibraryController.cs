@@ -18,7 +18,7 @@ namespace FentaTix.DocumentLibrary
                 parmCollection.Add(new KeyValuePair<string, object>("@UserModuleID", userModuleID));
                 parmCollection.Add(new KeyValuePair<string, object>("@PortalID", portalID));
                 SQLHandler sagesql = new SQLHandler();
-                return (CategoryInfo)sagesql.ExecuteAsObject<CategoryInfo>("[usp_GetCategoryInfoById]", parmCollection);
+                return sagesql.ExecuteAsObject<CategoryInfo>("[usp_GetCategoryInfoById]", parmCollection);
             }
             catch (Exception ex)
             {
@@ -37,7 +37,7 @@ namespace FentaTix.DocumentLibrary
                 parmCollection.Add(new KeyValuePair<string, object>("@PortalID", portalID));
                 parmCollection.Add(new KeyValuePair<string, object>("@UserName", userName));
                 SQLHandler sagesql = new SQLHandler();
-                return (List<DocumentInfo>)sagesql.ExecuteAsList<DocumentInfo>("usp_GetAllDocumentListBySearch", parmCollection);
+                return sagesql.ExecuteAsList<DocumentInfo>("usp_GetAllDocumentListBySearch", parmCollection);
             }
             catch (Exception ex)
             {
@@ -53,7 +53,7 @@ namespace FentaTix.DocumentLibrary
                 parmCollection.Add(new KeyValuePair<string, object>("@UserModuleID", userModuleID));
                 parmCollection.Add(new KeyValuePair<string, object>("@PortalID", portalID));
                 SQLHandler sagesql = new SQLHandler();
-                return (List<DocumentLibrarySettingInfo>)sagesql.ExecuteAsList<DocumentLibrarySettingInfo>("[usp_GetAllDocumentSetting]", parmCollection);
+                return sagesql.ExecuteAsList<DocumentLibrarySettingInfo>("[usp_GetAllDocumentSetting]", parmCollection);
             }
             catch (Exception ex)
             {
@@ -87,7 +87,7 @@ namespace FentaTix.DocumentLibrary
                 parmCollection.Add(new KeyValuePair<string, object>("@UserModuleID", userModuleID));
                 parmCollection.Add(new KeyValuePair<string, object>("@PortalID", portalID));
                 SQLHandler sagesql = new SQLHandler();
-                return (List<DocumentLibraryRoleInfo>)sagesql.ExecuteAsList<DocumentLibraryRoleInfo>("usp_GetCategoryRoleList", parmCollection);
+                return sagesql.ExecuteAsList<DocumentLibraryRoleInfo>("usp_GetCategoryRoleList", parmCollection);
             }
             catch (Exception ex)
             {
@@ -103,7 +103,7 @@ namespace FentaTix.DocumentLibrary
                 parmCollection.Add(new KeyValuePair<string, object>("@UserModuleID", userModuleID));
                 parmCollection.Add(new KeyValuePair<string, object>("@PortalID", portalID));
                 SQLHandler sagesql = new SQLHandler();
-                return (List<DocumentLibraryRoleInfo>)sagesql.ExecuteAsList<DocumentLibraryRoleInfo>("usp_GetDocumentRoleList", parmCollection);
+                return sagesql.ExecuteAsList<DocumentLibraryRoleInfo>("usp_GetDocumentRoleList", parmCollection);
             }
             catch (Exception ex)
             {
@@ -207,7 +207,7 @@ namespace FentaTix.DocumentLibrary
                 parmCollection.Add(new KeyValuePair<string, object>("@UserModuleID", userModuleID));
                 parmCollection.Add(new KeyValuePair<string, object>("@PortalID", portalID));
                 SQLHandler sagesql = new SQLHandler();
-                return (List<CategoryInfo>)sagesql.ExecuteAsList<CategoryInfo>("[usp_GetCategoryNameList]", parmCollection);
+                return sagesql.ExecuteAsList<CategoryInfo>("[usp_GetCategoryNameList]", parmCollection);
             }
             catch (Exception ex)
             {
@@ -224,7 +224,7 @@ namespace FentaTix.DocumentLibrary
                 parmCollection.Add(new KeyValuePair<string, object>("@UserModuleID", userModuleID));
                 parmCollection.Add(new KeyValuePair<string, object>("@PortalID", portalID));
                 SQLHandler sagesql = new SQLHandler();
-                return (List<DocumentInfo>)sagesql.ExecuteAsList<DocumentInfo>("usp_GetDocumentListByCategory", parmCollection);
+                return sagesql.ExecuteAsList<DocumentInfo>("usp_GetDocumentListByCategory", parmCollection);
             }
             catch (Exception ex)
             {
@@ -241,7 +241,7 @@ namespace FentaTix.DocumentLibrary
                 parmCollection.Add(new KeyValuePair<string, object>("UserModuleID", userModuleID));
                 parmCollection.Add(new KeyValuePair<string, object>("PortalID", portalID));
                 SQLHandler sagesql = new SQLHandler();
-                return (List<CategoryDocumentInfo>)sagesql.ExecuteAsList<CategoryDocumentInfo>("[usp_GetCategoryDocumentList]", parmCollection);
+                return sagesql.ExecuteAsList<CategoryDocumentInfo>("[usp_GetCategoryDocumentList]", parmCollection);
             }
             catch (Exception ex)
             {
@@ -258,7 +258,7 @@ namespace FentaTix.DocumentLibrary
                 parmCollection.Add(new KeyValuePair<string, object>("@PortalID", portalID));
                 parmCollection.Add(new KeyValuePair<string, object>("@UserName", userName));
                 SQLHandler sagesql = new SQLHandler();
-                return (List<CategoryInfo>)sagesql.ExecuteAsList<CategoryInfo>("[usp_GetCategoryListByPermssion]", parmCollection);
+                return sagesql.ExecuteAsList<CategoryInfo>("[usp_GetCategoryListByPermssion]", parmCollection);
             }
             catch (Exception ex)
             {
@@ -275,7 +275,7 @@ namespace FentaTix.DocumentLibrary
                 parmCollection.Add(new KeyValuePair<string, object>("@PortalID", portalID));
                 parmCollection.Add(new KeyValuePair<string, object>("@UserName", userName));
                 SQLHandler sagesql = new SQLHandler();
-                return (List<DocumentInfo>)sagesql.ExecuteAsList<DocumentInfo>("[usp_GetDocumentListByPermission]", parmCollection);
+                return sagesql.ExecuteAsList<DocumentInfo>("[usp_GetDocumentListByPermission]", parmCollection);
             }
             catch (Exception ex)
             {
@@ -310,7 +310,7 @@ namespace FentaTix.DocumentLibrary
                 parmCollection.Add(new KeyValuePair<string, object>("@UserModuleID", userModuleID));
                 parmCollection.Add(new KeyValuePair<string, object>("@PortalID", portalID));
                 SQLHandler sagesql = new SQLHandler();
-                return (DocumentInfo)sagesql.ExecuteAsObject<DocumentInfo>("[usp_GetDocumentInfoById]", parmCollection);
+                return sagesql.ExecuteAsObject<DocumentInfo>("[usp_GetDocumentInfoById]", parmCollection);
             }
             catch (Exception ex)
             {
@@ -382,7 +382,7 @@ namespace FentaTix.DocumentLibrary
                 parmCollection.Add(new KeyValuePair<string, object>("@UserModuleID", userModuleID));
                 parmCollection.Add(new KeyValuePair<string, object>("@PortalID", portalID));
                 SQLHandler sagesql = new SQLHandler();
-                return (List<CategoryInfo>)sagesql.ExecuteAsList<CategoryInfo>("[usp_GetCategoryList]", parmCollection);
+                return sagesql.ExecuteAsList<CategoryInfo>("[usp_GetCategoryList]", parmCollection);
             }
             catch (Exception ex)
             {
