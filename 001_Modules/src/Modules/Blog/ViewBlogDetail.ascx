@@ -4,7 +4,7 @@
 <script type="text/javascript">var ServiceURL = '<%= ServiceURL %>';</script>
 <asp:Panel ID="pnlDetailSec" runat="server" CssClass="sfBlogDetail">
     <asp:GridView ID="gdvDetail" runat="server" AutoGenerateColumns="false" ShowHeader="false" GridLines="None"
-        DataKeyNames="BlogPostID" OnRowCommand="gdvPostList_RowCommand" OnRowDataBound="gdvPostList_RowDataBound">
+        DataKeyNames="BlogPostID" OnRowCommand="gdvDetail_RowCommand" OnRowDataBound="gdvDetail_RowDataBound">
         <Columns>
             <asp:TemplateField>
                 <ItemTemplate>

@@ -604,7 +604,7 @@ namespace FentaTix.Modules.Blog
         /// </summary>
         /// <param name="sender">sender object</param>
         /// <param name="e">Argument of event</param>
-        protected void gdvPostList_RowCommand(object sender, GridViewCommandEventArgs e)
+        protected void gdvDetail_RowCommand(object sender, GridViewCommandEventArgs e)
         {
             try
             {
@@ -663,7 +663,7 @@ namespace FentaTix.Modules.Blog
         /// </summary>
         /// <param name="sender">sender object</param>
         /// <param name="e">Argument of event</param>
-        protected void gdvPostList_RowDataBound(object sender, GridViewRowEventArgs e)
+        protected void gdvDetail_RowDataBound(object sender, GridViewRowEventArgs e)
         {
             try
             {
