@@ -643,12 +643,12 @@ namespace FentaTix.Modules.Blog
                 if (e.CommandName == "Comment")
                 {
                     AjaxControlToolkit.ModalPopupExtender mpeComment = (AjaxControlToolkit.ModalPopupExtender)AddComment1.FindControl("mpeComment");
-                    TextBox txtName = AddComment1.FindControl("txtComment") as TextBox;
+                    TextBox txtComment = AddComment1.FindControl("txtComment") as TextBox;
                     TextBox CaptchaValue = AddComment1.FindControl("CaptchaValue") as TextBox;
                     AjaxControlToolkit.HTMLEditor.Editor edtComment = AddComment1.FindControl("edtComment") as AjaxControlToolkit.HTMLEditor.Editor;
                     Session.Remove("CommentParentID");
                     mpeComment.Show();
-                    txtName.Text = "";
+                    txtComment.Text = "";
                     edtComment.Content = "";
                     CaptchaValue.Text = "";
                 }
@@ -839,7 +839,7 @@ namespace FentaTix.Modules.Blog
         /// <returns>string array of ratingvalue</returns>
         private string[] ReturnRatingValue(string ratingvalue)
         {
-            string[] arrAValue = new string[20];
+            string[] labels = new string[20];
             int k = 0;
             char[] CommaChar = { ',' };
             string[] comma = ratingvalue.Split(CommaChar);
@@ -851,12 +851,12 @@ namespace FentaTix.Modules.Blog
                 {
                     if (i % 2 != 0)
                     {
-                        arrAValue[k] = list[i];
+                        labels[k] = list[i];
                     }
                 }
                 k++;
             }
-            return arrAValue;
+            return labels;
 
         }
         /// <summary>
@@ -868,7 +868,7 @@ namespace FentaTix.Modules.Blog
         {
             BlogClass bClass = new BlogClass();
             string[] rtngDetail = bClass.GetRatingDetail(UserModuleID, GetPortalID);
-            string[] intValue = ReturnRatingValue(rtngDetail[2]);
+            string[] starLabels = ReturnRatingValue(rtngDetail[2]);
             HtmlInputRadioButton star1 = (HtmlInputRadioButton)e.Row.FindControl("star1");
             HtmlInputRadioButton star2 = (HtmlInputRadioButton)e.Row.FindControl("star2");
             HtmlInputRadioButton star3 = (HtmlInputRadioButton)e.Row.FindControl("star3");
@@ -890,12 +890,12 @@ namespace FentaTix.Modules.Blog
             HtmlInputRadioButton star19 = (HtmlInputRadioButton)e.Row.FindControl("star19");
             HtmlInputRadioButton star20 = (HtmlInputRadioButton)e.Row.FindControl("star20");
 
-            for (int i = 0; i < intValue.Length; i++)
+            for (int i = 0; i < starLabels.Length; i++)
             {
                 HtmlInputRadioButton starGroup = (HtmlInputRadioButton)e.Row.FindControl("star" + (i + 1));
-                if (string.IsNullOrEmpty(intValue[i]))
-                    intValue[i] = " ";
-                starGroup.Attributes.Add("Title", intValue[i]);
+                if (string.IsNullOrEmpty(starLabels[i]))
+                    starLabels[i] = " ";
+                starGroup.Attributes.Add("Title", starLabels[i]);
             }
             double sum = 0;
             double avgVote = 0;
@@ -958,13 +958,13 @@ namespace FentaTix.Modules.Blog
                             star20.Checked = true;
                             break;
                     }
-                    double b1 = 1;
+                    double starValue = 1;
                     for (int i = 0; i < 20; i++)
                     {
                         HtmlInputRadioButton star = (HtmlInputRadioButton)e.Row.FindControl("star" + (i + 1));
                         if ((i + 1) % 4 != 0)
                         { star.Visible = false; }
-                        else { star.Attributes.Add("value", b1.ToString() + ":" + blogPostID + ":" + UserModuleID + ":" + lblStarVotesCount.ClientID + ":" + GetPortalID); b1++; }
+                        else { star.Attributes.Add("value", starValue.ToString() + ":" + blogPostID + ":" + UserModuleID + ":" + lblStarVotesCount.ClientID + ":" + GetPortalID); starValue++; }
                     }
                 }
                 if (rtngDetail[1] == "10")
@@ -1002,13 +1002,13 @@ namespace FentaTix.Modules.Blog
                             star20.Checked = true;
                             break;
                     }
-                    int b = 1;
+                    int starValue = 1;
                     for (int i = 0; i < 20; i++)
                     {
                         HtmlInputRadioButton star = (HtmlInputRadioButton)e.Row.FindControl("star" + (i + 1));
                         if ((i + 1) % 2 != 0)
                         { star.Visible = false; }
-                        else { star.Attributes.Add("value", b.ToString() + ":" + blogPostID + ":" + UserModuleID + ":" + lblStarVotesCount.ClientID + ":" + GetPortalID); b++; }
+                        else { star.Attributes.Add("value", starValue.ToString() + ":" + blogPostID + ":" + UserModuleID + ":" + lblStarVotesCount.ClientID + ":" + GetPortalID); starValue++; }
                     }
                 }
             }
@@ -1024,7 +1024,7 @@ namespace FentaTix.Modules.Blog
                 double high = 0.5;
                 if (rtngDetail[1] == "5")
                 {
-                    double b1 = 0.5;
+                    double starValue = 0.5;
                     for (int i = 0; i < 20; i++)
                     {
                         HtmlInputRadioButton star = (HtmlInputRadioButton)e.Row.FindControl("star" + (i + 1));
@@ -1032,8 +1032,8 @@ namespace FentaTix.Modules.Blog
                         { star.Visible = false; }
                         else
                         {
-                            star.Attributes.Add("value", b1.ToString() + ":" + blogPostID + ":" + UserModuleID + ":" + lblStarVotesCount.ClientID + ":" + GetPortalID);
-                            b1 = b1 + 0.5;
+                            star.Attributes.Add("value", starValue.ToString() + ":" + blogPostID + ":" + UserModuleID + ":" + lblStarVotesCount.ClientID + ":" + GetPortalID);
+                            starValue = starValue + 0.5;
                             if ((starVote > low) && (starVote <= high))
                             {
                                 star.Checked = true;
@@ -1045,7 +1045,7 @@ namespace FentaTix.Modules.Blog
                 }
                 else
                 {
-                    double b1 = 0.5;
+                    double starValue = 0.5;
                     for (int i = 1; i < 21; i++)
                     {
                         HtmlInputRadioButton star = (HtmlInputRadioButton)e.Row.FindControl("star" + (i));
@@ -1053,8 +1053,8 @@ namespace FentaTix.Modules.Blog
                         {
                             star.Checked = true;
                         }
-                        star.Attributes.Add("value", b1.ToString() + ":" + blogPostID + ":" + UserModuleID + ":" + lblStarVotesCount.ClientID + ":" + GetPortalID);
-                        b1 = b1 + 0.5;
+                        star.Attributes.Add("value", starValue.ToString() + ":" + blogPostID + ":" + UserModuleID + ":" + lblStarVotesCount.ClientID + ":" + GetPortalID);
+                        starValue = starValue + 0.5;
                         low = high;
                         high = high + 0.5;
 
