@@ -357,20 +357,20 @@ namespace FentaTix.Modules.Blog.BlogControlView
             int setPortalID = 0;
             int valuePortalID = 0;
             int blogSettingId = 0;
-            BlogDataContext commentContext = new BlogDataContext(SystemSetting.FentaTixConnectionString);
-            commentContext.sp_GetBlogSettingCountbyPortalID(GetPortalID, ref _settingCount, "General");
+            BlogDataContext generalContext = new BlogDataContext(SystemSetting.FentaTixConnectionString);
+            generalContext.sp_GetBlogSettingCountbyPortalID(GetPortalID, ref _settingCount, "General");
             if (_settingCount > 0)
             {
                 setPortalID = GetPortalID;
             }
             blogSettingId = 0;
-            var commentItems = commentContext.sp_BlogSettingGetByKey(setPortalID, "General");
-            foreach (var resultItem in commentItems)
+            var generalItems = generalContext.sp_BlogSettingGetByKey(setPortalID, "General");
+            foreach (var resultItem in generalItems)
             {
                 blogSettingId = resultItem.BlogSettingID;
                 if (resultItem.IsActive.HasValue && resultItem.IsActive.Value)
                 {
-                    commentContext.sp_GetBlogSettingValueCountbyPortalID(GetPortalID, UserModuleID, blogSettingId, ref _settingValueCount, ref _settingID);
+                    generalContext.sp_GetBlogSettingValueCountbyPortalID(GetPortalID, UserModuleID, blogSettingId, ref _settingValueCount, ref _settingID);
                     if (_settingValueCount > 0)
                     {
                         valuePortalID = GetPortalID;
@@ -695,9 +695,9 @@ namespace FentaTix.Modules.Blog.BlogControlView
                                     HiddenField hdfPostID = (HiddenField)row.FindControl("hdfBlogPostID");
                                     HyperLink hpkReadMore = (HyperLink)row.FindControl("hpkReadMore");
                                     hpkReadMore.NavigateUrl = classBlog.SetArticleUrl(int.Parse(hdfPostID.Value.ToString()),Request.RawUrl);
-                                    HyperLink hpnReadMore = (HyperLink)row.FindControl("hypComments");
-                                    hpnReadMore.NavigateUrl = classBlog.SetArticleUrl(int.Parse(hdfPostID.Value.ToString()),Request.RawUrl);
-                                    hpnReadMore.NavigateUrl += "#blogcomment";
+                                    HyperLink hypComments = (HyperLink)row.FindControl("hypComments");
+                                    hypComments.NavigateUrl = classBlog.SetArticleUrl(int.Parse(hdfPostID.Value.ToString()),Request.RawUrl);
+                                    hypComments.NavigateUrl += "#blogcomment";
                                 }
                             }
                             break;
@@ -740,9 +740,9 @@ namespace FentaTix.Modules.Blog.BlogControlView
             {
                 int year = 0;
                 int month = 0;
-                char[] deli = { '/' };
+                char[] separator = { '/' };
                 string[] date;
-                date = Session["ArchiveDate"].ToString().Split(deli);
+                date = Session["ArchiveDate"].ToString().Split(separator);
                 if (date.Length == 1)
                 {
                     year = int.Parse(date[0].ToString());
@@ -860,18 +860,18 @@ namespace FentaTix.Modules.Blog.BlogControlView
                             }
                         }
                     }
-                    Label LikeCount = (Label)e.Row.FindControl("lblLikeCount");
-                    Label DisLikeCOunt = (Label)e.Row.FindControl("lblDisLikeCount");
+                    Label lblLikeCount = (Label)e.Row.FindControl("lblLikeCount");
+                    Label lblDisLikeCount = (Label)e.Row.FindControl("lblDisLikeCount");
                     BlogContext.sp_BlogPostLikeGetByBlogPostID(blogPostId, GetPortalID, true, ref _likeCount, ref _disLikeCOunt);
-                    LikeCount.Text = _likeCount.ToString();
-                    DisLikeCOunt.Text = _disLikeCOunt.ToString();
+                    lblLikeCount.Text = _likeCount.ToString();
+                    lblDisLikeCount.Text = _disLikeCOunt.ToString();
                     ImageButton imbLike = (ImageButton)e.Row.FindControl("imbLike");
                     HiddenField hdfPostID = (HiddenField)e.Row.FindControl("hdfPostID");
                     int likeValue = 1;
                     int dislikeValue = 0;
-                    imbLike.Attributes.Add("onclick", string.Format("ThumbRatingPost('{0}','{1}','{2}','{3}','{4}','{5}','{6}'); return false;", hdfPostID.Value, GetPortalID, UserModuleID, LikeCount.ClientID, DisLikeCOunt.ClientID, likeValue, ResolveUrl("~/Modules/Blog/BlogWebService.asmx/ThumbRating")));
+                    imbLike.Attributes.Add("onclick", string.Format("ThumbRatingPost('{0}','{1}','{2}','{3}','{4}','{5}','{6}'); return false;", hdfPostID.Value, GetPortalID, UserModuleID, lblLikeCount.ClientID, lblDisLikeCount.ClientID, likeValue, ResolveUrl("~/Modules/Blog/BlogWebService.asmx/ThumbRating")));
                     ImageButton imbDislike = (ImageButton)e.Row.FindControl("imbDislike");
-                    imbDislike.Attributes.Add("onclick", string.Format("ThumbRatingPost('{0}','{1}','{2}','{3}','{4}','{5}','{6}'); return false;",hdfPostID.Value, GetPortalID, UserModuleID, LikeCount.ClientID, DisLikeCOunt.ClientID, dislikeValue,ResolveUrl("~/Modules/Blog/BlogWebService.asmx/ThumbRating")));
+                    imbDislike.Attributes.Add("onclick", string.Format("ThumbRatingPost('{0}','{1}','{2}','{3}','{4}','{5}','{6}'); return false;",hdfPostID.Value, GetPortalID, UserModuleID, lblLikeCount.ClientID, lblDisLikeCount.ClientID, dislikeValue,ResolveUrl("~/Modules/Blog/BlogWebService.asmx/ThumbRating")));
                     LinkButton lnkViewMore = (LinkButton)e.Row.FindControl("lnkRateViewDetail");
                     LinkButton lnkThumb= (LinkButton)e.Row.FindControl("lnkThumb");
                     GridView thumbDetail = (GridView)e.Row.FindControl("gdvThumbRatingDetail");
@@ -942,7 +942,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
         {
             BlogClass blogClass = new BlogClass();
             string[] ratingConfig = blogClass.GetRatingDetail(UserModuleID,GetPortalID);
-            string[] ratingvalue = ReturnRatingValue(ratingConfig[2]);
+            string[] starLabels = ReturnRatingValue(ratingConfig[2]);
             HtmlInputRadioButton star1 = (HtmlInputRadioButton)e.Row.FindControl("star1");
             HtmlInputRadioButton star2 = (HtmlInputRadioButton)e.Row.FindControl("star2");
             HtmlInputRadioButton star3 = (HtmlInputRadioButton)e.Row.FindControl("star3");
@@ -964,14 +964,14 @@ namespace FentaTix.Modules.Blog.BlogControlView
             HtmlInputRadioButton star19 = (HtmlInputRadioButton)e.Row.FindControl("star19");
             HtmlInputRadioButton star20 = (HtmlInputRadioButton)e.Row.FindControl("star20");
 
-            for (int i = 0; i < ratingvalue.Length; i++)
+            for (int i = 0; i < starLabels.Length; i++)
             {
-                HtmlInputRadioButton RatingValue = (HtmlInputRadioButton)e.Row.FindControl("star" + (i+1));
-                if(string.IsNullOrEmpty(ratingvalue[i]))
+                HtmlInputRadioButton star = (HtmlInputRadioButton)e.Row.FindControl("star" + (i+1));
+                if(string.IsNullOrEmpty(starLabels[i]))
                 {
-                    ratingvalue[i] = " ";
+                    starLabels[i] = " ";
                 }
-                RatingValue.Attributes.Add("Title", ratingvalue[i]);
+                star.Attributes.Add("Title", starLabels[i]);
             }
         
             double totalStarValue = 0;
@@ -1033,14 +1033,14 @@ namespace FentaTix.Modules.Blog.BlogControlView
                     for (int i = 0; i < 20; i++)
                     {
 
-                        HtmlInputRadioButton RatingValue = (HtmlInputRadioButton)e.Row.FindControl("star" + (i+1));
+                        HtmlInputRadioButton star = (HtmlInputRadioButton)e.Row.FindControl("star" + (i+1));
                         if (((i+1) % 4) != 0)
                         {
-                            RatingValue.Visible = false;
+                            star.Visible = false;
                         }
                         else
                         {
-                            RatingValue.Attributes.Add("value", value.ToString() + ":" + blogPostID + ":" + UserModuleID + ":" + lblStarVotesCount.ClientID + ":" + GetPortalID);
+                            star.Attributes.Add("value", value.ToString() + ":" + blogPostID + ":" + UserModuleID + ":" + lblStarVotesCount.ClientID + ":" + GetPortalID);
                             value++;
                         }
                        
@@ -1086,14 +1086,14 @@ namespace FentaTix.Modules.Blog.BlogControlView
                     int val = 1;
                     for(int i=0;i<20;i++)
                     {
-                        HtmlInputRadioButton RatingValue = (HtmlInputRadioButton)e.Row.FindControl("star" + (i+1));
+                        HtmlInputRadioButton star = (HtmlInputRadioButton)e.Row.FindControl("star" + (i+1));
                         if (((i+1) % 2) != 0)
                         {
-                            RatingValue.Visible = false;
+                            star.Visible = false;
                         }
                         else
                         {
-                           RatingValue.Attributes.Add("value", val.ToString() + ":" + blogPostID + ":" + UserModuleID + ":" + lblStarVotesCount.ClientID + ":" + GetPortalID);
+                           star.Attributes.Add("value", val.ToString() + ":" + blogPostID + ":" + UserModuleID + ":" + lblStarVotesCount.ClientID + ":" + GetPortalID);
                                 val++;
                         }
                     }
@@ -1104,8 +1104,8 @@ namespace FentaTix.Modules.Blog.BlogControlView
                 double avg = Convert.ToDouble(avgTotalVote);
                 for (int i = 0; i < 20; i++)
                 {
-                    HtmlInputRadioButton RatingValue = (HtmlInputRadioButton)e.Row.FindControl("star" + (i+1));
-                    RatingValue.Attributes.Add("class", "auto-submit-star {split:2}");
+                    HtmlInputRadioButton star = (HtmlInputRadioButton)e.Row.FindControl("star" + (i+1));
+                    star.Attributes.Add("class", "auto-submit-star {split:2}");
                 }
                 double prev = 0;
                 double next = 0.5;
@@ -1115,18 +1115,18 @@ namespace FentaTix.Modules.Blog.BlogControlView
                     double value = 0.5;
                     for (int i = 0; i < 20; i++)
                     {
-                        HtmlInputRadioButton RatingValue = (HtmlInputRadioButton)e.Row.FindControl("star"+(i+1));
+                        HtmlInputRadioButton star = (HtmlInputRadioButton)e.Row.FindControl("star"+(i+1));
                         if (((i+1) % 2) != 0)
                         {
-                            RatingValue.Visible = false;
+                            star.Visible = false;
                         }
                         else
                         {
-                            RatingValue.Attributes.Add("value", value.ToString() + ":" + blogPostID + ":" + UserModuleID + ":" + lblStarVotesCount.ClientID + ":" + GetPortalID);
+                            star.Attributes.Add("value", value.ToString() + ":" + blogPostID + ":" + UserModuleID + ":" + lblStarVotesCount.ClientID + ":" + GetPortalID);
                             value += 0.5;
                             if (avg > prev && avg <= next)
                             {
-                                RatingValue.Checked = true;
+                                star.Checked = true;
 
                             }
                             prev = next;
@@ -1140,12 +1140,12 @@ namespace FentaTix.Modules.Blog.BlogControlView
                     double value = 0.5;
                     for(int i=1;i<21;i++)
                     {
-                        HtmlInputRadioButton RatingValue = (HtmlInputRadioButton)e.Row.FindControl("star"+i);
+                        HtmlInputRadioButton star = (HtmlInputRadioButton)e.Row.FindControl("star"+i);
                         if (avg > prev && avg <= next)
                             {
-                                RatingValue.Checked = true;
+                                star.Checked = true;
                             }
-                        RatingValue.Attributes.Add("value", value.ToString() + ":" + blogPostID + ":" + UserModuleID + ":" + lblStarVotesCount.ClientID + ":" + GetPortalID);
+                        star.Attributes.Add("value", value.ToString() + ":" + blogPostID + ":" + UserModuleID + ":" + lblStarVotesCount.ClientID + ":" + GetPortalID);
                         value += 0.5;
                         prev = next;
                         next += 0.5;
