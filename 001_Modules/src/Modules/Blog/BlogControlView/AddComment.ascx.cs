@@ -22,7 +22,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
 
         BlogDataContext dbBlog = new BlogDataContext(SystemSetting.FentaTixConnectionString);
         private RandomNumberGenerator random = RandomNumberGenerator.Create();
-        private string[] CapchaValue = new string[] { "A", "B", "C", "D", "E", "F", "G", "H", "I", "J", "K", "L", "M", "N", "O", "P", "Q", "R", "S", "T", "U", "V", "W", "X", "Y", "Z", "0", "1", "2", "3", "4", "5", "6", "7", "8", "9" };
+        private string[] captchaCharacters = new string[] { "A", "B", "C", "D", "E", "F", "G", "H", "I", "J", "K", "L", "M", "N", "O", "P", "Q", "R", "S", "T", "U", "V", "W", "X", "Y", "Z", "0", "1", "2", "3", "4", "5", "6", "7", "8", "9" };
         #endregion
         #region "Event Handler"
         protected void Page_Load(object sender, EventArgs e)
@@ -136,9 +136,9 @@ namespace FentaTix.Modules.Blog.BlogControlView
                                 {
                                     int blogpostid = int.Parse(Request.QueryString["blogid"].ToString());
                                     var result = dbBlog.sp_BlogPostGetByBlogPostID(blogpostid, GetPortalID, UserModuleID);
-                                    foreach (var addon in result)
+                                    foreach (var post in result)
                                     {
-                                        assignedDate = addon.AddedOn.Value;
+                                        assignedDate = post.AddedOn.Value;
 
                                     }
                                     int daycount = int.Parse(setKey.SettingValue.ToString());
@@ -209,12 +209,12 @@ namespace FentaTix.Modules.Blog.BlogControlView
                             }
                             break;
                         case "MaxNumberOfCommentRootLevel":
-                            int minCount = int.Parse(setKey.SettingValue.ToString());
-                            if (minCount != 0)
+                            int maxRootComments = int.Parse(setKey.SettingValue.ToString());
+                            if (maxRootComments != 0)
                             {
-                                int maxCommentCount = 0;
-                                maxCommentCount = getCommentRootLevelCount();
-                                if (!(maxCommentCount < minCount))
+                                int rootCommentCount = 0;
+                                rootCommentCount = getCommentRootLevelCount();
+                                if (!(rootCommentCount < maxRootComments))
                                 {
                                     divAlertField.Visible = true;
                                     pSubscribe.Visible = false;
@@ -290,12 +290,12 @@ namespace FentaTix.Modules.Blog.BlogControlView
 
         private int getCommentRootLevelCount()
         {
-            int maxComment = 0;
+            int rootCommentCount = 0;
             if (Request.QueryString["blogid"] != null)
             {
-                maxComment = dbBlog.sp_BlogPostCommentsGetPArentByBlogPostID(int.Parse(Request.QueryString["blogid"].ToString()), "ASC").Count();
+                rootCommentCount = dbBlog.sp_BlogPostCommentsGetPArentByBlogPostID(int.Parse(Request.QueryString["blogid"].ToString()), "ASC").Count();
             }
-            return maxComment;
+            return rootCommentCount;
         }
 
         private string GenerateRandomCode()
@@ -308,7 +308,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
                 {
                     this.random.GetBytes(buffer);
                 } while (buffer[0] >= 252);
-                s = String.Concat(s, this.CapchaValue[buffer[0] % 36]);
+                s = String.Concat(s, this.captchaCharacters[buffer[0] % 36]);
             }
             return s;
         }
@@ -340,8 +340,8 @@ namespace FentaTix.Modules.Blog.BlogControlView
             }
             mpeComment.Hide();
             bool isUserBlackListed = false;//status of user
-            bool isStatusTrue = false;
-            bool isTrue = true;
+            bool isNotify = false;
+            bool isApproved = true;
             int pPostCommentID = 0;//parentID null
             isUserBlackListed = GetStatusOfUser();
 
@@ -390,9 +390,9 @@ namespace FentaTix.Modules.Blog.BlogControlView
 
                     if (isModerated || isLimitedLinkExceed || isModeratedContain)
                     {
-                        isTrue = false;
+                        isApproved = false;
                     }
-                    if (chkNotification.Checked) isStatusTrue = true;
+                    if (chkNotification.Checked) isNotify = true;
                     if (Session["CommentParentID"] != null)
                     {
                         pPostCommentID = int.Parse(Session["CommentParentID"].ToString());
@@ -402,7 +402,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
                         MembershipUser user = Membership.GetUser(GetUsername);
                         if (Request.QueryString["blogid"] != null)
                         {
-                            dbBlog.sp_BlogPostCommentAdd(int.Parse(Request.QueryString["blogid"].ToString()), user.UserName, user.Email, "", Request.UserHostAddress, comment, isTrue, pPostCommentID, isStatusTrue, GetPortalID, GetUsername);
+                            dbBlog.sp_BlogPostCommentAdd(int.Parse(Request.QueryString["blogid"].ToString()), user.UserName, user.Email, "", Request.UserHostAddress, comment, isApproved, pPostCommentID, isNotify, GetPortalID, GetUsername);
                             SendEmailToSubscriber(user.Email, user.UserName);
                         }
 
@@ -415,12 +415,12 @@ namespace FentaTix.Modules.Blog.BlogControlView
 
                         if (Request.QueryString["blogid"] != null)
                         {
-                            dbBlog.sp_BlogPostCommentAdd(int.Parse(Request.QueryString["blogid"].ToString()), name, emailID, url, Request.UserHostAddress, comment, isTrue, pPostCommentID, isStatusTrue, GetPortalID, GetUsername);
+                            dbBlog.sp_BlogPostCommentAdd(int.Parse(Request.QueryString["blogid"].ToString()), name, emailID, url, Request.UserHostAddress, comment, isApproved, pPostCommentID, isNotify, GetPortalID, GetUsername);
                             SendEmailToSubscriber(emailID, name);
                         }
 
                     }
-                    if (isTrue)
+                    if (isApproved)
                         ShowMessage(SageMessageTitle.Information.ToString(), SageMessage.GetSageModuleLocalMessageByVertualPath("Modules/Blog/ModuleLocalText", "BlogCommentAdded"), "", SageMessageType.Success);
                     else
                         ShowMessage(SageMessageTitle.Information.ToString(), SageMessage.GetSageModuleLocalMessageByVertualPath("Modules/Blog/ModuleLocalText", "BlogCommentModerate"), "", SageMessageType.Success);
@@ -612,8 +612,8 @@ namespace FentaTix.Modules.Blog.BlogControlView
                 int blogPostID = int.Parse(Request.QueryString["blogid"].ToString());
 
 
-                var searchQuery = dbBlog.sp_BlogPostCommentsGetPArentByBlogPostID(blogPostID, displayOrder);
-                foreach (var row in searchQuery)
+                var parentComments = dbBlog.sp_BlogPostCommentsGetPArentByBlogPostID(blogPostID, displayOrder);
+                foreach (var row in parentComments)
                 {
 
 
@@ -731,7 +731,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
             }
         }
 
-        private void GetChildComment(int parentID, int blogPostID, ref HtmlGenericControl DetailCommentstr, int count)
+        private void GetChildComment(int parentID, int blogPostID, ref HtmlGenericControl detailComments, int count)
         {
             var commentChild = dbBlog.sp_BlogPostCommentGetChildByParentID(parentID, blogPostID);
             foreach (var child in commentChild)
@@ -802,8 +802,8 @@ namespace FentaTix.Modules.Blog.BlogControlView
                 divsub1.Controls.Add(divsub3);
                 divsub1.Controls.Add(divsub2);
                 cssClassBlogPostPosting.Controls.Add(divsub1);
-                DetailCommentstr.Controls.Add(cssClassBlogPostPosting);
-                GetChildComment(child.BlogPostCommentID, blogPostID, ref DetailCommentstr, count + 1);
+                detailComments.Controls.Add(cssClassBlogPostPosting);
+                GetChildComment(child.BlogPostCommentID, blogPostID, ref detailComments, count + 1);
             }
         }
 
