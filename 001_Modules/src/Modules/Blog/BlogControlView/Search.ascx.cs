@@ -50,13 +50,13 @@ namespace FentaTix.Modules.Blog.BlogControlView
             {
                 try
                 {
-                    var lstSearchSetting = dbBlog.sp_BlogGetSettingKeyValueBySettingID(obj.PortalID, obj.BlogSettingID, UserModuleID);
-                    foreach (var objSearchSetting in lstSearchSetting)
+                    var lstRssSetting = dbBlog.sp_BlogGetSettingKeyValueBySettingID(obj.PortalID, obj.BlogSettingID, UserModuleID);
+                    foreach (var objRssSetting in lstRssSetting)
                     {
-                        switch (objSearchSetting.SettingKey.Trim())
+                        switch (objRssSetting.SettingKey.Trim())
                         {
                             case "ShowRSS":
-                                if (objSearchSetting.SettingValue == "No")
+                                if (objRssSetting.SettingValue == "No")
                                 {
                                     imbRSS.Visible = false;
                                 }
@@ -135,19 +135,19 @@ namespace FentaTix.Modules.Blog.BlogControlView
         {
             BlogClass obj = new BlogClass();
             SEOHelper seohelp = new SEOHelper();
-            string strURL = string.Empty;
-            strURL = seohelp.RemoveUnwantedHTMLTAG(txtSearch.Text.Trim());
-            Session.Add("Search", strURL);
+            string searchText = string.Empty;
+            searchText = seohelp.RemoveUnwantedHTMLTAG(txtSearch.Text.Trim());
+            Session.Add("Search", searchText);
             if (Session["BasePage"] != null)
             {
                 string basePage = Session["BasePage"].ToString();
                 if (basePage.Contains("?"))
                 {
-                    Response.Redirect(basePage + "&search=" + strURL, false);
+                    Response.Redirect(basePage + "&search=" + searchText, false);
                 }
                 else
                 {
-                    Response.Redirect(basePage + "?search=" + strURL, false);
+                    Response.Redirect(basePage + "?search=" + searchText, false);
                 }
             }
             else
@@ -155,11 +155,11 @@ namespace FentaTix.Modules.Blog.BlogControlView
                 string paramurl = obj.BaseUrl(Request.RawUrl);
                 if (paramurl.Contains("?"))
                 {
-                    paramurl = paramurl + "&search=" + strURL;
+                    paramurl = paramurl + "&search=" + searchText;
                 }
                 else
                 {
-                    paramurl = paramurl + "?search=" + strURL;
+                    paramurl = paramurl + "?search=" + searchText;
                 }
                 Response.Redirect(paramurl, false);
             }
