@@ -83,7 +83,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
             if (IsActive)
             {
                 isRelatedPostDisplayed = true;
-                InitializeRecentPost(objBlog.PortalID, objBlog.BlogSettingID);
+                InitializeRelatedPostControl(objBlog.PortalID, objBlog.BlogSettingID);
             }
             else
             {
@@ -97,15 +97,15 @@ namespace FentaTix.Modules.Blog.BlogControlView
         /// </summary>
         /// <param name="portalId"></param>
         /// <param name="blogSettingId"></param>
-        private void InitializeRecentPost(int portalId, int blogSettingId)
+        private void InitializeRelatedPostControl(int portalId, int blogSettingId)
         {
             try
             {
                 ISingleResult<FentaTix.Modules.Blog.sp_BlogGetSettingKeyValueBySettingIDResult> results = dbBlog.sp_BlogGetSettingKeyValueBySettingID(portalId, blogSettingId, UserModuleID);
                 foreach (sp_BlogGetSettingKeyValueBySettingIDResult r in results)
                 {
-                    string currentID = r.SettingKey.Trim();
-                    switch (currentID)
+                    string settingKey = r.SettingKey.Trim();
+                    switch (settingKey)
                     {
                         case "NumberOfRelatedPost":
                             postNumber = int.Parse(r.SettingValue);
