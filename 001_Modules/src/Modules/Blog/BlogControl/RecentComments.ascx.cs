@@ -158,36 +158,36 @@ namespace FentaTix.Modules.Blog.BlogControl
         protected void gdvRecentComment_RowDataBound(object sender, GridViewRowEventArgs e)
         {
             string readMoreText = string.Empty;
-            BlogClass blg = new BlogClass();
+            BlogClass blogClass = new BlogClass();
             FentaTix.Web.Common.SEO.SEOHelper seo = new Web.Common.SEO.SEOHelper ();
-            readMoreText = blg.GetReadMoreName(UserModuleID);
+            readMoreText = blogClass.GetReadMoreName(UserModuleID);
             if (e.Row.RowType == DataControlRowType.DataRow)
             {
                 int BlogPostID = int.Parse(gdvRecentComment.DataKeys[e.Row.RowIndex].Value.ToString());
                 HiddenField blogPostCommentId = e.Row.FindControl("hdfBlogPostCommentID") as HiddenField;
-                HyperLink lblDescription = (HyperLink)e.Row.FindControl("hlkComments");
-                lblDescription.Text = seo.RemoveUnwantedHTMLTAG(lblDescription.Text.Trim());
-                if (lblDescription.Text.Length >= 100)
-                    lblDescription.Text = lblDescription.Text.Substring(0, 100) + "...";
+                HyperLink hlkComments = (HyperLink)e.Row.FindControl("hlkComments");
+                hlkComments.Text = seo.RemoveUnwantedHTMLTAG(hlkComments.Text.Trim());
+                if (hlkComments.Text.Length >= 100)
+                    hlkComments.Text = hlkComments.Text.Substring(0, 100) + "...";
                 if (Session["BasePage"] != null)
                 {
-                    lblDescription.NavigateUrl = blg.SetArticleUrl(BlogPostID, Session["BasePage"].ToString());
-                    lblDescription.NavigateUrl = lblDescription.NavigateUrl +"#"+ blogPostCommentId.Value;
+                    hlkComments.NavigateUrl = blogClass.SetArticleUrl(BlogPostID, Session["BasePage"].ToString());
+                    hlkComments.NavigateUrl = hlkComments.NavigateUrl +"#"+ blogPostCommentId.Value;
                 }
                 else
                 {
-                    BlogClass blg2 = new BlogClass();
-                    string url2 = blg2.BaseUrl(Request.RawUrl);
-                    if (url2.Contains("?"))
+                    BlogClass blogClassForUrl = new BlogClass();
+                    string url = blogClassForUrl.BaseUrl(Request.RawUrl);
+                    if (url.Contains("?"))
                     {
-                        url2 += "&blogid=" + BlogPostID;
+                        url += "&blogid=" + BlogPostID;
                     }
                     else
                     {
-                        url2 += "?blogid=" + BlogPostID;
+                        url += "?blogid=" + BlogPostID;
                     }
-                    url2 =url2+ "#" + blogPostCommentId.Value;
-                    lblDescription.NavigateUrl = url2;
+                    url =url+ "#" + blogPostCommentId.Value;
+                    hlkComments.NavigateUrl = url;
                 }
             }
         }
