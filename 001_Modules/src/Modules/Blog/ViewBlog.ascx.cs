@@ -83,7 +83,7 @@ namespace FentaTix.Modules.Blog
                 string key = item.SettingKey.Trim();
                 if (key != null)
                 {
-                    switch (key.ToString())
+                    switch (key)
                     {
                         case "PCTemplate":
                             TemplateName[0] = item.SettingValue;
@@ -101,8 +101,7 @@ namespace FentaTix.Modules.Blog
 
         private void LoadControl(PlaceHolder ContainerControl, string controlSource)
         {
-            String controlSourceLoad = controlSource;
-            SageUserControl ctrl = Page.LoadControl(controlSourceLoad) as SageUserControl;
+            SageUserControl ctrl = Page.LoadControl(controlSource) as SageUserControl;
             ctrl.SageUserModuleID = SageUserModuleID;
             ctrl.EnableViewState = true;
             ContainerControl.Controls.Clear();

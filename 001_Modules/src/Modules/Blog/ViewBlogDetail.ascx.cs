@@ -583,7 +583,6 @@ namespace FentaTix.Modules.Blog
 
             if (status)
             {
-                BlogClass bclass = new BlogClass();
 
 
                 if (gdvDetail.Rows.Count > 0)

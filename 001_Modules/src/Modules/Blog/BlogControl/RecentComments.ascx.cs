@@ -77,7 +77,7 @@ namespace FentaTix.Modules.Blog.BlogControl
                     switch (data)
                     {
                         case "DisplayComment":
-                            if ((string)k.SettingValue=="No")
+                            if (k.SettingValue=="No")
                             {
                                 this.pnlRecentComment.Visible = false;
                                 isRecentCommentDisplayed = false;
@@ -126,7 +126,7 @@ namespace FentaTix.Modules.Blog.BlogControl
                             recentCommentDays = int.Parse(k.SettingValue);
                             break;
                         case "ShowRecentComment":
-                            if ((string)k.SettingValue == "No")
+                            if (k.SettingValue == "No")
                             {
                                 isRecentCommentDisplayed = false;
                                 this.pnlRecentComment.Visible = false;

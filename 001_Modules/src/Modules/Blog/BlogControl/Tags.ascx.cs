@@ -73,7 +73,7 @@ namespace FentaTix.Modules.Blog.BlogControl
                     string key = item.SettingKey.Trim();
                     if (key != null)
                     {
-                        switch (key.ToString())
+                        switch (key)
                         {
                             case "TagOrder":
                                 tagOrder = item.SettingValue;

@@ -120,10 +120,10 @@ namespace FentaTix.Modules.Blog.BlogControlView
                 foreach (var objYear in lstYear)
                 {
                     nodeLevel = new TreeNode();
-                    postCount = dbBlog.sp_BlogPostGetByDate(UserModuleID, GetPortalID, true, false, 0, Convert.ToInt32(int.Parse(objYear.ArchiveYear.ToString()))).Count();
+                    postCount = dbBlog.sp_BlogPostGetByDate(UserModuleID, GetPortalID, true, false, 0, objYear.ArchiveYear.Value).Count();
                     nodeLevel.Text = objYear.ArchiveYear.ToString() + " (" + postCount + ")";
                     nodeLevel.Value = objYear.ArchiveYear.ToString();
-                    PopulateSubLevel(nodeLevel, int.Parse(objYear.ArchiveYear.ToString()));
+                    PopulateSubLevel(nodeLevel, objYear.ArchiveYear.Value);
                     tvArchive.Nodes.Add(nodeLevel);
                 }
             }
@@ -142,7 +142,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
             foreach (var objMonth in lstMonth)
             {
                 nodeLevel = new TreeNode();
-                postCount = dbBlog.sp_BlogPostGetByDate(UserModuleID, GetPortalID, false, true, Convert.ToInt32(int.Parse(objMonth.ArchiveMonthValue.ToString())), year).Count();
+                postCount = dbBlog.sp_BlogPostGetByDate(UserModuleID, GetPortalID, false, true, objMonth.ArchiveMonthValue.Value, year).Count();
                 nodeLevel.Text = objMonth.ArchiveMonth.ToString() + " (" + postCount + ")";
                 nodeLevel.Value = year.ToString() + "/" + objMonth.ArchiveMonthValue.ToString();
                 node.ChildNodes.Add(nodeLevel);
@@ -159,9 +159,9 @@ namespace FentaTix.Modules.Blog.BlogControlView
                 int postCount;
                 foreach (var objYear in lstYear)
                 {
-                    postCount = dbBlog.sp_BlogPostGetByDate(UserModuleID, GetPortalID, true, false, 0, Convert.ToInt32(int.Parse(objYear.ArchiveYear.ToString()))).Count();
+                    postCount = dbBlog.sp_BlogPostGetByDate(UserModuleID, GetPortalID, true, false, 0, objYear.ArchiveYear.Value).Count();
                     ddlArchive.Items.Insert(count, new ListItem(objYear.ArchiveYear.ToString() + " (" + postCount + ")", objYear.ArchiveYear.ToString()));
-                    PopulateSubLevelDropDown(int.Parse(objYear.ArchiveYear.ToString()), ref count);
+                    PopulateSubLevelDropDown(objYear.ArchiveYear.Value, ref count);
                     count++;
                 }
             }
@@ -178,7 +178,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
             foreach (var objMonth in lstMonth)
             {
                 count = count + 1;
-                postCount = dbBlog.sp_BlogPostGetByDate(UserModuleID, GetPortalID, false, true, Convert.ToInt32(int.Parse(objMonth.ArchiveMonthValue.ToString())), year).Count();
+                postCount = dbBlog.sp_BlogPostGetByDate(UserModuleID, GetPortalID, false, true, objMonth.ArchiveMonthValue.Value, year).Count();
                 ddlArchive.Items.Insert(count, new ListItem("--" + objMonth.ArchiveMonth.ToString() + " (" + postCount + ")", year.ToString() + "/" + objMonth.ArchiveMonthValue.ToString()));
             }
         }

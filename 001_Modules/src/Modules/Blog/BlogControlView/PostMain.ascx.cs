@@ -482,7 +482,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
                             {
                                 gdvPostList.PageSize = Convert.ToInt32(resultItem.SettingValue);
                                 BindPostGridList();
-                                lnkCurrentPg.Text = (Convert.ToInt32(this.gdvPostList.PageIndex) + 1).ToString();
+                                lnkCurrentPg.Text = (this.gdvPostList.PageIndex + 1).ToString();
                                 lnkLastPg.Text = this.gdvPostList.PageCount.ToString();
                                 
                                 if (!IsPostBack)

@@ -188,7 +188,6 @@ namespace FentaTix.Modules.Blog.BlogControlView
                         lblPostDesc.Text = lblPostDesc.Text.Substring(0, postLength) + "...";
                 }
 
-                string NavigateValue = string.Empty;
                 BlogClass objBlog = new BlogClass();
                 int blogPostID = int.Parse(gdvRelatedPost.DataKeys[e.Row.RowIndex].Value.ToString());
                 HyperLink hpkPostTitle = (HyperLink)e.Row.FindControl("hpkPostTitle");

@@ -247,7 +247,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
                                 {
                                     BindSearchGrid(ViewState["SearchKey"].ToString());
                                 }
-                                lnkCurrentPg.Text = Convert.ToInt32(gdvSearchResult.PageIndex + 1).ToString();
+                                lnkCurrentPg.Text = (gdvSearchResult.PageIndex + 1).ToString();
                                 lnkLastPg.Text = gdvSearchResult.PageCount.ToString();
                                 if (!IsPostBack)
                                 {
@@ -491,7 +491,6 @@ namespace FentaTix.Modules.Blog.BlogControlView
                 }
 
 
-                int len = Request.Url.AbsoluteUri.Length;
                 char[] delimiterChars = { '?' };
                 string[] words = Request.Url.AbsoluteUri.Split(delimiterChars);
                 if (words.Length > 0)
@@ -675,7 +674,6 @@ namespace FentaTix.Modules.Blog.BlogControlView
         {
             string nav = string.Empty;
             BlogClass bc = new BlogClass();
-            int len = Request.Url.AbsoluteUri.Length;
             char[] delimiterChars = { '?' };
             string[] words = Request.Url.AbsoluteUri.Split(delimiterChars);
             if (words.Length > 0)
