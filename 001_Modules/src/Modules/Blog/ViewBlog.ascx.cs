@@ -22,18 +22,18 @@ namespace FentaTix.Modules.Blog
                 InitializeJS();
                 UserModuleID = int.Parse(SageUserModuleID);
                 string cssPath = "~/Modules/Blog/Template/";
-                string[] temp = GetTemplateName();
+                string[] templateNames = GetTemplateName();
                 if (HttpContext.Current.Request.Browser.IsMobileDevice)
                 {
                     cssPath += "Mobile/";
-                    cssPath += temp[1] + "/";
-                    Session["Template"] = "Mobile/" + temp[1];
+                    cssPath += templateNames[1] + "/";
+                    Session["Template"] = "Mobile/" + templateNames[1];
                 }
                 else
                 {
                     cssPath += "PC/";
-                    cssPath += temp[0] + "/";
-                    Session["Template"] = "PC/" + temp[0];
+                    cssPath += templateNames[0] + "/";
+                    Session["Template"] = "PC/" + templateNames[0];
                 }
                 cssPath += "css/Module.css";
                 SetModuleCSS(cssPath);
