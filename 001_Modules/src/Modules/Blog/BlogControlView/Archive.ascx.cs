@@ -42,11 +42,11 @@ namespace FentaTix.Modules.Blog.BlogControlView
         private void InitializeControls()
         {
             bool blnStatus = false;
-            BlogClass obj = new BlogClass();
-            blnStatus = obj.GetTabStatus(GetPortalID, UserModuleID, "Archive");
+            BlogClass objBlog = new BlogClass();
+            blnStatus = objBlog.GetTabStatus(GetPortalID, UserModuleID, "Archive");
             if (blnStatus)
             {
-                InitializeArchive(obj.PortalID, obj.BlogSettingID);
+                InitializeArchive(objBlog.PortalID, objBlog.BlogSettingID);
                 if (displayInTree)
                 {
                     if (!IsPostBack)
@@ -194,8 +194,8 @@ namespace FentaTix.Modules.Blog.BlogControlView
             }
             else
             {
-                BlogClass obj = new BlogClass();
-                string paramurl = obj.BaseUrl(Request.RawUrl);
+                BlogClass objBlog = new BlogClass();
+                string paramurl = objBlog.BaseUrl(Request.RawUrl);
                 Response.Redirect(paramurl, false);
             }
         }
@@ -211,8 +211,8 @@ namespace FentaTix.Modules.Blog.BlogControlView
             }
             else
             {
-                BlogClass obj = new BlogClass();
-                string paramurl = obj.BaseUrl(Request.RawUrl);
+                BlogClass objBlog = new BlogClass();
+                string paramurl = objBlog.BaseUrl(Request.RawUrl);
                 Response.Redirect(paramurl, false);
             }
         }

@@ -33,8 +33,8 @@ namespace FentaTix.Modules.Blog.BlogControlView
         {
             try
             {
-                BlogClass obj = new BlogClass();
-                imbRSS.ImageUrl = obj.GetImageUrl(Session["Template"].ToString(), "rss-icon.png", true);
+                BlogClass objBlog = new BlogClass();
+                imbRSS.ImageUrl = objBlog.GetImageUrl(Session["Template"].ToString(), "rss-icon.png", true);
                 InitialiseRSS();
                 InitializeControls();
             }
@@ -45,12 +45,12 @@ namespace FentaTix.Modules.Blog.BlogControlView
         }
         private void InitialiseRSS()
         {
-            BlogClass obj = new BlogClass();
-            if (obj.GetTabStatus(GetPortalID, UserModuleID,"RSS"))
+            BlogClass objBlog = new BlogClass();
+            if (objBlog.GetTabStatus(GetPortalID, UserModuleID,"RSS"))
             {
                 try
                 {
-                    var lstRssSetting = dbBlog.sp_BlogGetSettingKeyValueBySettingID(obj.PortalID, obj.BlogSettingID, UserModuleID);
+                    var lstRssSetting = dbBlog.sp_BlogGetSettingKeyValueBySettingID(objBlog.PortalID, objBlog.BlogSettingID, UserModuleID);
                     foreach (var objRssSetting in lstRssSetting)
                     {
                         switch (objRssSetting.SettingKey.Trim())
@@ -81,11 +81,11 @@ namespace FentaTix.Modules.Blog.BlogControlView
         private void InitializeSearch()
         {
             bool blnStatus = false;
-            BlogClass obj = new BlogClass();
-            blnStatus = obj.GetTabStatus(GetPortalID, UserModuleID, "Search");
+            BlogClass objBlog = new BlogClass();
+            blnStatus = objBlog.GetTabStatus(GetPortalID, UserModuleID, "Search");
             if (blnStatus)
             {
-                InitializeSearchControl(obj.PortalID, obj.BlogSettingID);
+                InitializeSearchControl(objBlog.PortalID, objBlog.BlogSettingID);
                 isSearchDisplayed = true;
             }
             else
@@ -133,7 +133,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
         }
         public void RedirectUrl()
         {
-            BlogClass obj = new BlogClass();
+            BlogClass objBlog = new BlogClass();
             SEOHelper seohelp = new SEOHelper();
             string searchText = string.Empty;
             searchText = seohelp.RemoveUnwantedHTMLTAG(txtSearch.Text.Trim());
@@ -152,7 +152,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
             }
             else
             {
-                string paramurl = obj.BaseUrl(Request.RawUrl);
+                string paramurl = objBlog.BaseUrl(Request.RawUrl);
                 if (paramurl.Contains("?"))
                 {
                     paramurl = paramurl + "&search=" + searchText;
@@ -184,8 +184,8 @@ namespace FentaTix.Modules.Blog.BlogControlView
             }
             else
             {
-                BlogClass obj = new BlogClass();
-                string paramurl = obj.BaseUrl(Request.RawUrl);
+                BlogClass objBlog = new BlogClass();
+                string paramurl = objBlog.BaseUrl(Request.RawUrl);
                 if (paramurl.Contains("?"))
                 {
                     paramurl = paramurl + "&RSS=Blog";
