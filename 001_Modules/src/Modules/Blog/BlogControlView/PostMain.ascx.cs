@@ -90,8 +90,8 @@ namespace FentaTix.Modules.Blog.BlogControlView
                     var blogItems = dataContext.sp_BlogGetSettingKeyValueBySettingID(blogClass.PortalID, blogClass.BlogSettingID, UserModuleID);
                     foreach (var blogItem in blogItems)
                     {
-                        string localKey = blogItem.SettingKey.Trim();
-                        switch (localKey)
+                        string settingKey = blogItem.SettingKey.Trim();
+                        switch (settingKey)
                         {
                             case "NumberOfFeed":
                                 numberOfFeed = int.Parse(blogItem.SettingValue);
@@ -173,8 +173,8 @@ namespace FentaTix.Modules.Blog.BlogControlView
                 foreach (var resultItem in resultSet)
                 
                 {
-                    string logicKey = resultItem.SettingKey.Trim();
-                    switch (logicKey)
+                    string settingKey = resultItem.SettingKey.Trim();
+                    switch (settingKey)
                      {
                                 case "EnableNestedComment":
                           this.ViewState["EnableNestedComment"] =resultItem.SettingValue;
@@ -259,8 +259,8 @@ namespace FentaTix.Modules.Blog.BlogControlView
                                 (portalId, blogSettingId,UserModuleID);
                 foreach (var resultItem in resultSet)
                 {
-                    string logicKey = resultItem.SettingKey.Trim();
-                    switch (logicKey)
+                    string settingKey = resultItem.SettingKey.Trim();
+                    switch (settingKey)
                     {
                         case "DisplayRatingOnListing":
                             if (resultItem.SettingValue == "No")
@@ -393,8 +393,8 @@ namespace FentaTix.Modules.Blog.BlogControlView
                                 (portalId, blogSettingId,UserModuleID);
                 foreach (var resultItem in resultSet)
                 {
-                    string logicKey = resultItem.SettingKey.Trim();
-                    switch (logicKey)
+                    string settingKey = resultItem.SettingKey.Trim();
+                    switch (settingKey)
                     {
                         case "BlogTitle":
                             lblBlogTitle.Text = resultItem.SettingValue;
@@ -474,8 +474,8 @@ namespace FentaTix.Modules.Blog.BlogControlView
                                 (portalId,blogSettingId, UserModuleID);
                 foreach (var resultItem in resultSet)
                 {
-                    string logicKey = resultItem.SettingKey.Trim();
-                    switch (logicKey)
+                    string settingKey = resultItem.SettingKey.Trim();
+                    switch (settingKey)
                     {
                         case "NumberOfPostPerPage":                          
                             if (gdvPostList.Rows.Count != 0)
@@ -586,8 +586,8 @@ namespace FentaTix.Modules.Blog.BlogControlView
                                 (portalId, blogSettingId,UserModuleID);
                 foreach (var resultItem in resultSet)
                 {
-                    string logicKey = resultItem.SettingKey.Trim();
-                    switch (logicKey)
+                    string settingKey = resultItem.SettingKey.Trim();
+                    switch (settingKey)
                     {
                         case "DisplayAuthorOnListing":                            
                             if (resultItem.SettingValue == "No")
