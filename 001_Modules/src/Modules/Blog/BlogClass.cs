@@ -33,18 +33,18 @@ namespace FentaTix.Modules.Blog
         /// </summary>
         public bool GetTabStatus(int portalID, int userModuleID, string tabName)
         {
-            bool boolBit = false;
-            int portalIDS = 0;
+            bool isActive = false;
+            int settingPortalID = 0;
             try
             {
                 this.dbBlog.sp_GetBlogSettingCountbyPortalID(portalID, ref this._settingCount, tabName);
                 if (_settingCount > 0)
                 {
-                    portalIDS = portalID;
+                    settingPortalID = portalID;
                 }
-                this.PortalID = portalIDS;
+                this.PortalID = settingPortalID;
 
-                var spResult = dbBlog.sp_BlogSettingGetByKey(portalIDS, tabName);
+                var spResult = dbBlog.sp_BlogSettingGetByKey(settingPortalID, tabName);
                 foreach (var result in spResult)
                 {
                     this.BlogSettingID = result.BlogSettingID;
@@ -59,7 +59,7 @@ namespace FentaTix.Modules.Blog
                         {
                             this.BlogSettingID = (int)this._SettingID;
                         }
-                        boolBit = true;
+                        isActive = true;
                     }
                 }
             }
@@ -67,7 +67,7 @@ namespace FentaTix.Modules.Blog
             {
                 ProcessException(ex);
             }
-            return boolBit;
+            return isActive;
         }
 
         /// <summary>
