@@ -700,10 +700,10 @@ namespace FentaTix.Modules.Blog.BlogControlView
                 }
 
 
-                int commentCount_ = dbBlog.sp_BlogPostCommentsGetPArentByBlogPostID(blogPostID, displayOrder).Count();
-                if (commentCount_ == 0)
+                int parentCommentCount = dbBlog.sp_BlogPostCommentsGetPArentByBlogPostID(blogPostID, displayOrder).Count();
+                if (parentCommentCount == 0)
                 {
-                    lblCommentCount.Text = commentCount_.ToString();
+                    lblCommentCount.Text = parentCommentCount.ToString();
                 }
 
             }
