@@ -459,8 +459,8 @@ namespace FentaTix.Modules.Blog.BlogControlView
                 }
                 Panel pnlTags = (Panel)e.Row.FindControl("pnlTags");
                 Panel pnlCategory = (Panel)e.Row.FindControl("pnlCategory");
-                ISingleResult<sp_BlogTagsGetByBlogPostIDResult> sp = dbBlog.sp_BlogTagsGetByBlogPostID(int.Parse(hdf.Value));
-                foreach (sp_BlogTagsGetByBlogPostIDResult spTags in sp)
+                ISingleResult<sp_BlogTagsGetByBlogPostIDResult> tags = dbBlog.sp_BlogTagsGetByBlogPostID(int.Parse(hdf.Value));
+                foreach (sp_BlogTagsGetByBlogPostIDResult spTags in tags)
                 {
 
                     LinkButton link = new LinkButton();
