@@ -308,7 +308,7 @@ namespace FentaTix.Modules.Blog.BlogControlView
                 {
                     this.random.GetBytes(buffer);
                 } while (buffer[0] >= 252);
-                s = String.Concat(s, this.captchaCharacters[buffer[0] % 36]);
+                s = String.Concat(s, this.captchaCharacters[buffer[0] % this.captchaCharacters.Length]);
             }
             return s;
         }
